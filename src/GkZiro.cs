@@ -1,0 +1,236 @@
+#region Using directives
+
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+#endregion
+
+namespace Altetro
+{
+	/// <summary>
+	/// Kontiranje bankovnih izvoda.
+	/// </summary>
+    public class GkZiro : GkZiroBase
+    {
+        #region Internal Variables
+        private TIfa tIfa;             //Ifa DataReader
+        private DataView Ifa;	        //Dataview
+        private TKupci tKupci;         //Kupci/Dobavljaci DataReader
+        protected DataView Kupci;           //Dataview
+        #endregion
+
+        #region NewForm
+        public GkZiro()
+        {
+            tIfa = new TIfa();
+            string s = tIfa.Da.SelectCommand.CommandText;
+            // Open invoices on the posting account mPKonto are left out of Ifa from the start.
+            tIfa.Da.SelectCommand.CommandText = s + " AND Tifa.konto!='" + mPKonto + "'";
+            tIfa.Da.Fill(tIfa.Table);
+            Ifa = new DataView(tIfa.Table);
+            // Ifa stays sorted on sifra so Find can look up an invoice number; the search loop
+            // below changes the sort and puts it back.
+            Ifa.Sort = "sifra";
+
+            tKupci = new TKupci();
+            tKupci.Da.Fill(tKupci.Table);
+            Kupci = new DataView(tKupci.Table);
+            // Kupci is sorted on svi, so Kupci.Find matches the three-character code against that
+            // column.
+            Kupci.Sort = "svi";
+        }
+        #endregion
+
+        #region Main
+        [STAThread]
+        public new static DialogResult Run()
+        {
+            GkZiro MainForm = new GkZiro();
+            return MainForm.ShowDialog();
+        }
+        #endregion
+
+        #region Event Handling
+        protected override void Grid_ColKeyDown(object sender, KeyEventArgs e)
+        {
+            int col=Grid.CurrentCell.ColumnIndex;
+            DataGridViewTextBoxEditingControl tbx = (DataGridViewTextBoxEditingControl)Grid.EditingControl;
+            //Konto
+            if (e.KeyCode == Keys.F2 && col == 0)
+            {
+                mKonto = KontoTrazi.Run(tKonto);
+                tbx.Text = mKonto;
+            }
+            //Dobavljac
+            if (e.KeyCode == Keys.F3 && col == 0)
+            {
+                // F3 works only on an empty cell, so a typed account is not overwritten by a
+                // supplier code.
+                if (tbx.Text != Ime.Blank) return;
+                mDob = DobTrazi.Run(tDobav);
+                // The trailing '+' marks the entry as a partner code; DefPKonto looks for '+' at
+                // index 3.
+                tbx.Text = mDob + '+';  //Oznaci Dob
+            }
+            //Kupac
+            if (e.KeyCode == Keys.F4 && col == 1 )
+            {
+                mKup = KupTrazi.Run(tKupci);
+                string k = User.Kpl[1] + mKup;
+                // An account for the customer missing from the loaded chart triggers a reload of
+                // the whole chart.
+                if(Konto.Find(k)<0)
+                {
+                    tKonto.Table.Clear();
+                    tKonto.Da.Fill(tKonto.Table);
+                }
+                tbx.Text = mKup+'+';  //Oznaci Kup
+            }
+            //Konto
+            if (e.KeyCode == Keys.F2 && col == 1)
+            {
+                mKonto=KontoTrazi.Run(tKonto);
+                tbx.Text = mKonto;
+            }
+
+        }
+        #endregion
+
+        #region  Events
+        /// <summary>
+        /// Fills the current row from the entry in Primici: a plain account, or a three-character
+        /// partner code followed by '+' and an optional invoice number.
+        /// </summary>
+        protected override int DefPKonto()
+        {
+            row["komentar"] = Ime.BlankText;
+            mKonto = Primici;
+            string brojif = Ime.Blank;
+            string mPLong = Ime.Blank;
+            string opis = Ime.Blank;
+            if (mKonto == User.Ziro[0]) opis = "Platni promet";
+            if (mKonto == User.Ziro[10]) opis = "Placanja po kreditu";
+            if (mKonto == User.Ziro[2]) opis = "Povrat danog";
+            if (User.Ziro[3].IndexOf(mKonto) > -1) opis = "Ostali trosak";
+
+            int i;
+            //Naplata
+            if (Primici.IndexOf("+") == 3)
+            {
+                //Naplata od
+                brojif = Primici.Substring(0, 3);
+                // The partner account is the receivables prefix User.Kpl[1] plus the
+                // three-character code.
+                mKonto = User.Kpl[1] + brojif;
+
+                //sifra
+                if (Primici.Length > 4) mPLong = Udf.LSN(Primici.Substring(4));
+                if (mPLong != Ime.Blank)
+                {
+                    // Narrows Ifa to this partner's open invoices; the filter stays set after the
+                    // method returns.
+                    Ifa.RowFilter = "konto= '" + brojif + "'";
+                    if (Ifa.Count > 0)
+                    {
+                        i = Kupci.Find(brojif);
+                        if (i > -1) Kunos = Kupci[i]["kupdob"].ToString();
+                        int idx=-1;
+
+                        // Loops until the typed number is found or the user cancels the picker; a
+                        // picked number is looked up again under the sifra sort.
+                        do{
+                            idx = Ifa.Find(mPLong);
+                            if(idx>=0)break;
+                            Ifa.Sort = "kupdob, opis";
+                            idx = Kup_Dob.IfaTrazi(Ifa, "Sifra " + Kunos);
+                            if(idx<=-1)break;
+                            mPLong = Ifa[idx]["sifra"].ToString();
+                            Ifa.Sort = "sifra";
+                        }
+                        while(true);
+                        if (idx == -1)
+                        {
+                            mPLong = Ime.Blank;
+                            row["vrsta"] = Ime.BlankText;
+                            row["knjigovodja"] = false;
+                            // Returns early with the description and ledger flag cleared when no
+                            // invoice is chosen.
+                            return 2;
+                        }
+                        // The amount is the invoice's open balance, debit minus credit: 500 and
+                        // 200 give 300.
+                        row["iznos"] = Convert.ToDouble(Ifa[idx]["d"]) - Convert.ToDouble(Ifa[idx]["p"]);
+                        row["brojif"] = Ifa[idx]["sifra"];
+                        row["datum"] = Convert.ToDateTime(Ifa[idx]["datum"]).ToString("dd-MM-yy");
+                        row["kupdob"] = 1;
+                        mPLong = Ifa[idx]["sifra"].ToString();
+                    }
+                    else
+                    {
+                        Javi.Poruka("Nema otvorenih racuna za ovaj subjekt");
+                        row["brojif"] = Ime.Blank;
+                    }
+                    // Primici is rebuilt with the resolved invoice number, so the entry now names
+                    // the matched invoice.
+                    Primici = brojif + '+' + mPLong;
+                    row["opis"] = Ime.BlankText + row["brojif"].ToString().Trim();
+                }
+                else opis = Ime.BlankText;
+            }
+            //Postavi opis
+            row["vrsta"] = opis;
+            i = Konto.Find(mKonto);
+            if (i > -1) Info.Text = "Subjekt : " + Konto[i]["opis"].ToString();
+            else
+            {
+                // mKonto is cleared before the message, so the text shown and the code passed to
+                // AddNew are both empty.
+                mKonto = Ime.Blank;
+                Info.Text = "Konto nije unesen";
+                if (Javi.Poruka(3, "Konto " + mKonto + "  ne postoji u kontnom planu" + "\r\n Unijeti novo ?") == DialogResult.Yes)
+                    KontoId.AddNew(tKonto, mKonto);
+            }
+            return 2;
+        }
+
+        /// <summary>
+        /// Closes each linked invoice with the sum of iznosd and iznos at User.Datum; kupdob 0
+        /// looks up incoming invoices in Ura, 1 outgoing ones in Ifa.
+        /// </summary>
+        protected override void ZatvoriRacune()
+        {
+            foreach (DataRowView zRow in Gk)
+            {
+                //ne evidentiraj
+                string brojif = zRow["brojif"].ToString();
+                // Rows without an invoice number are plain postings and close nothing.
+                if (brojif == Ime.Blank) continue;
+                //evidentiraj
+                int kd = Convert.ToInt16(zRow["kupdob"]);
+                // An invoice is found by number and date together; the first match is taken.
+                string fil = "Sifra= '" + brojif + "' AND Datum= '" + zRow["datum"].ToString() + "'";
+                DataRowView rowN = null;
+                if (kd == 0)
+                {
+                    Ura.RowFilter = fil;
+                    rowN = Ura[0];
+                }
+                if (kd == 1)
+                {
+                    Ifa.RowFilter = fil;
+                    rowN = Ifa[0];
+                }
+                double d = Convert.ToDouble(zRow["iznosd"]) + Convert.ToDouble(zRow["iznos"]);
+                Data.ZatRac(rowN, d, User.Datum);
+            }
+            // Both invoice tables are written once after the loop, not per row.
+            tUra.Da.Update(tUra.Table);
+            tIfa.Da.Update(tIfa.Table);
+        }
+
+        #endregion
+    }
+}

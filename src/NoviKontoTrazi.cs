@@ -1,0 +1,43 @@
+using System;
+using System.Data;
+
+namespace Altetro
+{
+  /// <summary>
+  /// Search dialog over activity classifications. The last chosen row position is kept in srchPos,
+  /// so the next opening starts at that row.
+  /// </summary>
+  public class NoviKontoTrazi : BaseTrazi
+  {
+    TKlasifi tk;  /// klasifikacije
+    static public int srchPos; 
+    public NoviKontoTrazi()
+    {
+      tk = new TKlasifi();
+      tk.Da.Fill(tk.Table);
+      Dv = new DataView(tk.Table);
+      SortIndex=0;
+
+      StartPos = srchPos;
+      Naslov.Text = "Pretraga aktivnosti";  
+      Grid.DataSource = Dv;
+      Grid.ColArray = new string[] {"OZNAKA","NAZIV"};
+    }// T Kon
+
+    public static string Run()
+    { 
+      NoviKontoTrazi ksf = new NoviKontoTrazi();
+      ksf.Novi=false;   // kako se ne bi pojavila poruka da je šifra prazna 
+      ksf.ShowDialog();
+      return ksf.RetValue;
+    }
+
+    protected override void BaseTrazi_Closed(object sender, EventArgs e)  // prenos dijela šifre
+    {
+      // Appends a dot and the chosen row's ID_D to whatever RetValue already holds. StartPos
+      // indexes Dv, so it must stay within the view's rows.
+      RetValue += "." + Dv[StartPos]["ID_D"].ToString();
+      srchPos = StartPos;
+    }
+  }  // End NoviKontoTrazi
+} // End Altetro Namespace

@@ -1,0 +1,135 @@
+using System;
+using System.Windows.Forms;
+
+namespace Altetro
+{
+	public class OstaloMenu : ToolStripMenuItem
+	{
+		private DiMenu custMsgMenu = new DiMenu();
+		public OstaloMenu()
+		{
+			pkqmi = new ToolStripMenuItem();
+			pkdmi = new ToolStripMenuItem();
+			kalmi = new ToolStripMenuItem();
+			razmi = new ToolStripMenuItem();
+			topm = new ToolStripSeparator();
+			primkalmi = new ToolStripMenuItem();
+			excdmi = new ToolStripMenuItem();
+			natjpromi = new ToolStripMenuItem();
+			ptmi = new ToolStripMenuItem();
+			natjppdfmi = new ToolStripMenuItem();
+			pkm = new ToolStripSeparator();
+			spm = new ToolStripMenuItem();
+			custSep = new ToolStripSeparator();
+			// custMsgItem is the same instance as custMsgMenu, so ReadOnly reaches the submenu
+			// shown in the drop-down.
+			custMsgItem = custMsgMenu;
+			DropDownItems.AddRange(new ToolStripItem[] { pkqmi, pkdmi, kalmi, razmi, topm, primkalmi, excdmi, natjpromi, ptmi, natjppdfmi, pkm, spm, custSep, custMsgItem });
+			Text = Cmn.Ostalo;
+
+			pkqmi.Text = Cmn.Prijavni;
+			pkqmi.Click += new EventHandler(pkqmi_Click);
+			pkdmi.Text = Cmn.Periodni;
+			pkdmi.Click += new EventHandler(pkdmi_Click);
+			kalmi.Text = Cmn.AutoSimple2;
+			kalmi.Click += new EventHandler(kalmi_Click);
+			razmi.Text = Cmn.ObracunRazlike;
+			razmi.Click += new EventHandler(razmi_Click);
+			// This text is never shown, because a separator draws only a line.
+			topm.Text = ".";
+			primkalmi.Text = Cmn.PrimjerKalendar;
+			primkalmi.Click += new EventHandler(primkalmi_Click);
+			excdmi.Text = Cmn.ExcelData;
+			excdmi.Click += new EventHandler(excdmi_Click);
+			natjpromi.Text = Cmn.Natjecaji;
+			natjpromi.Click += new EventHandler(natjpromi_Click);
+			ptmi.Text = Cmn.PrintTest;
+			ptmi.Click += new EventHandler(ptmi_Click);
+			natjppdfmi.Text = Cmn.NatjecajiIzvori;
+			natjppdfmi.Click += new EventHandler(natjppdfmi_Click);
+			spm.Text = Cmn.SplitDb;
+			spm.Click += new EventHandler(spm_Click);
+		}
+
+		private bool _readOnly;
+		public bool ReadOnly
+		{
+			set
+			{
+				_readOnly = value;
+
+				// Only these four items follow the flag. The calendar, data browsers, tenders,
+				// print and documents items stay enabled.
+				pkqmi.Enabled = !_readOnly;
+				pkdmi.Enabled = !_readOnly;
+				spm.Enabled = !_readOnly;
+				kalmi.Enabled = !_readOnly;
+				// The custom-message submenu receives the flag itself and manages its own items.
+				custMsgMenu.ReadOnly = _readOnly;
+			}
+			get { return _readOnly; }
+		}
+
+		#region MenusClick
+		private void pkqmi_Click(object sender, EventArgs e)
+		{
+			HubVir.Run();
+		}
+
+		private void pkdmi_Click(object sender, EventArgs e)
+		{
+			HubPeriodic.Run();
+		}
+		private void kalmi_Click(object sender, EventArgs e)
+		{
+			Kamata.Run();
+		}
+		private void razmi_Click(object sender, EventArgs e)
+		{
+			AlarmEdit.Run();
+		}
+		private void primkalmi_Click(object sender, EventArgs e)
+		{
+			// For any level other than 0 the click does nothing and shows no message.
+			if (User.Nivo == 0)
+				DataBws.Run();
+		}
+		private void excdmi_Click(object sender, EventArgs e)
+		{
+			if (User.Nivo == 0)
+				ExDataBws.Run();
+		}
+		private void natjpromi_Click(object sender, EventArgs e)
+		{
+			Naslov.Run();
+		}
+		private void ptmi_Click(object sender, EventArgs e)
+		{
+			CroKalendar.Run();
+		}
+		private void natjppdfmi_Click(object sender, EventArgs e)
+		{
+			PdfDocs.Run();
+		}
+		private void spm_Click(object sender, EventArgs e)
+		{
+			FdbArhRestore.Run();
+		}
+		#endregion MenusClick
+
+		private ToolStripMenuItem pkqmi;
+		private ToolStripMenuItem pkdmi;
+		private ToolStripMenuItem kalmi;
+		private ToolStripMenuItem razmi;
+		private ToolStripSeparator topm;
+		private ToolStripMenuItem primkalmi;
+		private ToolStripMenuItem natjpromi;
+		private ToolStripMenuItem natjppdfmi;
+		private ToolStripMenuItem ptmi;
+		private ToolStripMenuItem excdmi;
+		private ToolStripSeparator pkm;
+		private ToolStripMenuItem spm;
+		private ToolStripSeparator custSep;
+		private ToolStripMenuItem custMsgItem;
+	}
+}
