@@ -1,5 +1,3 @@
-using Logis;
-using Logis.Windows;
 using System;
 using System.Collections.Generic;
 using System.Text;

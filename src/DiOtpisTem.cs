@@ -239,6 +239,7 @@ namespace Altetro
 			// Old rows are cleared first so a second pass does not add the same write-offs again.
 			if (dbOtpis.Table.Rows.Count > 0) dbOtpis.Table.Clear();
 			dbOtpis.Da.Fill(dbOtpis.Table);
+			if (dbGk.Table.Rows.Count > 0) dbGk.Table.Clear();
 
 			ZapisiOtpisUCommand();
 

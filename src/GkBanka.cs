@@ -73,7 +73,7 @@ namespace Altetro
 
 				if (Ifa.Count > 0)
 				{
-					rw["KNJIGENZ"]		= Ifa[0]["K1TOK"];
+					rw["KNJIGENZ"]		= Ifa[0]["BRDIO"];
 					rw["VRDOK"]			= "RT" + rw["KNJIGENZ"].ToString().Trim();
 					rw["DATUMVAL"]		= Convert.ToDateTime(Ifa[0]["DAT_DOSP"]).ToString("MM/dd/yyyy");
 					// SALDO 1 marks a match in Ifa and SALDO 0 a match in Ura, which decides the
@@ -251,8 +251,8 @@ namespace Altetro
 					continue;
 
 				int Saldo			= Convert.ToInt16 (rw["SALDO"]);
-				string Filtrx		= "NAZIV='" + Knj 
-									+ "' AND DAT_DOSP<'" + rw["DATUMVAL"].ToString() + "'";
+				string Filtrx		= "BROJ='" + Knj 
+									+ "' AND DAT_DOSP<=#" + rw["DATUMVAL"].ToString() + "#";
 				DataRowView rw1		= null;
 
 				if (Saldo == 0)

@@ -48,7 +48,7 @@ public class GkBlagIzvest : Form
     {
       tGk = new TGk();
       Gk = new DataView(tGk.Table);
-      string[] kol = { "Odobren", "Zaduzuje", "Duguje" };
+      string[] kol = { "Primitak", "Izdatak", "Stanje" };
       Data.AddTableColumns(tGk.Table, kol);
 
       InitializeComponent();
@@ -390,7 +390,7 @@ public class GkBlagIzvest : Form
       string godina = ZaDat.Text.Substring(6);
 
       StringBuilder sqlb = new StringBuilder(CommandStrings.Select);
-      sqlb.Append("Datum, BrojKontrol, Opis, Partner, Duguje, Zaduzuje, KontoId, KntPartId ");
+      sqlb.Append("Datum, BrojKontrol, Opis, Partner, Duguje, Zaduzuje, KontoId, KntPartId, Avans ");
       sqlb.Append("FROM GkKontaStavka ");
       // Earlier years are loaded too, so rows before PoDat can build the opening balance.
       sqlb.Append("WHERE  Godina <= @godina  and  Datum <= @zaDat ");
@@ -413,7 +413,7 @@ public class GkBlagIzvest : Form
 
       // Opening balance: Avans counts as plus when the account is on the Zaduzuje side and minus
       // when it is on the Duguje side. For example, 500 in and 200 out give 300.
-      Gk.RowFilter = "Datum < '" + PoDat.Text + "'";
+      Gk.RowFilter = "Datum < #" + PoDat.Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "#";
 
       Donos = 0;
       foreach (DataRowView r in Gk)
@@ -426,7 +426,7 @@ public class GkBlagIzvest : Form
       }
 
       // Only rows from PoDat on are shown and totalled.
-      Gk.RowFilter = "Datum >= '" + PoDat.Text + "'";
+      Gk.RowFilter = "Datum >= #" + PoDat.Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "#";
       double ukPrimitak = 0;
       double ukIzdatak = 0;
       foreach (DataRowView r in Gk)
@@ -436,17 +436,16 @@ public class GkBlagIzvest : Form
 
         if (r["Zaduzuje"].ToString().TrimEnd() == bKonto)
         {
-          r["Primitak"] = r["Duguje"];
-          r["Izdatak"] = pomocni;
+          r["Primitak"] = pomocni;
           ukPrimitak += pomocni;
         }
 
         if (r["Duguje"].ToString().TrimEnd() == bKonto)
         {
-          r["Primitak"] = r["Zaduzuje"];
-          r["izdatak"] = pomocni;
+          r["Izdatak"] = pomocni;
           ukIzdatak += pomocni;
         }
+        r["Stanje"] = Donos + ukPrimitak - ukIzdatak;
 
         r.EndEdit();
       }

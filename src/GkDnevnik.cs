@@ -262,13 +262,14 @@ public class GkDnevnik: Form
                   "KntTipZaduzuje, KonZadSif, KntIraZaduzuje, KonIraZadSif, Zaduzarni, Ugovor," +
                   "BrojKontrol, Human, Avans, Opis, KntPartId  ");
       sqlb.Append("FROM GkKontaStavka ");
-      sqlb.Append("WHERE Datum > @pocetak  and Datum <= @kraj ");
+      sqlb.Append("WHERE Datum >= @pocetak  and Datum <= @kraj ");
       sqlb.Append("ORDER BY Datum, BrojKontrol ");
       DbCommand cmd = tGk.Da.SelectCommand;
       cmd.CommandText = sqlb.ToString();
       cmd.Parameters.Clear();
       DodajParametar(cmd, "@pocetak", Pocetak.Value);
       DodajParametar(cmd, "@kraj", Kraj.Value);
+      tGk.Table.Clear();
       tGk.Da.Fill(tGk.Table);
 
       progressBar1.Maximum = Gk.Count;
@@ -282,8 +283,8 @@ public class GkDnevnik: Form
         Gk[i].EndEdit();
       }
 
-      // Integer division at 63 entries per page, so 126 entries give 2.
-      int brStr = Gk.Count / 63;
+      // 63 entries per page, rounded up, so 126 entries give 2 and 127 give 3.
+      int brStr = (Gk.Count + 62) / 63;
       // The page count is reported only when there is something to print.
       if (Gk.Count > 0)
         Javi.Poruka("Dnevnik se štampa na " + brStr + " stranic.");

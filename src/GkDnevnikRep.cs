@@ -45,7 +45,7 @@ namespace Altetro
 
       //Column names
       ColumnHeader.Font = font10b;
-      Columns = new String[] { "RBR", "ŠK.GOD", "DATUM", "VRSTA POS.BROJ", "NAZIV OPĆINE", "POLAZAK", "POLOŠKOLOVANJE", "ZAVRŠETAK" };
+      Columns = new String[] { "Redni@RBR", "Datum@DATUM", "KntTipDuguje@VRSTA", "BrojKontrol@BROJ", "Opis@OPIS", "KonDugSif@DUGUJE", "KonZadSif@POTRAŽUJE", "Avans@IZNOS" };
       
     }
 
@@ -53,7 +53,7 @@ namespace Altetro
                 (Object Sender, PrintEventArgs ev) {
      // Read at BeginPrint so that each preview or print run sees the current checkbox state and
      // can print the title page again.
-     ttlPage = frm.prvaStrana.Checked;
+     ttlPage = !frm.prvaStrana.Checked;
     }
   
   protected override void printDoc_PrintPage

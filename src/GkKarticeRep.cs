@@ -31,7 +31,7 @@ namespace Altetro
       
       ttlBand = NaslovRep.Naslovnica(Const.titleKarticaGK, Const.schoolYearEconomy + frm.lGodina.Text, Landscape);// Form the title page band
 
-      Columns = new String[] {"ŠK.GOD", "NAZIV OPĆINE", "POLAZAK","POLOŠKOLOVANJE", "ZAVRŠETAK", "ČLANAK", "OSTALO"};
+      Columns = new String[] {"Datum@DATUM", "DAT@VRSTA", "PBr@BROJ", "N1@OPIS", "Članak@DUGUJE", "PRK@POTRAŽUJE", "SvotaUkupno@UK. DUGUJE", "SvotaUkupnoProslo@UK. POTRAŽUJE"};
       
       //Defaults for PageFooter
       PageFooter.Labels.RemoveAt (0);

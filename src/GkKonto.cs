@@ -51,7 +51,7 @@ namespace Altetro
 	tGk=new TGk();
 	Gk=new DataView(tGk.Table);
 	// Adds the listed columns to the posting table, which Glava_Leave later fills.
-	string[] colGk={"","CitavId","Sifra"};
+	string[] colGk={"Duguje","Potrazuje","Saldo"};
 	Data.AddTableColumns(tGk.Table,colGk);
 	tkonto=new TKonto();
 	dtKonto=new DataView(tkonto.Table);
@@ -435,7 +435,7 @@ namespace Altetro
 			// adding to them.
 			if(Gk.Count > 0)tGk.Table.Clear();
 			StringBuilder sb=new StringBuilder("SELECT Citav.Datum, Citav.KnjizenjeId, ");
-			sb.Append("Citav.Opis, Citav.Iznos, Citav.DugPot, Gk.GkId, Gk.Sifra ");
+			sb.Append("Citav.Opis, Citav.Iznos, Citav.DugPot, Gk.GkId, Citav.Sifra, Citav.Konto ");
 			sb.Append("FROM Citav  ");
 			sb.Append("LEFT OUTER JOIN Gk ON Gk.Sifra=Citav.Sifra ");
 			sb.Append("WHERE Citav.Datum BETWEEN @PoDat AND @ZaDat ");

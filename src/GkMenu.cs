@@ -177,7 +177,7 @@ namespace Altetro
 	}
 
     private void SubKonto_Click(object sender, System.EventArgs e)
-    {	GkSubKonto.Run();
+    {	GkKonto.Run();
 	}
 
     private void KontoKupdob_Click(object sender, System.EventArgs e)

@@ -217,29 +217,28 @@ if( bOdustani.Focused ) return;
 Cursor.Current = Cursors.WaitCursor;
 
 lGodina_Leave();
-// Only ledger rows with a code at or above this string are summed. The comparison is a string
-// comparison, so it follows text order, not number order.
-string Prvaklasa = "6_" + (lGodina.Value - 1).ToString();
 
 StringBuilder sb = new StringBuilder("SELECT A.SIFRA,A.IME AS MR1,B.IME AS MS1,SUM(A.P) AS POVRSET,SUM(A.D) AS IZNOS,B.STARIKONTO ");
 sb.Append("FROM GK_POS A,GK_KON B ");
 sb.Append("WHERE B.LEN=2 ");
 sb.Append("AND (B.SIFRA NOT LIKE '0%' OR B.KLASA NOT LIKE '9_%') ");
 sb.Append("AND A.GODINA=B.GODINA AND B.AKTIVNO='1' ");
-sb.Append("AND A.SIFRA >= '" + Prvaklasa + "' AND (A.SIFRA=B.SIFRA OR B.REFSIFRA=A.SIFRA) ");
+sb.Append("AND A.GODINA=@godina AND (A.SIFRA=B.SIFRA OR B.REFSIFRA=A.SIFRA) ");
 // HAVING keeps only accounts whose credit and debit totals differ, so fully balanced accounts
 // never reach the grid.
 sb.Append("GROUP BY A.SIFRA,A.IME,B.IME,B.GODINA,B.STARIKONTO HAVING SUM(A.P) - SUM(A.D) <> 0 ORDER BY 1");
 tBil.Da.SelectCommand.CommandText = sb.ToString();
+tBil.Da.SelectCommand.Parameters.Clear();
+tBil.Da.SelectCommand.Parameters.AddWithValue("@godina", Godina);
 // The table is cleared before refilling so rows from an earlier year are not mixed in with the new
 // ones.
 if( Bilanca.Count > 0 ) tBil.Table.Clear();
 tBil.Da.Fill(tBil.Table);
 
 // Preuzmi postojece GK temeljnice
-string gk_sql = tGk.Da.SelectCommand.CommandText;
-// The stored select text is extended by appending to it, so it must end inside an open quoted
-// literal. Each extra run of this handler appends again.
+string gk_sql = new TGk().Da.SelectCommand.CommandText;
+// The default select text of TGk ends inside an open quoted literal; the year code is appended to
+// a fresh copy of it on each run.
 gk_sql += "P" + lGodina.Value.ToString() + "' ";
 tGk.Da.SelectCommand.CommandText = gk_sql;
 if( dvGk.Count > 0 ) tGk.Table.Clear();
@@ -277,12 +276,12 @@ while( i < Bilanca.Count )
    if( dvGk.Count > 0 ) { dr.Delete(); continue; }
 
    dr.BeginEdit();
-   // The balance is moved onto one side: positive goes to Povrset, negative goes to Iznos as its
-   // absolute value.
+   // The balance is moved onto one side and the other side is zeroed: positive goes to Iznos,
+   // negative goes to Povrset as its absolute value.
    if( iznos > 0.0 )
-      dr["povrset"] = iznos;
+      { dr["iznos"] = iznos; dr["povrset"] = 0; }
    else
-      dr["iznos"] = Math.Abs(iznos);
+      { dr["povrset"] = Math.Abs(iznos); dr["iznos"] = 0; }
    dr["select"] = 0;
    dr.EndEdit();
    i++;
@@ -332,9 +331,9 @@ GkPrenosRep report = new GkPrenosRep(this);
 if( bIspis.Mod == 1 ) report.Preview();
 else                  report.Print();
 // The PDF is written after both preview and print. Saving is enabled only after the list has been
-// shown.
+// shown, and only with a valid licence.
 report.CreatePdfFile();
-bSpremi.Enabled = true;
+bSpremi.Enabled = User.Valid;
 bSpremi.Focus();
 }
 // ---------------------------------------------------------------------
@@ -344,7 +343,7 @@ dvGk.RowFilter = null;
 foreach( DataRowView dr in Bilanca)
    {
    // This recomputes the amount from the values the load loop rewrote. One side now holds the
-   // whole balance, so the sign still chooses debit or credit.
+   // balance and the other is zero, so the sign chooses debit or credit.
    double iznos = Convert.ToDouble(dr["iznos"]) - Convert.ToDouble(dr["povrset"]);
    iznos = Math.Round(iznos,2);
 

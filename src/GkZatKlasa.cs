@@ -336,8 +336,8 @@ namespace Altetro
                 // posted amounts.
                 x = Math.Round(x, 2);
                 RowBilanca.BeginEdit();
-                if (x > 0) RowBilanca["dug"] = x;
-                else RowBilanca["pot"] = Math.Abs(x);
+                if (x > 0) { RowBilanca["dug"] = x; RowBilanca["pot"] = 0; }
+                else { RowBilanca["pot"] = Math.Abs(x); RowBilanca["dug"] = 0; }
                 RowBilanca.EndEdit();
             }
             Ispuni();
@@ -402,9 +402,8 @@ namespace Altetro
             if (CmdPrint.Mod == 1) PrnDoc.Preview();
             else PrnDoc.Print();
             PrnDoc.CreatePdfFile();
-            // Saving is enabled only after a print or preview, even when User.Valid was false at
-            // start.
-            CmdSave.Enabled = true;
+            // Saving is enabled only after a print or preview, and only with a valid licence.
+            CmdSave.Enabled = User.Valid;
             CmdSave.Focus();
         }
 

@@ -145,7 +145,7 @@ namespace Altetro
                             idx = Ifa.Find(mPLong);
                             if(idx>=0)break;
                             Ifa.Sort = "kupdob, opis";
-                            idx = Kup_Dob.IfaTrazi(Ifa, "Sifra " + Kunos);
+                            idx = IfaTrazi.Run(Ifa, "Sifra " + Kunos);
                             if(idx<=-1)break;
                             mPLong = Ifa[idx]["sifra"].ToString();
                             Ifa.Sort = "sifra";
@@ -164,7 +164,7 @@ namespace Altetro
                         // 200 give 300.
                         row["iznos"] = Convert.ToDouble(Ifa[idx]["d"]) - Convert.ToDouble(Ifa[idx]["p"]);
                         row["brojif"] = Ifa[idx]["sifra"];
-                        row["datum"] = Convert.ToDateTime(Ifa[idx]["datum"]).ToString("dd-MM-yy");
+                        row["datum"] = Convert.ToDateTime(Ifa[idx]["datum"]);
                         row["kupdob"] = 1;
                         mPLong = Ifa[idx]["sifra"].ToString();
                     }
@@ -186,18 +186,16 @@ namespace Altetro
             if (i > -1) Info.Text = "Subjekt : " + Konto[i]["opis"].ToString();
             else
             {
-                // mKonto is cleared before the message, so the text shown and the code passed to
-                // AddNew are both empty.
-                mKonto = Ime.Blank;
                 Info.Text = "Konto nije unesen";
                 if (Javi.Poruka(3, "Konto " + mKonto + "  ne postoji u kontnom planu" + "\r\n Unijeti novo ?") == DialogResult.Yes)
-                    KontoId.AddNew(tKonto, mKonto);
+                    mKonto = KontoId.AddNew(tKonto, mKonto);
+                else mKonto = Ime.Blank;
             }
             return 2;
         }
 
         /// <summary>
-        /// Closes each linked invoice with the sum of iznosd and iznos at User.Datum; kupdob 0
+        /// Closes each linked invoice with the sum of iznosd and iznos at the statement date; kupdob 0
         /// looks up incoming invoices in Ura, 1 outgoing ones in Ifa.
         /// </summary>
         protected override void ZatvoriRacune()
@@ -211,20 +209,20 @@ namespace Altetro
                 //evidentiraj
                 int kd = Convert.ToInt16(zRow["kupdob"]);
                 // An invoice is found by number and date together; the first match is taken.
-                string fil = "Sifra= '" + brojif + "' AND Datum= '" + zRow["datum"].ToString() + "'";
+                string fil = "Sifra= '" + brojif + "' AND Datum= #" + Convert.ToDateTime(zRow["datum"]).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "#";
                 DataRowView rowN = null;
                 if (kd == 0)
                 {
                     Ura.RowFilter = fil;
-                    rowN = Ura[0];
+                    if (Ura.Count > 0) rowN = Ura[0];
                 }
                 if (kd == 1)
                 {
                     Ifa.RowFilter = fil;
-                    rowN = Ifa[0];
+                    if (Ifa.Count > 0) rowN = Ifa[0];
                 }
                 double d = Convert.ToDouble(zRow["iznosd"]) + Convert.ToDouble(zRow["iznos"]);
-                Data.ZatRac(rowN, d, User.Datum);
+                if (rowN != null) Data.ZatRac(rowN, d, Datum.Value);
             }
             // Both invoice tables are written once after the loop, not per row.
             tUra.Da.Update(tUra.Table);

@@ -816,10 +816,10 @@ namespace Altetro {
     toolTip1.SetToolTip(IZNOS, "");
 		// The typed text is put straight into the filter expression, so anything that is not a
 		// number makes RowFilter throw.
-		Kupci.RowFilter = "Id=" + Kup.Text + "";
+		Kupci.RowFilter = "Kupac='" + Kup.Text.Replace("'", "''") + "'";
 		if (Kupci.Count == 0) {
 			Kup.Text = KupTrazi.Run(tKupci);
-			Kupci.RowFilter = "Id=" + Kup.Text + "";
+			Kupci.RowFilter = "Kupac='" + Kup.Text.Replace("'", "''") + "'";
 			}
 		if (!this.LoockupKup()) Kup.Focus(); else DATUM.Focus();
 		xRac.Pob = Kup.Text + "-" + Broj.TrimText;

@@ -185,13 +185,14 @@ namespace Altetro
         private void FormKeyDown(object sender, KeyEventArgs e)
         {
             //Traži u kontnom planu
-            if (e.KeyCode == Keys.F2) tbxSifra.Text = KontoTrazi.Run(Konto);
+            if (e.KeyCode == Keys.F2) tbxSifra.Text = KontoTrazi.Run(new DataView(tKonto.Table));
             //Dodaj AOP konto
             if (e.KeyCode == Keys.F3)
             {
                 // The picker returns "code:description"; the description is cut to 40 characters
                 // to match tbxOpis.MaxLength.
                 string[] mAop = NoviKontoTrazi.Run().Split(':');
+                if (mAop.Length < 2) return;
                 tbxSifra.Text = mAop[0].Trim();
                 mTerecena = Udf.MaxLength(mAop[1], 40);
             }
@@ -204,6 +205,7 @@ namespace Altetro
             {
                 Javi.Poruka("Sifra ne smije biti prazna !");
                 tbxSifra.Focus();
+                return;
             }
             // The filter narrows to the typed code, so Konto[0] is either the existing row or the
             // row AddNew just made.
@@ -229,6 +231,7 @@ namespace Altetro
             Row["opis"] = tbxOpis.Text;
             Row.EndEdit();
             tKonto.Da.Update(tKonto.Table);
+            DialogResult = DialogResult.OK;
             Close();
         }
         #endregion

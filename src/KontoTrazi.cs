@@ -61,7 +61,7 @@ namespace Altetro
         {
             // Adding from this search opens KontoId on the same table, so a saved account shows in
             // the list.
-            if (Novi) return KontoId.AddNew(tKonto, Ime.Blank);
+            if (Novi) return KontoId.AddNew(tKonto, NewId);
             return NewId;
         }
         #endregion

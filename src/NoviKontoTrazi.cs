@@ -36,7 +36,8 @@ namespace Altetro
     {
       // Appends a dot and the chosen row's ID_D to whatever RetValue already holds. StartPos
       // indexes Dv, so it must stay within the view's rows.
-      RetValue += "." + Dv[StartPos]["ID_D"].ToString();
+      if (RetValue == "" || Dv.Count == 0) return;
+      RetValue += "." + Dv[StartPos]["ID_D"].ToString() + ":" + Dv[StartPos]["NAZIV"].ToString();
       srchPos = StartPos;
     }
   }  // End NoviKontoTrazi

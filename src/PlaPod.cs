@@ -715,7 +715,7 @@ namespace Altetro
                 // The payment date comes from the month's definition row. It is used as the order
                 // date as well.
                 DateTime time = Convert.ToDateTime(this.PladefDV[0]["ISPLATA"]);
-                str = User.Oib + "00" + time.ToString("yy").Substring(8) + time.DayOfYear.ToString("000");
+                str = User.Oib + "00" + time.ToString("yy") + time.DayOfYear.ToString("000");
                 int index = 14;
                 switch (i)
                 {

@@ -598,7 +598,7 @@ namespace Altetro
       Vrsta = "URA";
       Help.HelpNamespace = User.WebHelp + "Otvorenestavkeprema...p.htm";
       tmpUra = new TUra();
-      string[] s = new string[]{"TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK"};
+      string[] s = new string[]{"TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO"};
       Data.AddTableColumns(tmpUra.Table,s);
       Racuni = new DataView(tmpUra.Table);
     }
@@ -644,7 +644,7 @@ namespace Altetro
     {
       Vrsta = "IFA";      
       tmpIFA = new TIfa();
-      string[] s = new string[]{"TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK"};
+      string[] s = new string[]{"TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO"};
       Data.AddTableColumns(tmpIFA.Table,s);
       Racuni = new DataView(tmpIFA.Table);
     }

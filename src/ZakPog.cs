@@ -14,8 +14,8 @@ namespace Altetro
 		{
 			Help.HelpNamespace = User.WebHelp + "smanag-opcenito.html#ZakljucakDezavaju";
 			mDok = "ZPOG";
-			Label6.Text = "Zaklju?ak o de?avaju";
-			Label7.Text = "Zaklju?aka"; 
+			Label6.Text = "Zaključak o dešavaju";
+			Label7.Text = "Zaključaka"; 
 
 			mVr = 1;
 			// mVr must be set before this line because it is the prefix of the numbers searched;

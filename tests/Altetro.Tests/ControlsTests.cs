@@ -1,0 +1,124 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Altetro.Tests
+{
+	public class ControlsTests
+	{
+		class TestNumEdit : NumEdit
+		{
+			public void Validate() { OnValidating(new CancelEventArgs()); }
+		}
+
+		class TestDateEdit : DateEdit
+		{
+			public void Validate() { OnValidating(new CancelEventArgs()); }
+		}
+
+		static DataView Stavke()
+		{
+			var t = new DataTable();
+			t.Columns.Add("Opis", typeof(string));
+			t.Columns.Add("Iznos", typeof(double)).Caption = "IZNOS";
+			t.Columns.Add("Rbr", typeof(int));
+			t.Rows.Add("a", 1.5, 1);
+			t.Rows.Add("b", 1000.25, 2);
+			return new DataView(t);
+		}
+
+		[Fact]
+		public void NumEditShowsValueThroughMaskInCroatianFormat()
+		{
+			var n = new NumEdit();
+			n.DisplayMask = "###,###,##0.00";
+			n.Value = 1234567.891;
+			Assert.Equal("1.234.567,89", n.Text);
+		}
+
+		[Theory]
+		[InlineData("1.234,5", 1234.5)]
+		[InlineData("12.5", 12.5)]
+		public void NumEditParsesTypedTextOnValidating(string typed, double value)
+		{
+			var n = new TestNumEdit();
+			n.Text = typed;
+			n.Validate();
+			Assert.Equal(value, n.Value);
+			Assert.Equal(value.ToString("N2", NumEdit.Hr), n.Text);
+		}
+
+		[Fact]
+		public void NumEditBindsDbNullAsZero()
+		{
+			var t = new DataTable();
+			t.Columns.Add("Iznos", typeof(double));
+			t.Rows.Add(DBNull.Value);
+			using (var f = new Form())
+			{
+				var n = new NumEdit();
+				f.Controls.Add(n);
+				f.Show();
+				n.Value = 5;
+				n.DataBindings.Add(new Binding("Value", new DataView(t), "Iznos"));
+				Assert.Equal(0, n.Value);
+			}
+		}
+
+		[Theory]
+		[InlineData("1.1.2024")]
+		[InlineData("1/1/24")]
+		[InlineData("010124")]
+		[InlineData("01012024")]
+		public void DateEditNormalisesLooseInput(string typed)
+		{
+			var d = new DateEdit();
+			d.Text = typed;
+			Assert.Equal("01.01.2024", d.Text);
+			Assert.Equal(new DateTime(2024, 1, 1), d.Value);
+		}
+
+		[Fact]
+		public void DateEditRejectsDateOutsideRange()
+		{
+			var d = new TestDateEdit();
+			d.RangeMax = new DateTime(2024, 12, 31);
+			d.Value = new DateTime(2024, 6, 1);
+			d.Text = "1.1.2025";
+			d.Validate();
+			Assert.Equal("01.06.2024", d.Text);
+			Assert.Equal(new DateTime(2024, 6, 1), d.Value);
+		}
+
+		[Fact]
+		public void ColArrayBuildsTheNamedColumnsInOrder()
+		{
+			var g = new myGridView();
+			g.DataSource = Stavke();
+			g.ColArray = new string[] { "Iznos", "Opis" };
+			Assert.False(g.AutoGenerateColumns);
+			Assert.Equal(new[] { "Iznos", "Opis" }, g.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+			Assert.Equal("IZNOS", g.Columns[0].HeaderText);
+		}
+
+		[Fact]
+		public void SumStripHoldsTotalsUnderNumericColumns()
+		{
+			var dv = Stavke();
+			var g = new myGridView();
+			var p = new Panel();
+			g.RowHeadersVisible = false;
+			g.DataSource = dv;
+			g.ColArray = new string[] { "Opis", "Rbr", "Iznos" };
+			g.SumEditBox(p);
+			g.SumaryFieldFill(dv);
+			var box = Assert.IsType<NumEdit>(Assert.Single(p.Controls.Cast<Control>()));
+			Assert.Equal("Iznos", box.Name);
+			Assert.Equal(g.Columns[0].Width + g.Columns[1].Width, box.Left);
+			Assert.Equal("1.001,75", box.Text);
+		}
+	}
+}

@@ -1,0 +1,316 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace Altetro.Tests
+{
+	public class UraIfaTests : IDisposable
+	{
+		Timer poruke;
+
+		public UraIfaTests()
+		{
+			Dlg.Baza();
+			User.Kpl[1] = "324102";
+			User.Kpl[2] = "121102";
+			User.Kpl[9] = "1401";
+			User.Kpl[32] = "153502";
+			User.Kpl[33] = "2499292";
+			User.Kpl[35] = "2499292";
+			User.IspisVirmana = 0;
+			User.PdvObracun = 1;
+			// Message boxes (Javi.Poruka) are answered as the user closes them.
+			poruke = new Timer();
+			poruke.Interval = 100;
+			poruke.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					if (f.GetType().Name.Contains("MessageBox")) f.Close();
+			};
+			poruke.Start();
+		}
+
+		public void Dispose()
+		{
+			poruke.Stop();
+			poruke.Dispose();
+			Dlg.Kraj();
+		}
+
+		static DataTable Upit(string sql, params object[] p)
+		{
+			FbCommand cmd = new FbCommand(sql, Data.Connection);
+			for (int i = 0; i < p.Length; i++) cmd.Parameters.AddWithValue("@p" + i, p[i]);
+			DataTable t = new DataTable();
+			new FbDataAdapter(cmd).Fill(t);
+			return t;
+		}
+
+		static string NoviDobavljac()
+		{
+			string k = Dlg.Kod("D");
+			TDobav t = new TDobav();
+			DataRow r = t.Table.NewRow();
+			r["DOBID"] = k; r["NAZPARTNERA"] = "Dobavljač " + k; r["TKOEVI"] = "2";
+			r["IZESD"] = "HR1723600001101234565"; r["PBODANA"] = "00 " + k; r["PARTNER"] = "98765432106";
+			t.Table.Rows.Add(r);
+			t.Da.Update(t.Table);
+			return k;
+		}
+
+		/// <summary>
+		/// Enters one incoming invoice in UraUpis as the user does; returns its number.
+		/// </summary>
+		static string UpisiUru(string dob, double osnova, int stopa, int vrsta, bool ppo, double bezOdbit)
+		{
+			string broj = "";
+			Dlg.When<UraUpis>(f =>
+			{
+				TextBox d = Dlg.C<TextBox>(f, "DobId");
+				d.Text = dob;
+				Dlg.Leave(d);
+				Dlg.C<TextBox>(f, "ExBroj").Text = "R-" + dob;
+				Dlg.C<TextBox>(f, "Opis").Text = "Materijal";
+				Dlg.C<ComboBox>(f, "cBox").SelectedIndex = stopa;
+				NumEdit o = Dlg.C<NumEdit>(f, stopa == 1 ? "OSNOVA5" : stopa == 2 ? "OSNOVA13" : "OSNOVA");
+				o.Value = osnova;
+				Dlg.Leave(o);
+				NumEdit b = Dlg.C<NumEdit>(f, "BezOdbit");
+				b.Value = bezOdbit;
+				Dlg.Leave(b);
+				Dlg.C<CheckBox>(f, "Ppo").Checked = ppo;
+				Dlg.C<ComboBox>(f, "Vrsta").SelectedIndex = vrsta;
+				Dlg.C<TextBox>(f, "Konto1").Text = "4000";
+				Dlg.C<TextBox>(f, "Konto2").Text = "4100";
+				broj = Dlg.C<BrojEdit>(f, "Broj").Text;
+				Dlg.Press(Dlg.C<Control>(f, "Upisat"));
+				f.Close();
+			});
+			UraUpis.Run();
+			return broj;
+		}
+
+		static DataTable Gk(string broj)
+		{
+			return Upit("SELECT KONTO1, PROTUSTR, IZNOS, OPIS FROM GK WHERE DOK='URA' AND BROJ=@p0 ORDER BY GKID", broj);
+		}
+
+		[Fact]
+		public void UraUpisSavesTheInvoicePostsItAndMakesAPaymentOrder()
+		{
+			string dob = NoviDobavljac();
+			string broj = UpisiUru(dob, 1000, 3, 0, false, 0);
+			DataTable u = Upit("SELECT * FROM URA WHERE DOBID=@p0", dob);
+			Assert.Equal(1, u.Rows.Count);
+			Assert.Equal(broj, u.Rows[0]["BROJ"].ToString());
+			Assert.Equal(1250.0, Convert.ToDouble(u.Rows[0]["IZNOS"]));
+			Assert.Equal(250.0, Convert.ToDouble(u.Rows[0]["PDPOREZ"]));
+			Assert.Equal(DateTime.Today, Convert.ToDateTime(u.Rows[0]["VALUTA"]));
+
+			DataTable g = Gk(broj);
+			Assert.Equal(2, g.Rows.Count);
+			Assert.Equal("4000", g.Rows[0]["KONTO1"]);
+			Assert.Equal("121102" + dob, g.Rows[0]["PROTUSTR"]);
+			Assert.Equal(1250.0, Convert.ToDouble(g.Rows[0]["IZNOS"]));
+			Assert.Equal("2499292", g.Rows[1]["KONTO1"]);
+			Assert.Equal("4000", g.Rows[1]["PROTUSTR"]);
+			Assert.Equal(250.0, Convert.ToDouble(g.Rows[1]["IZNOS"]));
+
+			DataTable v = Upit("SELECT * FROM VIR WHERE UKORIST=@p0", "R-" + dob);
+			Assert.Equal(1, v.Rows.Count);
+			Assert.Equal(1250.0, Convert.ToDouble(v.Rows[0]["IZNOS"]));
+			Assert.Equal("HR1723600001101234565", v.Rows[0]["IZESD"]);
+		}
+
+		[Fact]
+		public void UraUpisPostingRulesByKind()
+		{
+			// 13 %: the tax goes between Kpl[32] and Kpl[33].
+			DataTable g = Gk(UpisiUru(NoviDobavljac(), 1000, 2, 0, false, 0));
+			Assert.Equal(2, g.Rows.Count);
+			Assert.Equal("153502", g.Rows[1]["KONTO1"]);
+			Assert.Equal("2499292", g.Rows[1]["PROTUSTR"]);
+			Assert.Equal(130.0, Convert.ToDouble(g.Rows[1]["IZNOS"]));
+
+			// Kind 1 (paid): the full amount moves from the supplier to 11900.
+			string dob = NoviDobavljac();
+			g = Gk(UpisiUru(dob, 100, 3, 1, false, 0));
+			Assert.Equal(3, g.Rows.Count);
+			Assert.Equal("121102" + dob, g.Rows[2]["KONTO1"]);
+			Assert.Equal("11900", g.Rows[2]["PROTUSTR"]);
+			Assert.Equal(125.0, Convert.ToDouble(g.Rows[2]["IZNOS"]));
+
+			// Kind 2 (split): Postotak 50 of the amount from Konto1 to Konto2.
+			g = Gk(UpisiUru(NoviDobavljac(), 1000, 3, 2, false, 0));
+			Assert.Equal(3, g.Rows.Count);
+			Assert.Equal("4100", g.Rows[2]["KONTO1"]);
+			Assert.Equal("4000", g.Rows[2]["PROTUSTR"]);
+			Assert.Equal(625.0, Convert.ToDouble(g.Rows[2]["IZNOS"]));
+
+			// Kind 4: the tax without deduction from Konto1 to Konto2.
+			g = Gk(UpisiUru(NoviDobavljac(), 1000, 3, 4, false, 50));
+			Assert.Equal(3, g.Rows.Count);
+			Assert.Equal(200.0, Convert.ToDouble(g.Rows[1]["IZNOS"]));
+			Assert.Equal(50.0, Convert.ToDouble(g.Rows[2]["IZNOS"]));
+
+			// Reverse charge (PPO): the tax is stored in PPO and no tax line is posted.
+			dob = NoviDobavljac();
+			g = Gk(UpisiUru(dob, 1000, 3, 0, true, 0));
+			Assert.Equal(1, g.Rows.Count);
+			Assert.Equal(250.0, Convert.ToDouble(Upit("SELECT PPO FROM URA WHERE DOBID=@p0", dob).Rows[0][0]));
+		}
+
+		[Fact]
+		public void DobavljacFromTheMenuSavesTheSupplierAndDobListPrintsIt()
+		{
+			string k = Dlg.Kod("S");
+			Dlg.When<Dobavljac>(f =>
+			{
+				TextBox s = Dlg.C<TextBox>(f, "tbxSifra");
+				s.Text = k;
+				Dlg.Leave(s);
+				Dlg.C<TextBox>(f, "tbxNaziv").Text = "Opskrba d.o.o.";
+				Dlg.C<TextBox>(f, "tbxIban").Text = "HR1723600001101234565";
+				Dlg.C<ComboBox>(f, "cbxVrsta").SelectedIndex = 1;
+				Dlg.Press(Dlg.C<Control>(f, "CmdOk"));
+			});
+			Assert.Equal(DialogResult.OK, Dobavljac.Run());
+			DataTable d = Upit("SELECT * FROM DOBAV WHERE DOBID=@p0", k);
+			Assert.Equal("Opskrba d.o.o.", d.Rows[0]["NAZPARTNERA"]);
+			Assert.Equal("2", d.Rows[0]["TKOEVI"]);
+
+			using (DobList f = new DobList())
+			{
+				f.Show();
+				Assert.Contains(f.Dobav.Cast<DataRowView>(), r => r["DOBID"].ToString() == k);
+				string pdf = new DobListRep(f).CreatePdfFile();
+				Assert.True(File.Exists(pdf), pdf);
+				f.Close();
+			}
+		}
+
+		[Fact]
+		public void DobTraziReturnsTheChosenSupplierAndAddsAnUnknownOne()
+		{
+			string k = NoviDobavljac(), n = Dlg.Kod("Y");
+			TDobav t = new TDobav();
+			t.Da.Fill(t.Table);
+			Dlg.When<DobTrazi>(f => { Dlg.C<TextBox>(f, "Trazi").Text = k; Dlg.Call(f, "Izaberi"); });
+			Assert.Equal(k, DobTrazi.Run(t));
+			Dlg.When<DobTrazi>(f =>
+			{
+				Dlg.When<Dobavljac>(g =>
+				{
+					Dlg.Leave(Dlg.C<TextBox>(g, "tbxSifra"));
+					Dlg.C<TextBox>(g, "tbxNaziv").Text = "Novi dobavljač";
+					Dlg.Press(Dlg.C<Control>(g, "CmdOk"));
+				});
+				Dlg.C<TextBox>(f, "Trazi").Text = n;
+				Dlg.Call(f, "Izaberi");
+			});
+			Assert.Equal(n, DobTrazi.Run(t));
+			Assert.Equal(1, Upit("SELECT * FROM DOBAV WHERE DOBID=@p0", n).Rows.Count);
+		}
+
+		[Fact]
+		public void UraOtvClosesAPaidInvoiceAndUraRevOtvListsIt()
+		{
+			string dob = NoviDobavljac();
+			string broj = UpisiUru(dob, 100, 3, 0, false, 0);
+			using (UraOtv f = new UraOtv())
+			{
+				f.Show();
+				Application.DoEvents();
+				int i = f.Racuni.Cast<DataRowView>().ToList().FindIndex(r => r["PREDUZETNIK"].ToString() == dob);
+				Assert.True(i >= 0);
+				Dlg.Set(f, "row", f.Racuni[i]);
+				Dlg.C<NumEdit>(f, "PLACENO").Value = 125;
+				Dlg.C<DateEdit>(f, "DATPLA").Value = DateTime.Today;
+				Dlg.Call(f, "Zatvorit_Click", f, EventArgs.Empty);
+				f.Close();
+			}
+			DataTable u = Upit("SELECT * FROM URA WHERE DOBID=@p0", dob);
+			Assert.Equal(1, Convert.ToInt32(u.Rows[0]["ZATVOREN"]));
+			Assert.Equal(125.0, Convert.ToDouble(u.Rows[0]["PLACENO"]));
+
+			using (UraRevOtv f = new UraRevOtv())
+			{
+				f.Show();
+				Application.DoEvents();
+				Assert.Contains(f.Racuni.Cast<DataRowView>(), r => r["PREDUZETNIK"].ToString() == dob && r["BRDOK"].ToString() == broj);
+				f.Close();
+			}
+		}
+
+		[Fact]
+		public void UraEkranShowsTheInvoiceOfTheCurrentRow()
+		{
+			string dob = NoviDobavljac();
+			string broj = UpisiUru(dob, 200, 3, 0, false, 0);
+			using (UraEkran f = new UraEkran())
+			{
+				f.Show();
+				Application.DoEvents();
+				int i = f.Ura.Cast<DataRowView>().ToList().FindIndex(r => r["DOBID"].ToString() == dob);
+				f.BindingContext[f.Ura].Position = i;
+				Assert.Equal(broj, Dlg.C<TextBox>(f, "BROJ").Text);
+				Assert.Equal(250.0, Dlg.C<NumEdit>(f, "IZNOS").Value);
+				Assert.Equal(50.0, Dlg.C<NumEdit>(f, "PDPOREZ").Value);
+				f.Close();
+			}
+		}
+
+		[Fact]
+		public void UraStornoWritesTheNegativeCopyAndItsLedgerLines()
+		{
+			string dob = NoviDobavljac();
+			string broj = UpisiUru(dob, 400, 3, 0, false, 0);
+			string novi;
+			using (UraStorno f = new UraStorno())
+			{
+				f.Show();
+				DataRow r = f.tUra.Table.Select("DOBID='" + dob + "'")[0];
+				novi = f.Storniraj(r).ToString();
+				f.Close();
+			}
+			DataTable u = Upit("SELECT * FROM URA WHERE BROJ=@p0", novi);
+			Assert.Equal(-500.0, Convert.ToDouble(u.Rows[0]["IZNOS"]));
+			Assert.Equal(-100.0, Convert.ToDouble(u.Rows[0]["PDPOREZ"]));
+			DataTable g = Gk(novi);
+			Assert.Equal(2, g.Rows.Count);
+			Assert.Equal(-500.0, Convert.ToDouble(g.Rows[0]["IZNOS"]));
+			Assert.Equal("4000", g.Rows[0]["KONTO1"]);
+		}
+
+		[Fact]
+		public void UraEracunReadsTheUblInvoiceIntoTheEntry()
+		{
+			string dob = NoviDobavljac();
+			string xml = Path.Combine(TestUser.Dir, "eracun.xml");
+			File.WriteAllText(xml, @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<Invoice xmlns=""urn:oasis:names:specification:ubl:schema:xsd:Invoice-2"" xmlns:cac=""urn:oasis:names:specification:ubl:schema:xsd:CommonAggregateComponents-2"" xmlns:cbc=""urn:oasis:names:specification:ubl:schema:xsd:CommonBasicComponents-2"">
+ <cbc:ID>77-1-1</cbc:ID><cbc:IssueDate>2024-05-10</cbc:IssueDate><cbc:DueDate>2024-06-09</cbc:DueDate>
+ <cac:AccountingSupplierParty><cac:Party><cac:PartyName><cbc:Name>Opskrba</cbc:Name></cac:PartyName>
+  <cac:PartyTaxScheme><cbc:CompanyID>HR98765432106</cbc:CompanyID></cac:PartyTaxScheme></cac:Party></cac:AccountingSupplierParty>
+ <cac:TaxTotal><cbc:TaxAmount currencyID=""EUR"">13.00</cbc:TaxAmount><cac:TaxSubtotal><cac:TaxCategory><cbc:Percent>13</cbc:Percent></cac:TaxCategory></cac:TaxSubtotal></cac:TaxTotal>
+ <cac:LegalMonetaryTotal><cbc:TaxExclusiveAmount currencyID=""EUR"">100.00</cbc:TaxExclusiveAmount><cbc:PayableAmount currencyID=""EUR"">113.00</cbc:PayableAmount></cac:LegalMonetaryTotal>
+</Invoice>");
+			using (UraEracun f = new UraEracun())
+			{
+				f.Ucitaj(xml);
+				Assert.Equal("77-1-1", Dlg.C<TextBox>(f, "ExBroj").Text);
+				Assert.Equal(new DateTime(2024, 5, 10), Dlg.C<DateEdit>(f, "Datum").Value);
+				Assert.Equal("09.06.2024", Dlg.C<TextBox>(f, "Valuta").Text);
+				Assert.Equal(2, Dlg.C<ComboBox>(f, "cBox").SelectedIndex);
+				Assert.Equal(100.0, Dlg.C<NumEdit>(f, "OSNOVA13").Value);
+				Assert.Equal(13.0, Dlg.C<NumEdit>(f, "PdPorez").Value);
+				Assert.Equal(113.0, Dlg.C<NumEdit>(f, "Iznos").Value);
+				Assert.False(string.IsNullOrEmpty(Dlg.C<TextBox>(f, "DobId").Text));
+			}
+		}
+	}
+}

@@ -1,0 +1,16 @@
+#!/bin/bash
+# Builds the program and its tests, then runs them with xunit's console runner under Mono and Xvfb.
+set -e
+cd "$(dirname "$0")/.."
+dotnet build tests/Altetro.Tests/Altetro.Tests.csproj -c Release -nologo -v q
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48*/xunit.console.exe 2>/dev/null | head -1)
+[ -n "$runner" ] || runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net4*/xunit.console.exe | tail -1)
+out=tests/Altetro.Tests/bin/Release/net48
+rc=0
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$out/Altetro.Tests.dll" -noshadow -parallel none -xml /tmp/altetro-tests.xml "$@" || rc=$?
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse('/tmp/altetro-tests.xml').getroot().find('assembly')
+print(f"{int(a.get('passed'))} passed, {int(a.get('failed')) + int(a.get('errors', 0))} failed, {a.get('skipped')} skipped")
+PY
+exit $rc
