@@ -239,6 +239,8 @@ namespace Altetro
 			// Old rows are cleared first so a second pass does not add the same write-offs again.
 			if (dbOtpis.Table.Rows.Count > 0) dbOtpis.Table.Clear();
 			dbOtpis.Da.Fill(dbOtpis.Table);
+			// The journal of an earlier pass is dropped (unbound first), so its lines are not posted twice.
+			dbGrid.DataSource = null;
 			if (dbGk.Table.Rows.Count > 0) dbGk.Table.Clear();
 
 			ZapisiOtpisUCommand();

@@ -864,6 +864,7 @@ namespace Altetro {
       // Kupci still holds the filter from Kup_Leave. An empty view throws here, so the supplier
       // must be looked up before the date is left.
       VALUTA.Value = DATUM.Value.AddDays(Convert.ToInt16(Kupci[0]["Grace"]));
+      drv["Valuta"] = VALUTA.Value;
       }
 
     private void PnRacun_Validated(object c, System.EventArgs e) {

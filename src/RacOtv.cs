@@ -328,6 +328,7 @@ namespace Altetro
 			// Grid
 			// 
 			this.Grid.AdjustWidth = 0;
+			this.Grid.AllowUserToAddRows = false;
 			this.Grid.BackgroundColor = System.Drawing.SystemColors.ControlLight;
 			this.Grid.ColArray = null;
 			dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
@@ -702,10 +703,10 @@ namespace Altetro
 			PdfFilePath = Udf.GetArhivaDir(sArhName) + sFileName;
       if(rform.Vrsta == "URA")
       {
-        Columns = new string[]{"TJDANA","OSOBA","BRFAKT","DATRACUNA","NAZPOT","IZNOS","PLACENO","PREDUZETNIK"};
+        Columns = new string[]{"TJDANA","OSOBA","BRDOK","DATUM","OPIS","IZNOS","PLACENO","PREDUZETNIK"};
       }else
       {
-        Columns = new string[]{"TJDANA","PARTNER","OSOBA","BROJ","DATUMRAC","NAZPOT","IZNOS"};
+        Columns = new string[]{"TJDANA","PREDUZETNIK","OSOBA","BRDOK","DATUM","OPIS","IZNOS"};
       }
       SumaryBand.Labels[0].Text = "SALDO";
       SumaryBand.Labels[0].Left  -= 50;

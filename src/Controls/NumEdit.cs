@@ -18,7 +18,7 @@ namespace Altetro {
 			base.Text = Prikaz();
 		}
 
-		// Binding iz praznog polja baze (DBNull) u Value daje 0 (datum: prazan) umjesto iznimke.
+		// Binding iz praznog polja baze (DBNull) u Value daje 0 (datum: danas) umjesto iznimke.
 		static NumEdit() {
 			TypeDescriptor.AddAttributes(typeof(DBNull), new TypeConverterAttribute(typeof(NullUNulu)));
 		}
@@ -60,13 +60,14 @@ namespace Altetro {
 		}
 	}
 
-	/// <summary>Pretvara DBNull u zadanu vrijednost tipa (0, prazan datum).</summary>
+	/// <summary>Pretvara DBNull u zadanu vrijednost tipa (0, false; datum je danas).</summary>
 	public class NullUNulu : TypeConverter {
 		public override bool CanConvertTo(ITypeDescriptorContext c, Type t) {
 			return t.IsValueType || base.CanConvertTo(c, t);
 		}
 
 		public override object ConvertTo(ITypeDescriptorContext c, CultureInfo k, object v, Type t) {
+			if (t == typeof(DateTime)) return DateTime.Today;
 			return t.IsValueType ? Activator.CreateInstance(t) : base.ConvertTo(c, k, v, t);
 		}
 	}

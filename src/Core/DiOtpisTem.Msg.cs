@@ -57,7 +57,7 @@ namespace Altetro
 		const string msgLRR = "lRR";
 		const string msgOTPIS = "OTPIS IMOVINE";
 		const string msgLGodina = "lGodina";
-		const string msgNalogaZa = "Temeljnica za godinu";
+		const string msgNalogaZa = "za";
 		const string msgBPrint = "bPrint";
 		const string msgPrint = "Ispis";
 		const string msgShowStanje2 = "DiOtpisTem";

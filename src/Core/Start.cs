@@ -21,7 +21,8 @@ namespace Altetro
 	public static class StartProg
 	{
 		/// <summary>
-		/// Početne vrijednosti korisnika (jedan korisnik, administrator) i veza na bazu.
+		/// Početne vrijednosti korisnika (jedan korisnik, administrator). Veza na bazu se otvara
+		/// tek kad zatreba: bazu stvara TFdb.OnDiskTable u AdjustMenu, poslije ovoga.
 		/// </summary>
 		public static void Run()
 		{

@@ -126,7 +126,7 @@ namespace Altetro
 				return Convert.ToInt32(cmd.ExecuteScalar());
 			}
 			object o = cmd.ExecuteScalar();
-			return (o == null || o == DBNull.Value ? 0 : Convert.ToInt32(o)) + 1;
+			return (o == DBNull.Value ? 0 : Convert.ToInt32(o)) + 1;
 		}
 
 		/// <summary>

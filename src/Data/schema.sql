@@ -361,10 +361,11 @@ ALTER TABLE ZAKPOG ADD DATUM DATE, ADD OPIS VARCHAR(1000)
 -- gk begin
 -- Knjizenja glavne knjige su u GK (SIFRAD konto duguje, SIFRAP konto potrazuje, IZNOS); kartica
 -- konta, dnevnik, blagajna i prijenos citaju ih kroz poglede pod imenima iz svojih upita.
+-- Kartica konta (GkKonto) usporeduje konto dopunjen razmacima do 10 znakova: SIFRA i KONTO su CHAR(10).
 DROP TABLE CITAV
 ^
 CREATE VIEW CITAV (CITAVID, DATUM, KNJIZENJEID, OPIS, IZNOS, DUGPOT, SIFRA, KONTO) AS
-  SELECT GKID, DATUM, GKID, COALESCE(REFBROJ, OPIS), IZNOS, DUGPOT, SIFRAD, SIFRAP FROM GK
+  SELECT GKID, DATUM, GKID, COALESCE(REFBROJ, OPIS), IZNOS, DUGPOT, CAST(SIFRAD AS CHAR(10)), CAST(SIFRAP AS CHAR(10)) FROM GK
 ^
 -- Blagajna: ZADUZUJE je konto koji prima (duguje), DUGUJE konto koji daje (potrazuje), AVANS iznos
 DROP TABLE GKKONTASTAVKA

@@ -28,12 +28,14 @@ namespace Altetro {
 		}
 
 		/// <summary>
-		/// Nova imovina još nije otpisivana: sadašnja vrijednost je nabavna, zadnji otpis na dan nabave.
+		/// Nova imovina je u upotrebi (POKRENUT 1) i još nije otpisivana: sadašnja vrijednost je
+		/// nabavna, zadnji otpis na dan nabave.
 		/// </summary>
 		public void Spremi() {
 			Grid.EndEdit();
 			foreach (DataRow r in tImovina.Table.Rows) {
 				if (r.RowState != DataRowState.Added) continue;
+				if (r["POKRENUT"] == DBNull.Value) r["POKRENUT"] = 1;
 				if (r["POCETNI"] == DBNull.Value) r["POCETNI"] = r["NABAVNA"];
 				if (r["DATOTPISA"] == DBNull.Value) r["DATOTPISA"] = r["DATUM"];
 			}

@@ -37,6 +37,7 @@ namespace Altetro
 			//
 			this.Grid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.Grid.AdjustWidth = 0;
+			this.Grid.AllowUserToAddRows = false;
 			this.Grid.BackgroundColor = SystemColors.ControlLight;
 			this.Grid.ColArray = null;
 			this.Grid.Location = new Point(0, 0);

@@ -55,6 +55,7 @@ namespace Altetro
 			// Grid
 			//
 			this.Grid.AdjustWidth = 0;
+			this.Grid.AllowUserToAddRows = false;
 			this.Grid.BackgroundColor = SystemColors.ControlLight;
 			this.Grid.ColArray = null;
 			this.Grid.Location = new Point(0, 40);

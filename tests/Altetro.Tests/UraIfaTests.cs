@@ -231,6 +231,9 @@ namespace Altetro.Tests
 				Dlg.C<NumEdit>(f, "PLACENO").Value = 125;
 				Dlg.C<DateEdit>(f, "DATPLA").Value = DateTime.Today;
 				Dlg.Call(f, "Zatvorit_Click", f, EventArgs.Empty);
+				Assert.DoesNotContain(f.Racuni.Cast<DataRowView>(), r => r["PREDUZETNIK"].ToString() == dob);
+				string pdf = new RacOtvRep(f).CreatePdfFile();
+				Assert.True(File.Exists(pdf), pdf);
 				f.Close();
 			}
 			DataTable u = Upit("SELECT * FROM URA WHERE DOBID=@p0", dob);
@@ -311,6 +314,78 @@ namespace Altetro.Tests
 				Assert.Equal(113.0, Dlg.C<NumEdit>(f, "Iznos").Value);
 				Assert.False(string.IsNullOrEmpty(Dlg.C<TextBox>(f, "DobId").Text));
 			}
+		}
+
+		static string NoviKupac(int tipDostave)
+		{
+			string k = Dlg.Kod("");
+			TKupci t = new TKupci();
+			DataRow r = t.Table.NewRow();
+			r["KUPAC"] = k; r["NAZIV"] = "Kupac " + k; r["ULICA"] = "Ilica 2"; r["POSTA"] = "10000"; r["GRAD"] = "Zagreb";
+			r["OIB"] = "12345678903"; r["TIPDOSTAVE"] = tipDostave; r["ADRESADOSTAVE"] = "kupac@example.com"; r["GRACE"] = 15;
+			t.Table.Rows.Add(r);
+			t.Da.Update(t.Table);
+			return k;
+		}
+
+		/// <summary>
+		/// Fills an invoice in IfaUpis/IfaFak as the user does: customer, two lines (25 % and
+		/// 13 %), the revenue account, then the grid is left so the totals are made.
+		/// </summary>
+		static void Racun(IfaUpis f, string kup)
+		{
+			TextBox k = f.Kup;
+			k.Text = kup;
+			Dlg.Leave(k);
+			f.DATUM.Value = new DateTime(DateTime.Today.Year, 3, 10);
+			Console.WriteLine("DBG1 " + f.DATUM.Value + " " + f.VALUTA.Value + " " + f.drv["Datum"]);
+			Dlg.Leave(f.DATUM);
+			Console.WriteLine("DBG2 " + f.DATUM.Value + " " + f.VALUTA.Value + " " + f.drv["Datum"]+ " " + f.drv["Valuta"]);
+			Dlg.Leave(f.VALUTA);
+			Console.WriteLine("DBG3 " + f.DATUM.Value + " " + f.VALUTA.Value + " " + f.drv["Datum"]+ " " + f.drv["Valuta"]);
+			DataTable l = f.Racline.Table;
+			DataRow r = l.NewRow(); r["RbStavke"] = 1; r["Naziv"] = "Usluga"; r["Kolicina"] = 2; r["Cijena"] = 50; r["Popust"] = 0; r["Porez"] = "PDV"; r["Iznos"] = 100; l.Rows.Add(r);
+			r = l.NewRow(); r["RbStavke"] = 2; r["Naziv"] = "Knjiga"; r["Kolicina"] = 1; r["Cijena"] = 200; r["Popust"] = 0; r["Porez"] = "PDV13"; r["Iznos"] = 200; l.Rows.Add(r);
+			Dlg.Call(f, "Grid_Leave", f, EventArgs.Empty);
+			TextBox bk = Dlg.C<TextBox>(f, "BrojKonta");
+			bk.Text = "7500";
+		}
+
+		[Fact]
+		public void IfaUpisTotalsTaxByRateAndPostsTheInvoice()
+		{
+			TKonto tk = new TKonto();
+			DataRow kr = tk.Table.NewRow(); kr["KONTO"] = "7500"; kr["OPIS"] = "Prihodi"; tk.Table.Rows.Add(kr); tk.Da.Update(tk.Table);
+			User.Kpl[34] = "2400";
+			string kup = NoviKupac(0);
+			string broj = "";
+			Dlg.When<IfaUpis>(f =>
+			{
+				Assert.Equal(Data.Rb("Ifa", "TipRacuna=0").ToString(), f.Broj.Text);
+				Racun(f, kup);
+				Assert.Equal(351.0, f.IZNOS.Value);
+				Assert.Equal(51.0, f.SavPorez);
+				Assert.Equal(DateTime.Today.Year + "-03-25", f.VALUTA.Value.ToString("yyyy-MM-dd"));
+				broj = f.Broj.Text;
+				Dlg.Press(f.Knjizit);
+				Assert.Equal((int.Parse(broj) + 1).ToString(), f.Broj.Text);
+				f.Close();
+			});
+			IfaUpis.Run();
+			DataTable u = Upit("SELECT * FROM IFA WHERE KUPAC=@p0", kup);
+			Assert.Equal(1, u.Rows.Count);
+			Assert.Equal(broj, u.Rows[0]["BROJ"].ToString());
+			Assert.Equal(351.0, Convert.ToDouble(u.Rows[0]["IZNOS"]));
+			Assert.Equal(25.0, Convert.ToDouble(u.Rows[0]["PDV"]));
+			Assert.Equal(26.0, Convert.ToDouble(u.Rows[0]["PDV13"]));
+			DataTable g = Upit("SELECT GKKONTO, PRIJENOSKONTO, IZNOS FROM GK WHERE TIPDOK='IFA' AND BROJ=@p0 AND GKPART=@p1 ORDER BY GKID", broj, kup);
+			Assert.Equal(2, g.Rows.Count);
+			Assert.Equal("324102" + kup, g.Rows[0]["GKKONTO"]);
+			Assert.Equal("7500", g.Rows[0]["PRIJENOSKONTO"]);
+			Assert.Equal(351.0, Convert.ToDouble(g.Rows[0]["IZNOS"]));
+			Assert.Equal("7500", g.Rows[1]["GKKONTO"]);
+			Assert.Equal("2400", g.Rows[1]["PRIJENOSKONTO"]);
+			Assert.Equal(51.0, Convert.ToDouble(g.Rows[1]["IZNOS"]));
 		}
 	}
 }

@@ -1,0 +1,327 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace Altetro.Tests
+{
+	/// <summary>
+	/// Finansije: each job through its form on rows put into GK/IFA/URA/KONTO; each test keeps to
+	/// its own year and partner codes.
+	/// </summary>
+	public class GkTests : IDisposable
+	{
+		public GkTests()
+		{
+			Dlg.Baza();
+			User.Datum = new DateTime(2031, 3, 10);
+			User.ReadOnly = false;
+			User.Kpl[1] = "324102";
+			User.Kpl[2] = "121102";
+			User.Kpl[6] = "132102";
+			User.Kpl[7] = "132505";
+		}
+
+		public void Dispose()
+		{
+			Dlg.Kraj();
+		}
+
+		static object Sql(string sql, params object[] p)
+		{
+			FbCommand cmd = new FbCommand(sql, Data.Connection);
+			for (int i = 0; i < p.Length; i++) cmd.Parameters.AddWithValue("@p" + i, p[i]);
+			return cmd.ExecuteScalar();
+		}
+
+		static void Godina(int g)
+		{
+			Sql("DELETE FROM GK WHERE EXTRACT(YEAR FROM DATUM) = @p0", g);
+		}
+
+		static void Konto(params string[] sifre)
+		{
+			foreach (string s in sifre)
+				Sql("UPDATE OR INSERT INTO KONTO (SIFRA, OPIS) VALUES (@p0, @p1) MATCHING (SIFRA)", s, "Konto " + s);
+		}
+
+		static void Knjizi(DateTime d, string dug, string pot, double iznos)
+		{
+			Sql("INSERT INTO GK (SZK, SIFRA, DATUM, SIFRAD, SIFRAP, IZNOS) VALUES ('00', 'TM', @p0, @p1, @p2, @p3)", d, dug, pot, iznos);
+		}
+
+		static double Iznos(string where, params object[] p)
+		{
+			return Convert.ToDouble(Sql("SELECT COALESCE(SUM(IZNOS), 0) FROM GK WHERE " + where, p));
+		}
+
+		/// <summary>Types into a grid cell as the user does and leaves the cell.</summary>
+		static void Upisi(Form f, int col, int row, string text)
+		{
+			myGridView g = Dlg.C<myGridView>(f, "Grid");
+			g.Focus();
+			g.CurrentCell = g[col, row];
+			g.BeginEdit(true);
+			g.EditingControl.Text = text;
+			g.EndEdit();
+			Application.DoEvents();
+		}
+
+		/// <summary>Closes the message boxes the form shows while the step runs.</summary>
+		static void Poruke(Action step)
+		{
+			Timer t = new Timer();
+			t.Interval = 50;
+			t.Tick += (s, e) =>
+			{
+				foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList())
+					m.Close();
+			};
+			t.Start();
+			try { step(); }
+			finally { t.Stop(); t.Dispose(); }
+		}
+
+		[Fact]
+		public void ZiroStatementLineFindsTheInvoicePostsAndClosesIt()
+		{
+			Godina(2031);
+			Konto("324102901");
+			Sql("DELETE FROM IFA WHERE KUPAC = '901'");
+			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, IZNOS, PLACENO, ZATVOREN) VALUES ('15', '901', @p0, 500, 200, 0)", new DateTime(2031, 2, 1));
+			using (GkZiro f = new GkZiro())
+			{
+				f.Show();
+				Upisi(f, 1, 0, "901+15");
+				DataView gk = Dlg.C<DataView>(f, "Gk");
+				Assert.Equal(300.0, Convert.ToDouble(gk[0]["iznos"]));
+				Assert.Equal("324102901", gk[0]["konto"]);
+				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
+			}
+			Assert.Equal(300.0, Iznos("DATUM = @p0 AND SIFRAD = '132505' AND SIFRAP = '324102901'", new DateTime(2031, 3, 10)));
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT ZATVOREN FROM IFA WHERE KUPAC = '901'")));
+			Assert.Equal(500.0, Convert.ToDouble(Sql("SELECT PLACENO FROM IFA WHERE KUPAC = '901'")));
+		}
+
+		[Fact]
+		public void BankaReferenceFindsTheInvoicePostsAndClosesIt()
+		{
+			Godina(2032);
+			User.Datum = new DateTime(2032, 2, 12);
+			Sql("DELETE FROM IFA WHERE KUPAC = '902'");
+			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, VALUTA, IZNOS, ZATVOREN) VALUES ('456', '902', @p0, @p1, 100, 0)", new DateTime(2032, 1, 10), new DateTime(2032, 2, 10));
+			using (GkBanka f = new GkBanka())
+			{
+				f.Show();
+				Upisi(f, 0, 0, "05902-456");
+				DataView gk = Dlg.C<DataView>(f, "Gk");
+				Assert.Equal("324102902", gk[0]["RBR"]);
+				Assert.Equal("456", gk[0]["KNJIGENZ"]);
+				gk[0]["IZNOS"] = 100.0;
+				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
+			}
+			Assert.Equal(100.0, Iznos("DATUM = @p0 AND SIFRAD = '132505' AND SIFRAP = '324102902'", new DateTime(2032, 2, 12)));
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT ZATVOREN FROM IFA WHERE KUPAC = '902'")));
+		}
+
+		[Fact]
+		public void BlagajnaPostsOnTheCashAccountAndTheCashReportShowsIt()
+		{
+			Godina(2033);
+			User.Datum = new DateTime(2033, 5, 5);
+			Konto("4101", "4102");
+			using (GkBlagajna f = new GkBlagajna())
+			{
+				f.Show();
+				Upisi(f, 0, 0, "4101");
+				Upisi(f, 1, 1, "4102");
+				DataView gk = Dlg.C<DataView>(f, "Gk");
+				gk[0]["iznosd"] = 40.0;
+				gk[1]["iznos"] = 100.0;
+				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
+			}
+			Assert.Equal(40.0, Iznos("DATUM = @p0 AND SIFRAD = '4101' AND SIFRAP = '132102'", User.Datum));
+			Assert.Equal(100.0, Iznos("DATUM = @p0 AND SIFRAD = '132102' AND SIFRAP = '4102'", User.Datum));
+
+			using (GkBlagIzvest r = new GkBlagIzvest())
+			{
+				r.Show();
+				r.PoDat.Value = new DateTime(2033, 1, 1);
+				r.ZaDat.Value = new DateTime(2033, 12, 31);
+				r.Glava_Leave(r, EventArgs.Empty);
+				Assert.Equal(100.0, r.Primitak.Value);
+				Assert.Equal(40.0, r.Izdatak.Value);
+			}
+		}
+
+		[Fact]
+		public void TemeljnicaWritesItsLinesToTheLedger()
+		{
+			Godina(2034);
+			User.Datum = new DateTime(2034, 6, 30);
+			using (GkTem f = new GkTem())
+			{
+				f.Show();
+				DataView gk = Dlg.C<DataView>(f, "Gk");
+				DataRowView r = gk.AddNew();
+				r["sifrad"] = "9201";
+				r["sifrap"] = "9202";
+				r["refbroj"] = "Test";
+				r["iznos"] = 75.0;
+				r.EndEdit();
+				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
+			}
+			Assert.Equal(75.0, Iznos("DATUM = @p0 AND SIFRA = 'TM' AND SIFRAD = '9201' AND SIFRAP = '9202'", User.Datum));
+		}
+
+		[Fact]
+		public void PrijebojClosesBothInvoicesWithTheSmallerOpenAmount()
+		{
+			Sql("DELETE FROM GK WHERE SIFRA = 'PR' AND SIFRAP = '324102905'");
+			Sql("DELETE FROM IFA WHERE KUPAC = '905'");
+			Sql("DELETE FROM URA WHERE DOBID = '905'");
+			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, IZNOS, ZATVOREN) VALUES ('7', '905', @p0, 80, 0)", new DateTime(2031, 1, 5));
+			Sql("INSERT INTO URA (BROJ, DOBID, DATUM, IZNOS, ZATVOREN) VALUES ('9', '905', @p0, 50, 0)", new DateTime(2031, 1, 6));
+			using (GkPrijeboj f = new GkPrijeboj())
+			{
+				f.Show();
+				DataView ifa = Dlg.C<DataView>(f, "Ifa");
+				DataView ura = Dlg.C<DataView>(f, "Ura");
+				Dlg.Set(f, "rIfa", ifa.Cast<DataRowView>().First(r => r["KUPAC"].ToString() == "905"));
+				Dlg.Set(f, "rUra", ura.Cast<DataRowView>().First(r => r["DOBID"].ToString() == "905"));
+				Dlg.Call(f, "Predlozi");
+				Assert.Equal(50.0, Dlg.C<NumEdit>(f, "Iznos").Value);
+				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
+			}
+			Assert.Equal(50.0, Convert.ToDouble(Sql("SELECT PLACENO FROM IFA WHERE KUPAC = '905'")));
+			Assert.Equal(0, Convert.ToInt32(Sql("SELECT ZATVOREN FROM IFA WHERE KUPAC = '905'")));
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT ZATVOREN FROM URA WHERE DOBID = '905'")));
+			Assert.Equal(50.0, Iznos("SIFRA = 'PR' AND SIFRAD = '121102905' AND SIFRAP = '324102905'"));
+		}
+
+		[Fact]
+		public void BilancaSumsEachAccountOfThePeriodByClass()
+		{
+			Godina(2035);
+			Knjizi(new DateTime(2035, 2, 1), "1001", "6001", 200);
+			Knjizi(new DateTime(2035, 3, 1), "4001", "1001", 50);
+			User.Godina = 2035;
+			using (GkBil f = new GkBil())
+			{
+				f.Show();
+				f.Ucitaj();
+				DataRowView r = f.Bilanca.Cast<DataRowView>().First(x => x["KONTO"].ToString() == "1001");
+				Assert.Equal("1", r["KLASA"]);
+				Assert.Equal(200.0, Convert.ToDouble(r["DUGUJE"]));
+				Assert.Equal(50.0, Convert.ToDouble(r["POTRAZUJE"]));
+				Assert.Equal(150.0, Convert.ToDouble(r["SALDO"]));
+				Assert.Equal(-200.0, Convert.ToDouble(f.Bilanca.Cast<DataRowView>().First(x => x["KONTO"].ToString() == "6001")["SALDO"]));
+			}
+		}
+
+		[Fact]
+		public void KontoCardShowsDebitCreditAndBalanceOfTheAccount()
+		{
+			Godina(2036);
+			Konto("1002");
+			Knjizi(new DateTime(2036, 2, 1), "1002", "6002", 300);
+			Knjizi(new DateTime(2036, 3, 1), "4002", "1002", 120);
+			User.Godina = 2036;
+			using (GkKonto f = new GkKonto())
+			{
+				f.Show();
+				f.PoDat.Value = new DateTime(2036, 1, 1);
+				f.ZaDat.Value = new DateTime(2036, 12, 31);
+				Dlg.C<TextBox>(f, "KontoId").Text = "1002";
+				Dlg.Call(f, "KontoId_Leave", f, EventArgs.Empty);
+				f.Glava_Leave(f, EventArgs.Empty);
+				Assert.Equal(2, f.Gk.Count);
+				Assert.Equal(300.0, f.Duguje.Value);
+				Assert.Equal(120.0, f.Potrazuje.Value);
+				Assert.Equal(180.0, f.Saldo.Value);
+			}
+		}
+
+		[Fact]
+		public void PrenosCarriesLastYearsBalancesIntoOpeningEntries()
+		{
+			Godina(2037);
+			Godina(2038);
+			Knjizi(new DateTime(2037, 4, 1), "1003", "9003", 150);
+			Knjizi(new DateTime(2037, 5, 1), "9003", "1003", 100);
+			User.Godina = 2038;
+			using (GkPrenos f = new GkPrenos())
+			{
+				f.Show();
+				Dlg.Call(f, "pTop_Leave", f, EventArgs.Empty);
+				Assert.Equal(2, f.Bilanca.Count);
+				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
+			}
+			DateTime otv = new DateTime(2038, 1, 1);
+			Assert.Equal(50.0, Iznos("DATUM = @p0 AND SIFRA = 'PT' AND SIFRAD = '1003'", otv));
+			Assert.Equal(50.0, Iznos("DATUM = @p0 AND SIFRA = 'PT' AND SIFRAP = '9003'", otv));
+		}
+
+		[Fact]
+		public void KarticeBuildOneCardPerAccountWithRunningTotals()
+		{
+			Godina(2039);
+			Konto("1004", "6004");
+			Knjizi(new DateTime(2039, 1, 10), "1004", "6004", 10);
+			Knjizi(new DateTime(2039, 1, 20), "1004", "6004", 20);
+			Knjizi(new DateTime(2039, 2, 1), "6004", "1004", 5);
+			using (GkKartice f = new GkKartice())
+			{
+				f.Show();
+				f.lGodina.Text = "2039";
+				Poruke(() =>
+				{
+					Dlg.Call(f, "YearControl_Validate", f, EventArgs.Empty);
+					f.Pocetak.Text = "1004";
+					f.Kraj.Text = "1004";
+					Dlg.Call(f, "Panel1_Validate", f, EventArgs.Empty);
+				});
+				Assert.Equal(3, f.Kartice.Count);
+				DataRowView last = f.Kartice[2];
+				Assert.Equal(30.0, Convert.ToDouble(last["SvotaUkupno"]));
+				Assert.Equal(5.0, Convert.ToDouble(last["SvotaUkupnoProslo"]));
+			}
+		}
+
+		[Fact]
+		public void DnevnikListsAndNumbersThePostingsOfThePeriod()
+		{
+			Godina(2030);
+			Knjizi(new DateTime(2030, 1, 1), "1005", "6005", 10);
+			Knjizi(new DateTime(2030, 12, 31), "1005", "6005", 20);
+			using (GkDnevnik f = new GkDnevnik())
+			{
+				f.Show();
+				f.Pocetak.Value = new DateTime(2030, 1, 1);
+				f.Kraj.Value = new DateTime(2030, 12, 31);
+				Poruke(() => Dlg.Call(f, "panel1_Leave", f, EventArgs.Empty));
+				Poruke(() => Dlg.Call(f, "panel1_Leave", f, EventArgs.Empty));
+				Assert.Equal(2, f.Gk.Count);
+				Assert.Equal("2", f.Gk[1]["Redni"].ToString());
+			}
+		}
+
+		[Fact]
+		public void KamataIsSimpleInterestOverTheDays()
+		{
+			using (Kamata f = new Kamata())
+			{
+				f.Show();
+				Dlg.C<NumEdit>(f, "materijalnaOsnova").Value = 1000;
+				Dlg.C<DateEdit>(f, "datumOd").Value = new DateTime(2023, 1, 1);
+				Dlg.C<DateEdit>(f, "datumDo").Value = new DateTime(2023, 3, 15);
+				Dlg.C<NumEdit>(f, "stopaKamata").Value = 8;
+				Dlg.Call(f, "panel1_Leave", f, EventArgs.Empty);
+				Assert.Equal(16.0, Dlg.C<NumEdit>(f, "iznos").Value);
+				Assert.Equal(1016.0, Dlg.C<NumEdit>(f, "konacanIznos").Value);
+			}
+		}
+	}
+}
