@@ -136,7 +136,7 @@ namespace Altetro
 			Ulica.DataBindings.Add(new System.Windows.Forms.Binding("Text",drv, "Ulica"));
 			Posta.DataBindings.Add(new System.Windows.Forms.Binding("Text",drv, "Posta"));
 			OIB.DataBindings.Add(new System.Windows.Forms.Binding("Text",drv, "OIB"));
-			cBox.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue",drv, "Vrsta"));
+			cBox.DataBindings.Add(new System.Windows.Forms.Binding("SelectedIndex",drv, "Vrsta"));
 			BROJ.DataBindings.Add(new System.Windows.Forms.Binding("Text",drv, "BROJ"));
 			DATUM.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "DATUM"));
 			VALUTA.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "VALUTA"));
@@ -839,9 +839,9 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 		{
 			Odustat.Focus();
 			// The file name is built from the selected type index and the trimmed number. For
-			// example, index 2 and number 15 give "qqq2-15".
-			string Sifra = "qqq"+cBox.SelectedIndex+"-"+BROJ.TrimText;
-			string slikaPDF = Udf.GetArhivaDir("DZIfa")+Sifra;
+			// example, index 2 and number 15 give "ifa2_15".
+			string Sifra = "ifa"+cBox.SelectedIndex+"_"+BROJ.TrimText;
+			string slikaPDF = Udf.GetArhivaDir("MojiRacuni\\")+Sifra+".pdf";
 			if(!System.IO.File.Exists(slikaPDF))
 			{
 				DialogResult Result = Javi.Poruka(3, "Ne nalazim datoteku "+slikaPDF+"\nŽelite li je potražiti?");

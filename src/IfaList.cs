@@ -48,15 +48,15 @@ namespace Altetro
             tIfa = new TIfa();
             Ifa = new DataView(tIfa.Table);
             string[] w = { "IRBR", "_TIP", "DVvrsta", "DVbroj", "DVdat", "KPnaziv", "KPadresa", "KPbrojTel", "KPbrojFax", "KPbroj", "_IDVRD", "KIBVP", "KIPOR", "(KIBVP-KIPOR)AS KIOSN ", "KIPRIHOD", "KIOSLO", "KIUKUPNO", "KIUKUPNO-(KIBVP-KIPOR)AS PPPDV", 
-            "DVbroj2", "DVpdat", "KPzi", "BRISANO" }; 
+            "DVbroj2", "DVpdat", "KPzi", "BRISANO", "DVBL7", "DVBL8", "DVBL9", "DVBL10", "DVBL11", "PPRIHOD", "PPRASHOD", "PPOSN" }; 
             Data.AddTableColumns(tIfa.Table, w);
 			InitializeComponent();
             this.Text = GT.Module + User.Naziv + GT.Edit;
             helpProvider1.HelpNamespace = User.WebHelp + "dokumenti/klik.html";
             helpProvider1.SetShowHelp(this, true);
 
-            PoDat.Text = "31." + User.Godina;
-            ZaDat.Text = "1.1." + User.Godina;
+            PoDat.Text = "1.1." + User.Godina;
+            ZaDat.Text = "31.12." + User.Godina;
             if (ZaDat.Value > DateTime.Now) ZaDat.Value = DateTime.Now;
 
             string[] Vrd = (string[])this.tIfa.Table.Columns["_IDVRD"].ExtendedProperties["lista"];
@@ -360,7 +360,12 @@ namespace Altetro
                 DataRowView rowView = Ifa[i];
 
                 rowView["IRBR"] = (i + 1);
-                if (Convert.ToDouble(rowView["DVBL"]) != 0)
+                // The procedure gives the kind as DVVRDOK, the total as DVBL and the tax as DVPOR.
+                rowView["_IDVRD"] = rowView["DVVRDOK"] == DBNull.Value ? cBox.SelectedIndex : rowView["DVVRDOK"];
+                rowView["KIBVP"] = rowView["DVBL"] == DBNull.Value ? 0 : rowView["DVBL"];
+                rowView["KIPOR"] = rowView["DVPOR"] == DBNull.Value ? 0 : rowView["DVPOR"];
+                rowView["KIOSN"] = Convert.ToDouble(rowView["KIBVP"]) - Convert.ToDouble(rowView["KIPOR"]);
+                if (Convert.ToDouble(rowView["KIBVP"]) != 0)
                 {
                     string pole = "DVBL" + (Convert.ToInt16(rowView["_IDVRD"]) + 7);
                     rowView[pole] = rowView["DVBL"];
@@ -383,7 +388,19 @@ namespace Altetro
 
         private void GridView_DoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            IfaEkran.Run(Ifa[e.RowIndex]);
+            if (e.RowIndex < 0) return;
+            // IfaEkran shows the invoice itself: its row (DVIDDOK) with the customer and the taxes
+            // by rate under the names the screen binds.
+            FirebirdSql.Data.FirebirdClient.FbCommand cmd = new FirebirdSql.Data.FirebirdClient.FbCommand("SELECT I.BROJ, I.DATUM, I.VALUTA, I.OPIS, I.IZNOS, I.TIPRACUNA AS VRSTA, I.KUPAC AS KUP, "
+                + "K.NAZIV, K.ULICA, K.POSTA, K.OIB, I.DATUM AS PDV, "
+                + "COALESCE(I.PDV, 0) + COALESCE(I.PDV13, 0) + COALESCE(I.PDV5, 0) AS POREZ, "
+                + "COALESCE(I.PDV, 0) AS VISAPOREZ, 25 AS VISASTOPA, COALESCE(I.PDV13, 0) AS KOMPOR, 13 AS KOMSTOPA, "
+                + "COALESCE(I.PDV5, 0) AS UKPOR, 5 AS UKST "
+                + "FROM IFA I LEFT JOIN KUPCI K ON K.KUPAC = I.KUPAC WHERE I.IFAID = @Id", Data.Connection);
+            cmd.Parameters.AddWithValue("@Id", Ifa[e.RowIndex]["DVIDDOK"]);
+            DataTable racun = new DataTable();
+            new FirebirdSql.Data.FirebirdClient.FbDataAdapter(cmd).Fill(racun);
+            IfaEkran.Run(new DataView(racun)[0]);
         }
 
 

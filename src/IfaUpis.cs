@@ -284,7 +284,7 @@ namespace Altetro {
       this.DATUM.Text = "dd.MM.yyyy";
       this.DATUM.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
       this.DATUM.Value = new System.DateTime(2007, 1, 1, 0, 0, 0, 0);
-      this.DATUM.Leave += new System.EventHandler(this.DATUM_Leave);
+      this.DATUM.Validated += new System.EventHandler(this.DATUM_Leave);
       // 
       // VALUTA
       // 
@@ -863,6 +863,7 @@ namespace Altetro {
         }
       // Kupci still holds the filter from Kup_Leave. An empty view throws here, so the supplier
       // must be looked up before the date is left.
+      if (Kupci.Count == 0) return;
       VALUTA.Value = DATUM.Value.AddDays(Convert.ToInt16(Kupci[0]["Grace"]));
       drv["Valuta"] = VALUTA.Value;
       }

@@ -706,7 +706,7 @@ namespace Altetro
         Columns = new string[]{"TJDANA","OSOBA","BRDOK","DATUM","OPIS","IZNOS","PLACENO","PREDUZETNIK"};
       }else
       {
-        Columns = new string[]{"TJDANA","PREDUZETNIK","OSOBA","BRDOK","DATUM","OPIS","IZNOS"};
+        Columns = new string[]{"TJDANA","PREDUZETNIK","OSOBA","BRDOK","DATUM","OPIS","IZNOS","PLACENO","SALDO"};
       }
       SumaryBand.Labels[0].Text = "SALDO";
       SumaryBand.Labels[0].Left  -= 50;

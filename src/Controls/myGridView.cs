@@ -110,6 +110,12 @@ namespace Altetro {
 			}
 		}
 
+		// Mono keeps the new-row line of a read-only grid in its data; a read-only grid adds no rows
+		protected override void OnReadOnlyChanged(EventArgs e) {
+			base.OnReadOnlyChanged(e);
+			if (ReadOnly) AllowUserToAddRows = false;
+		}
+
 		protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e) {
 			base.OnColumnWidthChanged(e);
 			if (sumaPanel != null) ArageSumary(sumaPanel);

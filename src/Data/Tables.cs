@@ -127,7 +127,7 @@ namespace Altetro
 	/// <summary>Virmani (nalozi za placanje).</summary>
 	public class TVir : TTable
 	{
-		public TVir() : base("VIR", "SELECT * FROM VIR")
+		public TVir() : base("VIRMAN", "SELECT * FROM VIRMAN")
 		{
 		}
 	}

@@ -134,11 +134,13 @@ namespace Altetro
         }
 
         /// <summary>
-        /// Svaki redak dobiva datum temeljnice i operatera.
+        /// Retci bez iznosa otpadaju; ostali dobivaju datum temeljnice i operatera.
         /// </summary>
         private void Dopuni()
         {
             Grid.EndEdit();
+            BindingContext[Gk].EndCurrentEdit();
+            foreach (DataRow r in tGk.Table.Select("iznos IS NULL OR iznos = 0")) r.Delete();
             foreach (DataRowView r in Gk)
             {
                 r.BeginEdit();

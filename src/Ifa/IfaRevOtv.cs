@@ -32,7 +32,7 @@ namespace Altetro
 
 		protected override void Datum_Validated(object sender, EventArgs e)
 		{
-			FbCommand cmd = new FbCommand("SELECT DANA as TJDANA, PARTNER as PREDUZETNIK, 'ULAZNI' as OSOBA, "
+			FbCommand cmd = new FbCommand("SELECT DANA as TJDANA, PARTNER as PREDUZETNIK, CAST('ULAZNI' AS VARCHAR(10)) as OSOBA, "
 				+ "BRFAKT as BRDOK, NAZPOT as OPIS, DATRACUNA as DATUM, IZNOS as IZNOS, PLACENO as PLACENO "
 				+ "FROM UR WHERE DATRACUNA <= @Datum "
 				+ "UNION ALL SELECT DANA, PARTNER, 'IZLAZNI', BROJ, NAZPOT, DATUMRAC, IZNOS, PLACENO "

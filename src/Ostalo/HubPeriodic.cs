@@ -20,10 +20,12 @@ namespace Altetro {
 		private ExitBtn Exit;
 		public TVir tVir;
 		public DataView Vir;
+		private string upit;
 
 		public HubPeriodic() {
 			tVir = new TVir();
 			Vir = new DataView(tVir.Table);
+			upit = tVir.Da.SelectCommand.CommandText + " WHERE DATUM BETWEEN @PoDat AND @ZaDat ORDER BY DATUM";
 			InitializeComponent();
 			Text = "Periodni nalozi za plaćanje " + User.Naziv;
 			PoDat.Value = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
@@ -35,7 +37,7 @@ namespace Altetro {
 
 		public void Fill() {
 			tVir.Table.Clear();
-			tVir.Da.SelectCommand.CommandText = "SELECT * FROM VIR WHERE DATUM BETWEEN @PoDat AND @ZaDat ORDER BY DATUM";
+			tVir.Da.SelectCommand.CommandText = upit;
 			tVir.Da.SelectCommand.Parameters.Clear();
 			tVir.Da.SelectCommand.Parameters.AddWithValue("@PoDat", PoDat.Value);
 			tVir.Da.SelectCommand.Parameters.AddWithValue("@ZaDat", ZaDat.Value);

@@ -63,10 +63,17 @@ namespace Altetro.Tests
 			myGridView g = Dlg.C<myGridView>(f, "Grid");
 			g.Focus();
 			g.CurrentCell = g[col, row];
+			// Entering the new row adds a row first and may move the cell (Mono): set it again.
+			if (g.CurrentCell.ColumnIndex != col || g.CurrentCell.RowIndex != row) g.CurrentCell = g[col, row];
 			g.BeginEdit(true);
 			g.EditingControl.Text = text;
 			g.EndEdit();
 			Application.DoEvents();
+		}
+
+		static DataRowView Red(DataView v, string col, string text)
+		{
+			return v.Cast<DataRowView>().First(r => r[col].ToString() == text);
 		}
 
 		/// <summary>Closes the message boxes the form shows while the step runs.</summary>
@@ -95,9 +102,9 @@ namespace Altetro.Tests
 			{
 				f.Show();
 				Upisi(f, 1, 0, "901+15");
-				DataView gk = Dlg.C<DataView>(f, "Gk");
-				Assert.Equal(300.0, Convert.ToDouble(gk[0]["iznos"]));
-				Assert.Equal("324102901", gk[0]["konto"]);
+				DataRowView r = Red(Dlg.C<DataView>(f, "Gk"), "primici", "901+15");
+				Assert.Equal(300.0, Convert.ToDouble(r["iznos"]));
+				Assert.Equal("324102901", r["konto"]);
 				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
 			}
 			Assert.Equal(300.0, Iznos("DATUM = @p0 AND SIFRAD = '132505' AND SIFRAP = '324102901'", new DateTime(2031, 3, 10)));
@@ -116,10 +123,10 @@ namespace Altetro.Tests
 			{
 				f.Show();
 				Upisi(f, 0, 0, "05902-456");
-				DataView gk = Dlg.C<DataView>(f, "Gk");
-				Assert.Equal("324102902", gk[0]["RBR"]);
-				Assert.Equal("456", gk[0]["KNJIGENZ"]);
-				gk[0]["IZNOS"] = 100.0;
+				DataRowView r = Red(Dlg.C<DataView>(f, "Gk"), "ODOBRENJE", "05902-456");
+				Assert.Equal("324102902", r["RBR"]);
+				Assert.Equal("456", r["KNJIGENZ"]);
+				r["IZNOS"] = 100.0;
 				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
 			}
 			Assert.Equal(100.0, Iznos("DATUM = @p0 AND SIFRAD = '132505' AND SIFRAP = '324102902'", new DateTime(2032, 2, 12)));
@@ -138,8 +145,8 @@ namespace Altetro.Tests
 				Upisi(f, 0, 0, "4101");
 				Upisi(f, 1, 1, "4102");
 				DataView gk = Dlg.C<DataView>(f, "Gk");
-				gk[0]["iznosd"] = 40.0;
-				gk[1]["iznos"] = 100.0;
+				Red(gk, "izdaci", "4101")["iznosd"] = 40.0;
+				Red(gk, "primici", "4102")["iznos"] = 100.0;
 				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
 			}
 			Assert.Equal(40.0, Iznos("DATUM = @p0 AND SIFRAD = '4101' AND SIFRAP = '132102'", User.Datum));
@@ -164,13 +171,10 @@ namespace Altetro.Tests
 			using (GkTem f = new GkTem())
 			{
 				f.Show();
-				DataView gk = Dlg.C<DataView>(f, "Gk");
-				DataRowView r = gk.AddNew();
-				r["sifrad"] = "9201";
-				r["sifrap"] = "9202";
-				r["refbroj"] = "Test";
-				r["iznos"] = 75.0;
-				r.EndEdit();
+				Upisi(f, 0, 0, "9201");
+				Upisi(f, 1, 0, "9202");
+				Upisi(f, 2, 0, "Test");
+				Upisi(f, 3, 0, "75");
 				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
 			}
 			Assert.Equal(75.0, Iznos("DATUM = @p0 AND SIFRA = 'TM' AND SIFRAD = '9201' AND SIFRAP = '9202'", User.Datum));

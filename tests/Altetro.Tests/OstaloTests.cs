@@ -21,10 +21,8 @@ namespace Altetro.Tests
 			TFdb.OnDiskTable();
 		}
 
-		static int Count(string sql)
-		{
-			return Convert.ToInt32(Data.ReadStringValue(sql));
-		}
+		// the table of payment orders (TVir)
+		static string Vir { get { return new TVir().Table.TableName; } }
 
 		[Fact]
 		public void HolidaysOfAYearFollowEasterAndTheLaw()
@@ -181,7 +179,7 @@ namespace Altetro.Tests
 		[Fact]
 		public void PaymentOrderIsEnteredAndItsSlipPrinted()
 		{
-			Data.ExecuteCommand("DELETE FROM VIR WHERE DATUM = '2031-03-05'");
+			Data.ExecuteCommand("DELETE FROM " + Vir + " WHERE DATUM = '2031-03-05'");
 			using (HubVir f = new HubVir())
 			{
 				f.Show();
@@ -195,7 +193,7 @@ namespace Altetro.Tests
 				f.Print.PerformClick();
 			}
 			DataTable t = new DataTable();
-			Data.FillTable(t, "SELECT * FROM VIR WHERE DATUM = '2031-03-05'");
+			Data.FillTable(t, "SELECT * FROM " + Vir + " WHERE DATUM = '2031-03-05'");
 			Assert.Single(t.Rows);
 			Assert.Equal("HR1210010051863000160", t.Rows[0]["IZESD"]);
 			Assert.Equal(45.6, Convert.ToDouble(t.Rows[0]["IZNOS"]));
@@ -205,10 +203,10 @@ namespace Altetro.Tests
 		[Fact]
 		public void PaymentOrdersOfAMonthAreListedTogether()
 		{
-			Data.ExecuteCommand("DELETE FROM VIR WHERE DATUM BETWEEN '2031-04-01' AND '2031-05-31'");
-			Data.ExecuteCommand("INSERT INTO VIR (DATUM, IZNOS, OSVR) VALUES ('2031-04-01', 10, 'a')");
-			Data.ExecuteCommand("INSERT INTO VIR (DATUM, IZNOS, OSVR) VALUES ('2031-04-30', 20, 'b')");
-			Data.ExecuteCommand("INSERT INTO VIR (DATUM, IZNOS, OSVR) VALUES ('2031-05-01', 40, 'c')");
+			Data.ExecuteCommand("DELETE FROM " + Vir + " WHERE DATUM BETWEEN '2031-04-01' AND '2031-05-31'");
+			Data.ExecuteCommand("INSERT INTO " + Vir + " (DATUM, IZNOS, OSVR) VALUES ('2031-04-01', 10, 'a')");
+			Data.ExecuteCommand("INSERT INTO " + Vir + " (DATUM, IZNOS, OSVR) VALUES ('2031-04-30', 20, 'b')");
+			Data.ExecuteCommand("INSERT INTO " + Vir + " (DATUM, IZNOS, OSVR) VALUES ('2031-05-01', 40, 'c')");
 			using (HubPeriodic f = new HubPeriodic())
 			{
 				f.PoDat.Value = new DateTime(2031, 4, 1);

@@ -55,15 +55,18 @@ namespace Altetro.Tests
 		{
 			Data.ExecuteCommand("DELETE FROM PLADEF");
 			Data.ExecuteCommand("DELETE FROM ISPLATA WHERE DC = '3103'");
-			Data.ExecuteCommand("DELETE FROM VIR WHERE DATUM = '2031-04-10' OR SVR IN ('R1', 'R2')");
+			string vir = new TVir().Table.TableName;
+			Data.ExecuteCommand("DELETE FROM " + vir + " WHERE DATUM = '2031-04-10'");
+			Data.ExecuteCommand("DELETE FROM VIR WHERE SVR IN ('R1', 'R2')");
 			Data.ExecuteCommand("DELETE FROM GK WHERE DATUM = '2031-03-31'");
 			Data.ExecuteCommand("INSERT INTO PLADEF (MJESEC, ISPLATA, DATUM) VALUES ('0331', '2031-04-10', '2031-03-31')");
 			Data.ExecuteCommand("INSERT INTO ISPLATA (GKOD, NSVR, DC, VAL, FIZO, STAT, OBRPL, MIO, MIO2, IZNOS, ZOST2, ZDRA, ZAPB1, ZAPO, ZAPOINV, DOPZAP, NECT, PORP) "
 				+ "VALUES ('R1', 'Ana', '3103', '00', 0, '0001', 1000, 150, 50, 80, 20, 165, 0, 0, 0, 'Da', 30, 0)");
 			Data.ExecuteCommand("INSERT INTO ISPLATA (GKOD, NSVR, DC, VAL, FIZO, STAT, OBRPL, MIO, MIO2, IZNOS, ZOST2, ZDRA, ZAPB1, ZAPO, ZAPOINV, DOPZAP, NECT, PORP) "
 				+ "VALUES ('R2', 'Ivo', '3103', '00', 0, '0001', 2000, 300, 100, 160, 40, 330, 0, 0, 0, 'Ne', 20, 0)");
-			Data.ExecuteCommand("INSERT INTO VIR (SVR, ZIRO, DATUM) VALUES ('R1', 'HR1210010051863000160', '2031-01-01')");
-			Data.ExecuteCommand("INSERT INTO VIR (SVR, ZIRO, DATUM) VALUES ('R2', 'HR1210010051863000160', '2031-01-01')");
+			// the payees' accounts that the month's query joins by Gkod = Svr
+			Data.ExecuteCommand("INSERT INTO VIR (SVR, ZIRO) VALUES ('R1', 'HR1210010051863000160')");
+			Data.ExecuteCommand("INSERT INTO VIR (SVR, ZIRO) VALUES ('R2', 'HR1210010051863000160')");
 
 			PlaPod f = new PlaPod();
 			f.Show();
@@ -76,12 +79,12 @@ namespace Altetro.Tests
 			Assert.Equal(3000 + 495 + 30 + 20, f.ISPLATA.Value);
 
 			((Button)Polje(f, "saveBtn1")).PerformClick();
-			DataTable vir = new DataTable();
-			Data.FillTable(vir, "SELECT * FROM VIR WHERE DATUM = '2031-04-10' ORDER BY VIRID");
+			DataTable orders = new DataTable();
+			Data.FillTable(orders, "SELECT * FROM " + vir + " WHERE DATUM = '2031-04-10'");
 			// MIO, MIO II, prirez (ZDRA) and one net-pay order for each person
-			Assert.Equal(new double[] { 450, 150, 495, 80, 160 }, vir.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["IZNOS"])));
+			Assert.Equal(new double[] { 80, 150, 160, 450, 495 }, orders.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["IZNOS"])).OrderBy(x => x));
 			// reference: OIB, "00", year and day of the payment date (10.4.2031 is day 100)
-			Assert.EndsWith(User.Oib + "0031100", vir.Rows[0]["PNB2"].ToString());
+			Assert.All(orders.Rows.Cast<DataRow>(), r => Assert.EndsWith(User.Oib + "0031100", r["PNB2"].ToString()));
 			DataTable gkRows = new DataTable();
 			Data.FillTable(gkRows, "SELECT * FROM GK WHERE DATUM = '2031-03-31' ORDER BY RBK");
 			// net pay, MIO, MIO II, tax, prirez, transport, refunds: each from its account pair in User.Kpl

@@ -120,7 +120,7 @@ namespace Altetro.Tests
 			Assert.Equal("4000", g.Rows[1]["PROTUSTR"]);
 			Assert.Equal(250.0, Convert.ToDouble(g.Rows[1]["IZNOS"]));
 
-			DataTable v = Upit("SELECT * FROM VIR WHERE UKORIST=@p0", "R-" + dob);
+			DataTable v = Upit("SELECT * FROM " + new TVir().Table.TableName + " WHERE UKORIST=@p0", "R-" + dob);
 			Assert.Equal(1, v.Rows.Count);
 			Assert.Equal(1250.0, Convert.ToDouble(v.Rows[0]["IZNOS"]));
 			Assert.Equal("HR1723600001101234565", v.Rows[0]["IZESD"]);
@@ -338,11 +338,9 @@ namespace Altetro.Tests
 			k.Text = kup;
 			Dlg.Leave(k);
 			f.DATUM.Value = new DateTime(DateTime.Today.Year, 3, 10);
-			Console.WriteLine("DBG1 " + f.DATUM.Value + " " + f.VALUTA.Value + " " + f.drv["Datum"]);
 			Dlg.Leave(f.DATUM);
-			Console.WriteLine("DBG2 " + f.DATUM.Value + " " + f.VALUTA.Value + " " + f.drv["Datum"]+ " " + f.drv["Valuta"]);
 			Dlg.Leave(f.VALUTA);
-			Console.WriteLine("DBG3 " + f.DATUM.Value + " " + f.VALUTA.Value + " " + f.drv["Datum"]+ " " + f.drv["Valuta"]);
+			Dlg.Call(f, "PnRacun_Validated", f, EventArgs.Empty);
 			DataTable l = f.Racline.Table;
 			DataRow r = l.NewRow(); r["RbStavke"] = 1; r["Naziv"] = "Usluga"; r["Kolicina"] = 2; r["Cijena"] = 50; r["Popust"] = 0; r["Porez"] = "PDV"; r["Iznos"] = 100; l.Rows.Add(r);
 			r = l.NewRow(); r["RbStavke"] = 2; r["Naziv"] = "Knjiga"; r["Kolicina"] = 1; r["Cijena"] = 200; r["Popust"] = 0; r["Porez"] = "PDV13"; r["Iznos"] = 200; l.Rows.Add(r);
@@ -369,7 +367,7 @@ namespace Altetro.Tests
 				broj = f.Broj.Text;
 				Dlg.Press(f.Knjizit);
 				Assert.Equal((int.Parse(broj) + 1).ToString(), f.Broj.Text);
-				f.Close();
+				f.DialogResult = DialogResult.Cancel;
 			});
 			IfaUpis.Run();
 			DataTable u = Upit("SELECT * FROM IFA WHERE KUPAC=@p0", kup);
@@ -386,6 +384,148 @@ namespace Altetro.Tests
 			Assert.Equal("7500", g.Rows[1]["GKKONTO"]);
 			Assert.Equal("2400", g.Rows[1]["PRIJENOSKONTO"]);
 			Assert.Equal(51.0, Convert.ToDouble(g.Rows[1]["IZNOS"]));
+		}
+
+		[Fact]
+		public void IfaFakPrintsPostsAndDeliversTheInvoiceByMail()
+		{
+			TKonto tk = new TKonto();
+			DataRow kr = tk.Table.NewRow(); kr["KONTO"] = "7500"; kr["OPIS"] = "Prihodi"; tk.Table.Rows.Add(kr); tk.Da.Update(tk.Table);
+			User.Kpl[34] = "2400";
+			User.MailServer = "";
+			string posta = Udf.GetArhivaDir("Posta");
+			foreach (string e in Directory.GetFiles(posta)) File.Delete(e);
+			string kup = NoviKupac(2);
+			string broj = "";
+			Dlg.When<IfaFak>(f =>
+			{
+				Racun(f, kup);
+				broj = f.Broj.Text;
+				PrintBtn p = Dlg.C<PrintBtn>(f, "Stampat");
+				p.Mod = 1;
+				Dlg.When<PrintPreviewDialog>(d => d.Close());
+				Dlg.Press(p);
+				Assert.True(f.Knjizit.Enabled);
+				Assert.True(File.Exists(f.xRac.PdfPath), f.xRac.PdfPath);
+				Dlg.Press(f.Knjizit);
+				f.DialogResult = DialogResult.Cancel;
+			});
+			IfaFak.Run();
+			DataTable u = Upit("SELECT * FROM IFA WHERE KUP=@p0", kup);
+			Assert.Equal(1, u.Rows.Count);
+			Assert.Equal(broj, u.Rows[0]["FAK"].ToString());
+			Assert.Equal(351.0, Convert.ToDouble(u.Rows[0]["IZNOS"]));
+			Assert.Equal(2, Upit("SELECT * FROM GK WHERE TIPDOK='U' AND BROJ=@p0 AND GKPART=@p1", broj, kup).Rows.Count);
+			string[] mail = Directory.GetFiles(posta, "*.eml");
+			Assert.Single(mail);
+			string eml = File.ReadAllText(mail[0]);
+			Assert.Contains("kupac@example.com", eml);
+			Assert.Contains("application/pdf", eml);
+		}
+
+		/// <summary>
+		/// Saves one invoice through IfaUpis for customer kup; returns its number.
+		/// </summary>
+		static string UpisiIfu(string kup)
+		{
+			TKonto tk = new TKonto();
+			DataRow kr = tk.Table.NewRow(); kr["KONTO"] = "7500"; kr["OPIS"] = "Prihodi"; tk.Table.Rows.Add(kr); tk.Da.Update(tk.Table);
+			User.Kpl[34] = "2400";
+			string broj = "";
+			Dlg.When<IfaUpis>(f =>
+			{
+				Racun(f, kup);
+				broj = f.Broj.Text;
+				Dlg.Press(f.Knjizit);
+				f.DialogResult = DialogResult.Cancel;
+			});
+			IfaUpis.Run();
+			return broj;
+		}
+
+		[Fact]
+		public void IfaListShowsTheBookOfInvoicesWithSumsAndIfaEkranOneInvoice()
+		{
+			string kup = NoviKupac(0);
+			string broj = UpisiIfu(kup);
+			using (IfaList f = new IfaList())
+			{
+				f.Show();
+				Application.DoEvents();
+				f.PoDat.Value = new DateTime(DateTime.Today.Year, 1, 1);
+				f.ZaDat.Value = new DateTime(DateTime.Today.Year, 12, 31);
+				Dlg.Call(f, "ReloadTable", f, EventArgs.Empty);
+				int i = f.Ifa.Cast<DataRowView>().ToList().FindIndex(r => r["DVBROJ"].ToString() == broj && r["KPNAZIV"].ToString() == "Kupac " + kup);
+				Assert.True(i >= 0);
+				Assert.Equal(351.0, Convert.ToDouble(f.Ifa[i]["DVBL"]));
+				string pdf = new IfaListRep(f).CreatePdfFile();
+				Assert.True(File.Exists(pdf), pdf);
+				Dlg.When<IfaEkran>(e =>
+				{
+					Assert.Equal(broj, e.BROJ.Text.Trim());
+					Assert.Equal(351.0, e.IZNOS.Value);
+					Assert.Equal("Kupac " + kup, e.Naziv.Text);
+					Assert.Equal(0, e.cBox.SelectedIndex);
+					e.DialogResult = DialogResult.Cancel;
+				});
+				Dlg.Call(f, "GridView_DoubleClick", f, new DataGridViewCellEventArgs(0, i));
+				f.Close();
+			}
+		}
+
+		[Fact]
+		public void IfaOtvClosesAPaidInvoiceAndIfaRevOtvListsBothKinds()
+		{
+			string kup = NoviKupac(0);
+			string broj = UpisiIfu(kup);
+			string dob = NoviDobavljac();
+			string ura = UpisiUru(dob, 100, 3, 0, false, 0);
+			using (IfaOtv f = new IfaOtv())
+			{
+				f.Show();
+				Application.DoEvents();
+				int i = f.Racuni.Cast<DataRowView>().ToList().FindIndex(r => r["PREDUZETNIK"].ToString() == kup);
+				Assert.True(i >= 0);
+				Assert.Equal(351.0, Convert.ToDouble(f.Racuni[i]["IZNOS"]));
+				Dlg.Set(f, "row", f.Racuni[i]);
+				Dlg.C<NumEdit>(f, "PLACENO").Value = 351;
+				Dlg.C<DateEdit>(f, "DATPLA").Value = DateTime.Today;
+				Dlg.Call(f, "Zatvorit_Click", f, EventArgs.Empty);
+				string pdf = new RacOtvRep(f).CreatePdfFile();
+				Assert.True(File.Exists(pdf), pdf);
+				f.Close();
+			}
+			DataTable u = Upit("SELECT * FROM IFA WHERE KUPAC=@p0", kup);
+			Assert.Equal(1, Convert.ToInt32(u.Rows[0]["ZATVOREN"]));
+			Assert.Equal(351.0, Convert.ToDouble(u.Rows[0]["PLACENO"]));
+
+			using (IfaRevOtv f = new IfaRevOtv())
+			{
+				f.Show();
+				Application.DoEvents();
+				Assert.Contains(f.Racuni.Cast<DataRowView>(), r => r["OSOBA"].ToString().Trim() == "IZLAZNI" && r["BRDOK"].ToString() == broj && r["PREDUZETNIK"].ToString() == kup);
+				Assert.Contains(f.Racuni.Cast<DataRowView>(), r => r["OSOBA"].ToString().Trim() == "ULAZNI" && r["BRDOK"].ToString() == ura && r["PREDUZETNIK"].ToString() == dob);
+				f.Close();
+			}
+		}
+
+		[Fact]
+		public void DocumentSearchesReturnTheChosenRow()
+		{
+			DataTable t = new DataTable();
+			t.Columns.Add("K1TOK"); t.Columns.Add("IZNOS", typeof(double));
+			t.Rows.Add("A", 1.0); t.Rows.Add("B", 2.0);
+			DataView v = new DataView(t);
+			Dlg.When<IfaTrazi>(f => { Dlg.C<DataGridView>(f, "Grid").CurrentCell = Dlg.C<DataGridView>(f, "Grid").Rows[1].Cells[0]; Dlg.Call(f, "Izaberi"); });
+			Assert.Equal(1, IfaTrazi.Run(v, "K1TOK=B"));
+			Dlg.When<UraTrazi>(f => f.DialogResult = DialogResult.Cancel);
+			Assert.Equal(-1, UraTrazi.Run(v, "x"));
+
+			string id = Dlg.Kod("OS");
+			TImovina im = new TImovina();
+			DataRow r = im.Table.NewRow(); r["SIFRAOS"] = id; r["NAZIV"] = "Računalo"; im.Table.Rows.Add(r);
+			Dlg.When<ImovinaTrazi>(f => { Dlg.C<TextBox>(f, "Trazi").Text = id; Dlg.Call(f, "Izaberi"); });
+			Assert.Equal(id, ImovinaTrazi.Run(im));
 		}
 	}
 }
