@@ -12,7 +12,7 @@ namespace Altetro.Tests
 	/// </summary>
 	public static class TestUser
 	{
-		public static readonly string Dir = Path.Combine(Path.GetTempPath(), "altetro-test");
+		public static readonly string Dir = Environment.GetEnvironmentVariable("ALTETRO_TEST_DIR") ?? Path.Combine(Path.GetTempPath(), "altetro-test");
 
 		public static void Set()
 		{
