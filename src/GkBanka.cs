@@ -197,6 +197,7 @@ namespace Altetro
 								// The index n is applied to Ifa while the K1TOK filter is still
 								// set, so RowFilter must be cleared only after these reads.
 								int n					= IfaTrazi.Run (Ifa, "K1TOK=" + IBn);
+								if (n < 0) break;
 								row["KNJIGENZ"]			= Ifa[n]["K1TOK"];
 								row["DATUMVAL"]			= Convert.ToDateTime(Ifa[n]["DAT_DOSP"]).ToString("MM/dd/yyyy");
 								row["SALDO"]			= 1;
@@ -220,6 +221,7 @@ namespace Altetro
 							if (Ura.Count  > 0)
 							{
 								int n					= UraTrazi.Run (Ura, "iBanBanke=" + IBn);
+								if (n < 0) break;
 								row["KNJIGENZ"]			= Ura[n]["K1TOK"];
 								row["DATUMVAL"]			= Convert.ToDateTime(Ura[n]["DAT_DOSP"]).ToString("MM/dd/yyyy");
 								row["SALDO"]			= 0;
@@ -252,7 +254,7 @@ namespace Altetro
 
 				int Saldo			= Convert.ToInt16 (rw["SALDO"]);
 				string Filtrx		= "BROJ='" + Knj 
-									+ "' AND DAT_DOSP<=#" + rw["DATUMVAL"].ToString() + "#";
+									+ "' AND DAT_DOSP<=#" + rw["DATUMVAL"].ToString().Replace(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator, "/") + "#";
 				DataRowView rw1		= null;
 
 				if (Saldo == 0)

@@ -195,7 +195,7 @@ namespace Altetro
         }
 
         /// <summary>
-        /// Closes each linked invoice with the sum of iznosd and iznos at the statement date; kupdob 0
+        /// Closes each linked invoice with the sum of iznosd and iznos at User.Datum; kupdob 0
         /// looks up incoming invoices in Ura, 1 outgoing ones in Ifa.
         /// </summary>
         protected override void ZatvoriRacune()
@@ -214,15 +214,15 @@ namespace Altetro
                 if (kd == 0)
                 {
                     Ura.RowFilter = fil;
-                    if (Ura.Count > 0) rowN = Ura[0];
+                    rowN = Ura[0];
                 }
                 if (kd == 1)
                 {
                     Ifa.RowFilter = fil;
-                    if (Ifa.Count > 0) rowN = Ifa[0];
+                    rowN = Ifa[0];
                 }
                 double d = Convert.ToDouble(zRow["iznosd"]) + Convert.ToDouble(zRow["iznos"]);
-                if (rowN != null) Data.ZatRac(rowN, d, Datum.Value);
+                Data.ZatRac(rowN, d, User.Datum);
             }
             // Both invoice tables are written once after the loop, not per row.
             tUra.Da.Update(tUra.Table);

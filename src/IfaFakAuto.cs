@@ -35,7 +35,7 @@ namespace Altetro
 		public IfaFakAuto()
 		{
 			myTable = new DataTable();
-			string[] tableColumns = {"db1.PDV.Kup","db1.PDV.Postotak","db1.PDV.Popust","db1.PDV.Zbroji", "db1.PDV.Kto" ,"db1.PDV.SK"};
+			string[] tableColumns = {"db1.PDV.Kup","db1.PDV.Postotak","db1.PDV.Popust","db1.PDV.Zbroji", "db1.PDV.Kto" ,"db1.PDV.SK","db1.PDV.Iznos","db1.PDV.OPIS"};
 			Data.AddTableColumns(myTable, tableColumns);
 			dataView = new DataView(myTable);
 
@@ -372,12 +372,17 @@ namespace Altetro
 			// RowFilter.
 			fIfa.Kupci.RowFilter="Firma='"+kup.Replace("'", "''")+"'";
 			fIfa.LoockupKup();
+			// The form is not shown, so the fields the ledger rows are read from (UpisUGk) are
+			// filled here.
+			fIfa.Kup.Text=fIfa.Kupci[0]["Kupac"].ToString();
+			fIfa.DATUM.Value=fIfa.mDatum;
 			fIfa.drv["Fak"]=fIfa.Broj.Text;
 			// The payment due date counts from the chosen month end, not from today. Example:
 			// month end 31/03 with RokPla 15 gives 15/04.
 			int rokPla=Convert.ToInt16(fIfa.Kupci[0]["RokPla"]);
 			fIfa.drv["DatPla"]= mDatum.AddDays(rokPla);
 			fIfa.drv["OPIS"]=x["Popust"].ToString()+" za "+tBox.Text;
+			fIfa.OPIS.Text=fIfa.drv["OPIS"].ToString();
 			fIfa.drv.EndEdit();
 			fIfa.xRac.Broj=fIfa.Broj.TrimText+"-16";
 			fIfa.xRac.Mod = Txt.racun;

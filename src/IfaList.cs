@@ -360,8 +360,9 @@ namespace Altetro
                 DataRowView rowView = Ifa[i];
 
                 rowView["IRBR"] = (i + 1);
-                // The procedure gives the kind as DVVRDOK, the total as DVBL and the tax as DVPOR.
-                rowView["_IDVRD"] = rowView["DVVRDOK"] == DBNull.Value ? cBox.SelectedIndex : rowView["DVVRDOK"];
+                // The procedure gives the kind as DVVRDOK (TipRacuna + 1, as in the list), the
+                // total as DVBL and the tax as DVPOR.
+                rowView["_IDVRD"] = rowView["DVVRDOK"];
                 rowView["KIBVP"] = rowView["DVBL"] == DBNull.Value ? 0 : rowView["DVBL"];
                 rowView["KIPOR"] = rowView["DVPOR"] == DBNull.Value ? 0 : rowView["DVPOR"];
                 rowView["KIOSN"] = Convert.ToDouble(rowView["KIBVP"]) - Convert.ToDouble(rowView["KIPOR"]);

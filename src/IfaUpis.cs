@@ -731,6 +731,11 @@ namespace Altetro {
       f.Odustat.Left = 540;
       return f.ShowDialog();
 			}
+    // Mono validates every field when the form is closed (Odustat or the window's X); the
+    // lookups behind the fields (customer, date, account) must not run then.
+    public override bool ValidateChildren() {
+      return true;
+      }
 		protected virtual void IfaBase_Load(object sender, System.EventArgs e) {
 			cBox.SelectedIndex = 0;
 			cBox_SelectedIndexChanged(cBox, e);

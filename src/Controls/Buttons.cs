@@ -1,12 +1,26 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Altetro {
 	/// <summary>Zajednicka osnova gumba; ButtonColor i ButtonSize postavlja dizajner.</summary>
 	public class BaseBtn : Button {
+		private bool bira;
 		public int ButtonColor { get; set; }
 		public int ButtonSize { get; set; }
+
+		// Mono javlja Leave prethodnog polja prije nego gumb dobije fokus (klik, Tab);
+		// forme tada pitaju "if (Izlaz.Focused) return;", pa je gumb vec Focused dok se bira.
+		public new bool Focused {
+			get { return base.Focused || bira; }
+		}
+
+		protected override void Select(bool directed, bool forward) {
+			bira = true;
+			base.Select(directed, forward);
+			bira = false;
+		}
 	}
 
 	/// <summary>PrintBtn.Mod vrijednosti.</summary>
@@ -46,10 +60,25 @@ namespace Altetro {
 			DialogResult = DialogResult.Cancel;
 		}
 
+		// Mono na Close provjerava (Validating) sva polja forme: dok traje klik provjera je iskljucena.
+		// Modalnu formu zatvara DialogResult, ostale Close.
 		protected override void OnClick(EventArgs e) {
-			base.OnClick(e);
 			Form f = FindForm();
-			if (f != null) f.Close();
+			List<Control> polja = new List<Control>();
+			if (f != null) BezProvjere(f, polja);
+			base.OnClick(e);
+			if (f != null && !f.Modal) f.Close();
+			foreach (Control c in polja) c.CausesValidation = true;
+		}
+
+		private static void BezProvjere(Control roditelj, List<Control> polja) {
+			foreach (Control c in roditelj.Controls) {
+				if (c.CausesValidation) {
+					c.CausesValidation = false;
+					polja.Add(c);
+				}
+				BezProvjere(c, polja);
+			}
 		}
 	}
 

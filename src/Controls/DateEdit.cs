@@ -55,10 +55,20 @@ namespace Altetro {
 			set { Value = new DateTime(value, Month, Math.Min(Day, DateTime.DaysInMonth(value, Month))); }
 		}
 
+		// Upisani datum vrijedi vec u Leave (forme ga citaju tamo), i opet u Validating.
+		protected override void OnLeave(EventArgs e) {
+			Preuzmi();
+			base.OnLeave(e);
+		}
+
 		protected override void OnValidating(CancelEventArgs e) {
+			Preuzmi();
+			base.OnValidating(e);
+		}
+
+		private void Preuzmi() {
 			DateTime d;
 			Value = Procitaj(Text, out d) ? d : vrijednost;
-			base.OnValidating(e);
 		}
 
 		// Dan, mjesec, godina iz skupina znamenki; jedna skupina je ddMM, ddMMyy ili ddMMyyyy.

@@ -17,6 +17,12 @@ namespace Altetro.Tests
 		class TestDateEdit : DateEdit
 		{
 			public void Validate() { OnValidating(new CancelEventArgs()); }
+			public void Leaving() { OnLeave(EventArgs.Empty); }
+		}
+
+		class TestExitBtn : ExitBtn
+		{
+			public void Clicked() { Select(true, true); }
 		}
 
 		static DataView Stavke()
@@ -91,6 +97,53 @@ namespace Altetro.Tests
 			d.Validate();
 			Assert.Equal("01.06.2024", d.Text);
 			Assert.Equal(new DateTime(2024, 6, 1), d.Value);
+		}
+
+		[Fact]
+		public void DateEditHoldsTypedDateWhenLeaveHandlersRun()
+		{
+			var d = new TestDateEdit();
+			d.Value = new DateTime(2024, 6, 1);
+			DateTime seen = DateTime.MinValue;
+			d.Leave += (s, e) => seen = d.Value;
+			d.SelectAll();
+			d.SelectedText = "1.2.2023";
+			d.Leaving();
+			Assert.Equal(new DateTime(2023, 2, 1), seen);
+		}
+
+		[Fact]
+		public void ExitBtnIsFocusedWhenThePreviousFieldLeaves()
+		{
+			using (var f = new Form())
+			{
+				var t = new TextBox();
+				var exit = new TestExitBtn();
+				bool? focused = null;
+				t.Leave += (s, e) => focused = exit.Focused;
+				f.Controls.Add(t);
+				f.Controls.Add(exit);
+				f.Show();
+				t.Focus();
+				exit.Clicked();
+				Assert.True(focused);
+			}
+		}
+
+		[Fact]
+		public void ExitBtnClosesItsFormWithoutValidatingFields()
+		{
+			var f = new Form();
+			var t = new TextBox();
+			var exit = new ExitBtn();
+			int validated = 0;
+			t.Validating += (s, e) => validated++;
+			f.Controls.Add(t);
+			f.Controls.Add(exit);
+			f.Show();
+			exit.PerformClick();
+			Assert.Equal(0, validated);
+			Assert.True(f.IsDisposed);
 		}
 
 		[Fact]

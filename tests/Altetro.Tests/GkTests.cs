@@ -134,6 +134,26 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
+		public void BankaF2PickerCancelledLeavesTheLineAsItWas()
+		{
+			Sql("DELETE FROM IFA WHERE KUPAC = '903'");
+			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, IZNOS, ZATVOREN) VALUES ('457', '903', @p0, 100, 0)", new DateTime(2032, 1, 10));
+			using (GkBanka f = new GkBanka())
+			{
+				f.Show();
+				Upisi(f, 0, 0, "05903-999");
+				DataRowView r = Red(Dlg.C<DataView>(f, "Gk"), "ODOBRENJE", "05903-999");
+				r["RBR"] = "HR-903-OD-";
+				myGridView g = Dlg.C<myGridView>(f, "Grid");
+				g.CurrentCell = g[4, 0];
+				g.BeginEdit(true);
+				Dlg.When<IfaTrazi>(d => d.Close());
+				Dlg.Call(f, "Grid_ColKeyDown", g, new KeyEventArgs(Keys.F2));
+				Assert.Equal("", r["KNJIGENZ"].ToString());
+			}
+		}
+
+		[Fact]
 		public void BlagajnaPostsOnTheCashAccountAndTheCashReportShowsIt()
 		{
 			Godina(2033);
@@ -310,6 +330,70 @@ namespace Altetro.Tests
 				Assert.Equal(2, f.Gk.Count);
 				Assert.Equal("2", f.Gk[1]["Redni"].ToString());
 			}
+		}
+
+		static System.Collections.Generic.IEnumerable<ToolStripMenuItem> Stavke(ToolStripMenuItem m)
+		{
+			foreach (ToolStripMenuItem i in m.DropDownItems.OfType<ToolStripMenuItem>())
+			{
+				yield return i;
+				foreach (ToolStripMenuItem j in Stavke(i)) yield return j;
+			}
+		}
+
+		static Control Izlaz(Control c)
+		{
+			foreach (Control x in c.Controls)
+			{
+				if (x is ExitBtn) return x;
+				Control y = Izlaz(x);
+				if (y != null) return y;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Each item of Finansije opens its form as the menu does, and the form's Izlaz closes it
+		/// with no exception.
+		/// </summary>
+		[Fact]
+		public void EveryFinansijeItemOpensItsFormAndIzlazClosesIt()
+		{
+			System.Collections.Generic.List<string> greske = new System.Collections.Generic.List<string>();
+			System.Threading.ThreadExceptionEventHandler h = (s, e) => greske.Add(e.Exception.ToString());
+			Application.ThreadException += h;
+			using (MMenu m = new MMenu())
+			{
+				m.Show();
+				Application.DoEvents();
+				ToolStripMenuItem gk = m.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First();
+				System.Collections.Generic.List<string> otvoreno = new System.Collections.Generic.List<string>();
+				Timer t = new Timer();
+				t.Interval = 100;
+				t.Tick += (s, e) =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x != m && x.Visible).ToList())
+					{
+						Control b = Izlaz(f);
+						if (b == null) { f.Close(); continue; }
+						otvoreno.Add(f.GetType().Name);
+						((Button)b).PerformClick();
+					}
+				};
+				t.Start();
+				try
+				{
+					// Prekontiranje (Aktivnost/ Sustav) runs MySQL statements on open: not a ledger form here.
+					foreach (ToolStripMenuItem i in Stavke(gk).Where(x => x.Text != "Prekontiranje").ToList())
+						i.PerformClick();
+				}
+				finally { t.Stop(); t.Dispose(); }
+				foreach (string f in new[] { "GkZiro", "GkBanka", "GkBlagajna", "GkBlagIzvest", "GkTem", "GkPrijeboj", "GkKonto", "GkBil", "KontoId", "KontoList", "GkPrenos", "GkZatKlasa", "GkKartice", "GkDnevnik" })
+					Assert.Contains(f, otvoreno);
+				m.Close();
+			}
+			Application.ThreadException -= h;
+			Assert.Empty(greske);
 		}
 
 		[Fact]

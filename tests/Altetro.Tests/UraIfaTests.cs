@@ -322,7 +322,7 @@ namespace Altetro.Tests
 			TKupci t = new TKupci();
 			DataRow r = t.Table.NewRow();
 			r["KUPAC"] = k; r["NAZIV"] = "Kupac " + k; r["ULICA"] = "Ilica 2"; r["POSTA"] = "10000"; r["GRAD"] = "Zagreb";
-			r["OIB"] = "12345678903"; r["TIPDOSTAVE"] = tipDostave; r["ADRESADOSTAVE"] = "kupac@example.com"; r["GRACE"] = 15;
+			r["OIB"] = "12345678903"; r["TIPDOSTAVE"] = tipDostave; r["ADRESADOSTAVE"] = "kupac@example.com"; r["GRACE"] = 15; r["ROKPLA"] = 30;
 			t.Table.Rows.Add(r);
 			t.Da.Update(t.Table);
 			return k;
@@ -407,10 +407,12 @@ namespace Altetro.Tests
 				Dlg.Press(p);
 				Assert.True(f.Knjizit.Enabled);
 				Assert.True(File.Exists(f.xRac.PdfPath), f.xRac.PdfPath);
+				Assert.All(new IfaFakRep(f).Columns, c => Assert.True(f.Racline.Table.Columns.Contains(c.Split('@')[0]), c));
 				Dlg.Press(f.Knjizit);
-				f.DialogResult = DialogResult.Cancel;
+				// Closing (Odustat) starts no customer or account lookup.
+				Dlg.Press(Dlg.C<Control>(f, "Odustat"));
 			});
-			IfaFak.Run();
+			Assert.Equal(DialogResult.Cancel, IfaFak.Run());
 			DataTable u = Upit("SELECT * FROM IFA WHERE KUP=@p0", kup);
 			Assert.Equal(1, u.Rows.Count);
 			Assert.Equal(broj, u.Rows[0]["FAK"].ToString());
@@ -421,6 +423,36 @@ namespace Altetro.Tests
 			string eml = File.ReadAllText(mail[0]);
 			Assert.Contains("kupac@example.com", eml);
 			Assert.Contains("application/pdf", eml);
+		}
+
+		[Fact]
+		public void IfaFakAutoMakesPrintsAndPostsAnInvoiceForEachTickedRow()
+		{
+			User.Kpl[46] = "7500";
+			User.Kpl[34] = "2400";
+			string k1 = NoviKupac(0), k2 = NoviKupac(0);
+			File.WriteAllText(Path.Combine(Data.Dir, "dan.xml"), @"<?xml version=""1.0"" standalone=""yes""?>
+<NewDataSet>
+ <Table1><Kup>Kupac " + k1 + @"</Kup><Postotak>0</Postotak><Popust>Najam</Popust><Zbroji>true</Zbroji><Kto>7500</Kto><SK>1</SK><Iznos>100</Iznos><OPIS>Najam prostora</OPIS></Table1>
+ <Table1><Kup>Kupac " + k2 + @"</Kup><Postotak>0</Postotak><Popust>Najam</Popust><Zbroji>true</Zbroji><Kto>7500</Kto><SK>1</SK><Iznos>200</Iznos><OPIS>Najam garaže</OPIS></Table1>
+</NewDataSet>");
+			Dlg.When<IfaFakAuto>(f =>
+			{
+				DataView v = (DataView)Dlg.Get(f, "dataView");
+				Assert.Equal(2, v.Count);
+				v[1]["Zbroji"] = false;
+				Dlg.Press(Dlg.C<Control>(f, "procesBtn"));
+			});
+			IfaFakAuto.Run();
+			DataTable u = Upit("SELECT * FROM IFA WHERE KUPAC=@p0", k1);
+			Assert.Equal(1, u.Rows.Count);
+			Assert.Equal(125.0, Convert.ToDouble(u.Rows[0]["IZNOS"]));
+			string broj = u.Rows[0]["BROJ"].ToString();
+			Assert.True(File.Exists(Udf.GetArhivaDir("MojiRacuni\\") + "ifa0_" + broj + ".pdf"));
+			DataTable g = Upit("SELECT * FROM GK WHERE TIPDOK='U' AND BROJ=@p0 AND GKPART=@p1", broj, k1);
+			Assert.Equal(2, g.Rows.Count);
+			Assert.Equal(Convert.ToDateTime(u.Rows[0]["DATUM"]).Date, Convert.ToDateTime(g.Rows[0]["DATUM"]).Date);
+			Assert.Equal(0, Upit("SELECT * FROM IFA WHERE KUPAC=@p0", k2).Rows.Count);
 		}
 
 		/// <summary>
@@ -458,6 +490,7 @@ namespace Altetro.Tests
 				int i = f.Ifa.Cast<DataRowView>().ToList().FindIndex(r => r["DVBROJ"].ToString() == broj && r["KPNAZIV"].ToString() == "Kupac " + kup);
 				Assert.True(i >= 0);
 				Assert.Equal(351.0, Convert.ToDouble(f.Ifa[i]["DVBL"]));
+				Assert.Equal("1", f.Ifa[i]["_IDVRD"].ToString());
 				string pdf = new IfaListRep(f).CreatePdfFile();
 				Assert.True(File.Exists(pdf), pdf);
 				Dlg.When<IfaEkran>(e =>
@@ -507,6 +540,16 @@ namespace Altetro.Tests
 				Assert.Contains(f.Racuni.Cast<DataRowView>(), r => r["OSOBA"].ToString().Trim() == "ULAZNI" && r["BRDOK"].ToString() == ura && r["PREDUZETNIK"].ToString() == dob);
 				f.Close();
 			}
+		}
+
+		[Fact]
+		public void IfaKupOpensAndCloses()
+		{
+			// Its SQL and columns are hidden strings, so here it opens with an empty grid.
+			bool otvoren = false;
+			Dlg.When<IfaKup>(f => { otvoren = true; Dlg.Press(Dlg.C<Control>(f, "exitBtn")); });
+			Assert.Equal(DialogResult.Cancel, IfaKup.Run());
+			Assert.True(otvoren);
 		}
 
 		[Fact]
