@@ -8,7 +8,8 @@ runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48*/xunit.cons
 out=tests/Altetro.Tests/bin/Release/net48
 rc=0
 # the Firebird server, running as its own user, creates the test database in this folder
-mkdir -p /tmp/altetro-test && chmod 777 /tmp/altetro-test
+# each run starts from a new database, made from the schema by the program
+mkdir -p /tmp/altetro-test && chmod 777 /tmp/altetro-test && rm -f /tmp/altetro-test/*.FDB
 LANG=hr_HR.UTF-8 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$out/Altetro.Tests.dll" -noshadow -parallel none -verbose -xml /tmp/altetro-tests.xml "$@" || rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
