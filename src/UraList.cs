@@ -39,7 +39,7 @@ namespace Altetro
 		
 			// These columns are added on top of whatever tUra.Table already defines, so the
 			// conversion loop and the grid can write and read them.
-			string[] columnNames = {"DokrbId","Klasa","Urbroj","Datum_Dok","Iz_Broj1","Iz_Datum","Red_Broj","Predmet","Primitak","Izdatak","Saldo","Knjiga","Price","Name","Kolic","Zup5","Zup13","Zup25"};
+			string[] columnNames = {"_S_redBroj","DokrbId","Klasa","Urbroj","Datum_Dok","Iz_Broj1","Iz_Datum","Red_Broj","Predmet","Primitak","Izdatak","Saldo","Knjiga","Price","Name","Kolic","Zup5","Zup13","Zup25"};
 			Data.AddTableColumns(tUra.Table, columnNames);
 
 			InitializeComponent();
@@ -289,7 +289,7 @@ namespace Altetro
 		{
             // Runs on Load: the grid is bound with an empty view only long enough for SumEditBox
             // to build the totals strip in trak, then unbound until a query fills the table.
-            string[] cols = { "_S_redBroj", "_S_klasa", "_S_urBroj", "_S_datDok", "Knjiga", "Iz_Broj1", "_S_datIzdat", "Iz_Broj1", "_S_predmet", "Tip", "Price", "DosaoOdDat", "Iz_Datum", "Saldo", "Lice", "Name" };
+            string[] cols = { "_S_redBroj", "c__KLASA", "c_URBROJ", "c__DAT_DOK", "Knjiga", "Iz_Broj1", "c__DATSTVARIZDATKA", "Iz_Broj1", "c__PREDMET", "Tip", "Price", "DosaoOdDat", "Iz_Datum", "Saldo", "Lice", "Name" };
             Grid.DataSource = Ura;
             Grid.ColArray = cols;
             Grid.ColumnHeadersDefaultCellStyle.Font = new Font("Lucida Console", 9, FontStyle.Bold);
