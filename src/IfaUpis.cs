@@ -819,8 +819,7 @@ namespace Altetro {
       return;
       }
     toolTip1.SetToolTip(IZNOS, "");
-		// The typed text is put straight into the filter expression, so anything that is not a
-		// number makes RowFilter throw.
+		// The customer is found by the typed code.
 		Kupci.RowFilter = "Kupac='" + Kup.Text.Replace("'", "''") + "'";
 		if (Kupci.Count == 0) {
 			Kup.Text = KupTrazi.Run(tKupci);
@@ -866,8 +865,8 @@ namespace Altetro {
         SendKeys.Send("+{tab}");
         return;
         }
-      // Kupci still holds the filter from Kup_Leave. An empty view throws here, so the supplier
-      // must be looked up before the date is left.
+      // Kupci still holds the filter from Kup_Leave; with no customer found there is no grace
+      // period to add.
       if (Kupci.Count == 0) return;
       VALUTA.Value = DATUM.Value.AddDays(Convert.ToInt16(Kupci[0]["Grace"]));
       drv["Valuta"] = VALUTA.Value;

@@ -34,7 +34,8 @@ namespace Altetro
 
     protected override void BaseTrazi_Closed(object sender, EventArgs e)  // prenos dijela šifre
     {
-      // Appends a dot and the chosen row's ID_D to whatever RetValue already holds. StartPos
+      // Appends a dot, the chosen row's ID_D and ":" with its NAZIV (the "code:description" that
+      // KontoId splits) to whatever RetValue already holds. StartPos
       // indexes Dv, so it must stay within the view's rows.
       if (RetValue == "" || Dv.Count == 0) return;
       RetValue += "." + Dv[StartPos]["ID_D"].ToString() + ":" + Dv[StartPos]["NAZIV"].ToString();
