@@ -198,7 +198,7 @@ namespace Altetro
 								// set, so RowFilter must be cleared only after these reads.
 								int n					= IfaTrazi.Run (Ifa, "K1TOK=" + IBn);
 								if (n < 0) break;
-								row["KNJIGENZ"]			= Ifa[n]["K1TOK"];
+								row["KNJIGENZ"]			= Ifa[n]["BRDIO"];
 								row["DATUMVAL"]			= Convert.ToDateTime(Ifa[n]["DAT_DOSP"]).ToString("MM/dd/yyyy");
 								row["SALDO"]			= 1;
 								row["K1TOK"]			= IBn;
@@ -222,7 +222,7 @@ namespace Altetro
 							{
 								int n					= UraTrazi.Run (Ura, "iBanBanke=" + IBn);
 								if (n < 0) break;
-								row["KNJIGENZ"]			= Ura[n]["K1TOK"];
+								row["KNJIGENZ"]			= Ura[n]["BROJ"];
 								row["DATUMVAL"]			= Convert.ToDateTime(Ura[n]["DAT_DOSP"]).ToString("MM/dd/yyyy");
 								row["SALDO"]			= 0;
 								row["K1TOK"]			= IBn;
