@@ -6,7 +6,6 @@ namespace Microsoft.Office.Interop.Excel
 	public class Application
 	{
 		public bool Visible;
-		public bool DisplayAlerts;
 		public Workbooks Workbooks = new Workbooks();
 
 		public void Quit()
