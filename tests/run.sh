@@ -9,11 +9,12 @@ out=tests/Altetro.Tests/bin/Release/net48
 rc=0
 # the Firebird server, running as its own user, creates the test database in this folder
 # each run starts from a new database, made from the schema by the program
-mkdir -p /tmp/altetro-test && chmod 777 /tmp/altetro-test && rm -f /tmp/altetro-test/*.FDB
-LANG=hr_HR.UTF-8 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$out/Altetro.Tests.dll" -noshadow -parallel none -verbose -xml /tmp/altetro-tests.xml "$@" || rc=$?
+export ALTETRO_TEST_DIR=${ALTETRO_TEST_DIR:-/tmp/altetro-test}
+mkdir -p "$ALTETRO_TEST_DIR" && chmod 777 "$ALTETRO_TEST_DIR" && rm -f "$ALTETRO_TEST_DIR"/*.FDB
+LANG=hr_HR.UTF-8 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "$out/Altetro.Tests.dll" -noshadow -parallel none -verbose -xml "$ALTETRO_TEST_DIR/tests.xml" "$@" || rc=$?
 python3 - <<'PY'
-import xml.etree.ElementTree as ET
-a = ET.parse('/tmp/altetro-tests.xml').getroot().find('assembly')
+import os, xml.etree.ElementTree as ET
+a = ET.parse(os.environ['ALTETRO_TEST_DIR'] + '/tests.xml').getroot().find('assembly')
 print(f"{int(a.get('passed'))} passed, {int(a.get('failed')) + int(a.get('errors', 0))} failed, {a.get('skipped')} skipped")
 PY
 exit $rc

@@ -16,7 +16,7 @@ namespace Altetro.Tests
 	/// </summary>
 	public class ReportTests
 	{
-		static readonly string Dir = Path.Combine(Path.GetTempPath(), "altetro-test", "reports");
+		static readonly string Dir = Path.Combine(TestUser.Dir, "reports");
 
 		/// <summary>
 		/// Records what each page shows and can draw a band into a bitmap.
