@@ -39,7 +39,6 @@ namespace Altetro
             Oss = new TImovina(); //po novom sorti 
             Oss.Da.Fill(Oss.Table);
             Find = new DataView(Oss.Table);  //ostavio sam po SifraOS
-            Data.AddTableColumns(Oss.Table, new string[] { aaaaHelper.S003237() });
             Find.Sort = aaaaHelper.S003237();
             Otpisi = new TOtpis();
             string[] DisplayCol = new string[] { 

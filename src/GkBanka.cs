@@ -73,7 +73,7 @@ namespace Altetro
 
 				if (Ifa.Count > 0)
 				{
-					rw["KNJIGENZ"]		= Ifa[0]["BRDIO"];
+					rw["KNJIGENZ"]		= Ifa[0]["K1TOK"];
 					rw["VRDOK"]			= "RT" + rw["KNJIGENZ"].ToString().Trim();
 					rw["DATUMVAL"]		= Convert.ToDateTime(Ifa[0]["DAT_DOSP"]).ToString("MM/dd/yyyy");
 					// SALDO 1 marks a match in Ifa and SALDO 0 a match in Ura, which decides the
@@ -197,8 +197,7 @@ namespace Altetro
 								// The index n is applied to Ifa while the K1TOK filter is still
 								// set, so RowFilter must be cleared only after these reads.
 								int n					= IfaTrazi.Run (Ifa, "K1TOK=" + IBn);
-								if (n < 0) break;
-								row["KNJIGENZ"]			= Ifa[n]["BRDIO"];
+								row["KNJIGENZ"]			= Ifa[n]["K1TOK"];
 								row["DATUMVAL"]			= Convert.ToDateTime(Ifa[n]["DAT_DOSP"]).ToString("MM/dd/yyyy");
 								row["SALDO"]			= 1;
 								row["K1TOK"]			= IBn;
@@ -221,8 +220,7 @@ namespace Altetro
 							if (Ura.Count  > 0)
 							{
 								int n					= UraTrazi.Run (Ura, "iBanBanke=" + IBn);
-								if (n < 0) break;
-								row["KNJIGENZ"]			= Ura[n]["BROJ"];
+								row["KNJIGENZ"]			= Ura[n]["K1TOK"];
 								row["DATUMVAL"]			= Convert.ToDateTime(Ura[n]["DAT_DOSP"]).ToString("MM/dd/yyyy");
 								row["SALDO"]			= 0;
 								row["K1TOK"]			= IBn;
@@ -253,7 +251,7 @@ namespace Altetro
 					continue;
 
 				int Saldo			= Convert.ToInt16 (rw["SALDO"]);
-				string Filtrx		= "BROJ='" + Knj 
+				string Filtrx		= "NAZIV='" + Knj 
 									+ "' AND DAT_DOSP<=#" + rw["DATUMVAL"].ToString().Replace(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DateSeparator, "/") + "#";
 				DataRowView rw1		= null;
 

@@ -435,7 +435,7 @@ namespace Altetro
 			// adding to them.
 			if(Gk.Count > 0)tGk.Table.Clear();
 			StringBuilder sb=new StringBuilder("SELECT Citav.Datum, Citav.KnjizenjeId, ");
-			sb.Append("Citav.Opis, Citav.Iznos, Citav.DugPot, Gk.GkId, Citav.Sifra, Citav.Konto ");
+			sb.Append("Citav.Opis, Citav.Iznos, Citav.DugPot, Citav.Sifra, Citav.Konto, Gk.GkId, Gk.Sifra ");
 			sb.Append("FROM Citav  ");
 			sb.Append("LEFT OUTER JOIN Gk ON Gk.Sifra=Citav.Sifra ");
 			sb.Append("WHERE Citav.Datum BETWEEN @PoDat AND @ZaDat ");

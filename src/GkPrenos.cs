@@ -217,19 +217,20 @@ if( bOdustani.Focused ) return;
 Cursor.Current = Cursors.WaitCursor;
 
 lGodina_Leave();
+// Only ledger rows with a code at or above this string are summed. The comparison is a string
+// comparison, so it follows text order, not number order.
+string Prvaklasa = "6_" + (lGodina.Value - 1).ToString();
 
 StringBuilder sb = new StringBuilder("SELECT A.SIFRA,A.IME AS MR1,B.IME AS MS1,SUM(A.P) AS POVRSET,SUM(A.D) AS IZNOS,B.STARIKONTO ");
 sb.Append("FROM GK_POS A,GK_KON B ");
 sb.Append("WHERE B.LEN=2 ");
 sb.Append("AND (B.SIFRA NOT LIKE '0%' OR B.KLASA NOT LIKE '9_%') ");
 sb.Append("AND A.GODINA=B.GODINA AND B.AKTIVNO='1' ");
-sb.Append("AND A.GODINA=@godina AND (A.SIFRA=B.SIFRA OR B.REFSIFRA=A.SIFRA) ");
+sb.Append("AND A.SIFRA >= '" + Prvaklasa + "' AND (A.SIFRA=B.SIFRA OR B.REFSIFRA=A.SIFRA) ");
 // HAVING keeps only accounts whose credit and debit totals differ, so fully balanced accounts
 // never reach the grid.
 sb.Append("GROUP BY A.SIFRA,A.IME,B.IME,B.GODINA,B.STARIKONTO HAVING SUM(A.P) - SUM(A.D) <> 0 ORDER BY 1");
 tBil.Da.SelectCommand.CommandText = sb.ToString();
-tBil.Da.SelectCommand.Parameters.Clear();
-tBil.Da.SelectCommand.Parameters.AddWithValue("@godina", Godina);
 // The table is cleared before refilling so rows from an earlier year are not mixed in with the new
 // ones.
 if( Bilanca.Count > 0 ) tBil.Table.Clear();
@@ -331,9 +332,9 @@ GkPrenosRep report = new GkPrenosRep(this);
 if( bIspis.Mod == 1 ) report.Preview();
 else                  report.Print();
 // The PDF is written after both preview and print. Saving is enabled only after the list has been
-// shown, and only with a valid licence.
+// shown.
 report.CreatePdfFile();
-bSpremi.Enabled = User.Valid;
+bSpremi.Enabled = true;
 bSpremi.Focus();
 }
 // ---------------------------------------------------------------------

@@ -402,8 +402,9 @@ namespace Altetro
             if (CmdPrint.Mod == 1) PrnDoc.Preview();
             else PrnDoc.Print();
             PrnDoc.CreatePdfFile();
-            // Saving is enabled only after a print or preview, and only with a valid licence.
-            CmdSave.Enabled = User.Valid;
+            // Saving is enabled only after a print or preview, even when User.Valid was false at
+            // start.
+            CmdSave.Enabled = true;
             CmdSave.Focus();
         }
 

@@ -284,7 +284,7 @@ namespace Altetro {
       this.DATUM.Text = "dd.MM.yyyy";
       this.DATUM.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
       this.DATUM.Value = new System.DateTime(2007, 1, 1, 0, 0, 0, 0);
-      this.DATUM.Validated += new System.EventHandler(this.DATUM_Leave);
+      this.DATUM.Leave += new System.EventHandler(this.DATUM_Leave);
       // 
       // VALUTA
       // 
@@ -731,11 +731,6 @@ namespace Altetro {
       f.Odustat.Left = 540;
       return f.ShowDialog();
 			}
-    // Mono validates every field when the form is closed (Odustat or the window's X); the
-    // lookups behind the fields (customer, date, account) must not run then.
-    public override bool ValidateChildren() {
-      return true;
-      }
 		protected virtual void IfaBase_Load(object sender, System.EventArgs e) {
 			cBox.SelectedIndex = 0;
 			cBox_SelectedIndexChanged(cBox, e);
@@ -819,11 +814,12 @@ namespace Altetro {
       return;
       }
     toolTip1.SetToolTip(IZNOS, "");
-		// The customer is found by the typed code.
-		Kupci.RowFilter = "Kupac='" + Kup.Text.Replace("'", "''") + "'";
+		// The typed text is put straight into the filter expression, so anything that is not a
+		// number makes RowFilter throw.
+		Kupci.RowFilter = "Id=" + Kup.Text + "";
 		if (Kupci.Count == 0) {
 			Kup.Text = KupTrazi.Run(tKupci);
-			Kupci.RowFilter = "Kupac='" + Kup.Text.Replace("'", "''") + "'";
+			Kupci.RowFilter = "Id=" + Kup.Text + "";
 			}
 		if (!this.LoockupKup()) Kup.Focus(); else DATUM.Focus();
 		xRac.Pob = Kup.Text + "-" + Broj.TrimText;
@@ -865,9 +861,8 @@ namespace Altetro {
         SendKeys.Send("+{tab}");
         return;
         }
-      // Kupci still holds the filter from Kup_Leave; with no customer found there is no grace
-      // period to add.
-      if (Kupci.Count == 0) return;
+      // Kupci still holds the filter from Kup_Leave. An empty view throws here, so the supplier
+      // must be looked up before the date is left.
       VALUTA.Value = DATUM.Value.AddDays(Convert.ToInt16(Kupci[0]["Grace"]));
       drv["Valuta"] = VALUTA.Value;
       }

@@ -72,7 +72,7 @@ namespace Altetro
 			razmak4.Name = "razmak4";
 			razmak4.Size = new System.Drawing.Size(195, 19);
 			razmak4.TabIndex = 1;
-			razmak4.Text = "Do datuma :";
+			razmak4.Text = "Vrijeme (u danima), t :";
 			// 
 			// iznLabel
 			// 
@@ -80,7 +80,7 @@ namespace Altetro
 			iznLabel.Name = "iznLabel";
 			iznLabel.Size = new System.Drawing.Size(237, 19);
 			iznLabel.TabIndex = 2;
-			iznLabel.Text = "Od datuma :";
+			iznLabel.Text = "Glavnica (u kunama) :";
 			// 
 			// label9
 			// 

@@ -192,7 +192,6 @@ namespace Altetro
                 // The picker returns "code:description"; the description is cut to 40 characters
                 // to match tbxOpis.MaxLength.
                 string[] mAop = NoviKontoTrazi.Run().Split(':');
-                if (mAop.Length < 2) return;
                 tbxSifra.Text = mAop[0].Trim();
                 mTerecena = Udf.MaxLength(mAop[1], 40);
             }

@@ -161,8 +161,8 @@ namespace Altetro
 		}
 
         /// <summary>
-        /// Indexes not set here keep whatever the array already holds; indexes 28 to 59 but 32, 33
-        /// and 35, and 67 and 68 are set to empty strings.
+        /// Indexes not set here keep whatever the array already holds; indexes 28 to 59, 67 and 68
+        /// are set to empty strings.
         /// </summary>
         void Kpl()
         {
@@ -225,12 +225,10 @@ namespace Altetro
             User.Kpl[29] = "";
             User.Kpl[30] = "";
             User.Kpl[31] = "";
-            // Tax at rate index 2 of UraUpis: the 13 % tax account and input VAT (as 27 and 61).
-            User.Kpl[32] = "153502";
-            User.Kpl[33] = "2499292";
+            User.Kpl[32] = "";
+            User.Kpl[33] = "";
             User.Kpl[34] = "";
-            // Input VAT of UraUpis (as 61).
-            User.Kpl[35] = "2499292";
+            User.Kpl[35] = "";
             User.Kpl[36] = "";
             User.Kpl[37] = "";
             User.Kpl[38] = "";

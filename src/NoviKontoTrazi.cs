@@ -37,7 +37,6 @@ namespace Altetro
       // Appends a dot, the chosen row's ID_D and ":" with its NAZIV (the "code:description" that
       // KontoId splits) to whatever RetValue already holds. StartPos
       // indexes Dv, so it must stay within the view's rows.
-      if (RetValue == "" || Dv.Count == 0) return;
       RetValue += "." + Dv[StartPos]["ID_D"].ToString() + ":" + Dv[StartPos]["NAZIV"].ToString();
       srchPos = StartPos;
     }

@@ -31,7 +31,7 @@ namespace Altetro
         public IfaKup()
         {
             tIfa = new TIfa();
-            string[] c1 = new string[] { a.m.꽞꼵(), a.m.꽞꼱(), a.m.꽞꼫(), a.m.꽞꽢(), a.m.꽞꽣(), a.m.꽞꽆(), a.m.꽞꼸() };
+            string[] c1 = new string[] { a.m.꽞꼵(), a.m.꽞꼱(), a.m.꽞꼫(), a.m.꽞꽢(), a.m.꽞꽣(), a.m.꽞꽆() };
             Data.AddTableColumns(tIfa.Table, c1);
 
             Ifa = new DataView(tIfa.Table);
@@ -43,16 +43,7 @@ namespace Altetro
             helpProvider.HelpNamespace = User.WebHelp + a.m.꽞꼣();
             helpProvider.SetShowHelp(this, true);
 
-            // Where the year table can't be read, the current year is offered alone.
-            try
-            {
-                Data.ListaGodina(a.m.꽷꽂(), ref Godina);
-            }
-            catch
-            {
-                Godina.Items.Add(User.Godina.ToString());
-                Godina.SelectedIndex = 0;
-            }
+            Data.ListaGodina(a.m.꽷꽂(), ref Godina);
 
             Grid.DataSource = Ifa;
             Grid.AdjustWidth = 1;
@@ -354,9 +345,6 @@ namespace Altetro
 
         private void Godina_SelectedIndexChanged(object P1, EventArgs P2)
         {
-            // Where the year's data can't be read, the form stays open with an empty grid.
-            try
-            {
             StringBuilder s = new StringBuilder(a.m.꽞꽰());
             s.Append(a.m.꽞꼿());
             s.Append(a.m.꽞꼶() + Godina.Text + a.m.꽂());
@@ -376,9 +364,6 @@ namespace Altetro
             tIfa.Da.Fill(tIfa.Table);
 
             SumComboBox();
-            }
-            catch
-            { }
             // Company changes triggered while the combo box was being filled skip summing until
             // the first year load has finished.
             loading = false;

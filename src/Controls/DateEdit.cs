@@ -14,11 +14,13 @@ namespace Altetro {
 		private DateTime vrijednost = DateTime.Today;
 		public event EventHandler ValueChanged;
 
-		public DateTime RangeMin { get; set; } = new DateTime(1900, 1, 1);
-		public DateTime RangeMax { get; set; } = new DateTime(9998, 12, 31);
+		public DateTime RangeMin { get; set; }
+		public DateTime RangeMax { get; set; }
 		public int Flags { get; set; }
 
 		public DateEdit() {
+			RangeMin = new DateTime(1900, 1, 1);
+			RangeMax = new DateTime(9998, 12, 31);
 			TextAlign = HorizontalAlignment.Center;
 			base.Text = vrijednost.ToString(format, NumEdit.Hr);
 		}

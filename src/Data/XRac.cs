@@ -8,19 +8,24 @@ namespace Altetro
 	/// </summary>
 	public class XRac
 	{
-		public string Broj { get; set; } = "";
-		public string Mod { get; set; } = "";
-		public string Pob { get; set; } = "";
-		public string Koment { get; set; } = "";
-		public string Naziv { get; set; } = "";
-		public string Ulica { get; set; } = "";
-		public string Posta { get; set; } = "";
-		public string Grad { get; set; } = "";
-		public string Oib { get; set; } = "";
-		public string AdresaDostave { get; set; } = "";
-		public string Osnovica { get; set; } = "";
-		public string PdfPath { get; set; } = "";
+		public string Broj { get; set; }
+		public string Mod { get; set; }
+		public string Pob { get; set; }
+		public string Koment { get; set; }
+		public string Naziv { get; set; }
+		public string Ulica { get; set; }
+		public string Posta { get; set; }
+		public string Grad { get; set; }
+		public string Oib { get; set; }
+		public string AdresaDostave { get; set; }
+		public string Osnovica { get; set; }
+		public string PdfPath { get; set; }
 		public int TipDostave { get; set; }
+
+		public XRac()
+		{
+			Broj = Mod = Pob = Koment = Naziv = Ulica = Posta = Grad = Oib = AdresaDostave = Osnovica = PdfPath = "";
+		}
 
 		/// <summary>
 		/// Prazna polja dopunjuje iz retka racuna.

@@ -8,7 +8,7 @@ namespace Altetro
 {
 	/// <summary>
 	/// Enters a customer into the customer table or edits one, identified by its code (the
-	/// counterpart of KontoId). F2 on the code searches the customers.
+	/// counterpart of KontoId).
 	/// </summary>
 	public class Kupac : Form
 	{
@@ -111,7 +111,6 @@ namespace Altetro
 			this.tbxSifra.Name = "tbxSifra";
 			this.tbxSifra.Size = new Size(92, 26);
 			this.tbxSifra.TabIndex = 0;
-			this.tbxSifra.KeyDown += new KeyEventHandler(this.FormKeyDown);
 			this.tbxSifra.Leave += new EventHandler(this.FormLeave);
 			//
 			// tbxNaziv
@@ -137,7 +136,6 @@ namespace Altetro
 			this.tbxPosta.Name = "tbxPosta";
 			this.tbxPosta.Size = new Size(70, 26);
 			this.tbxPosta.TabIndex = 3;
-			this.tbxPosta.Leave += new EventHandler(this.Posta_Leave);
 			//
 			// tbxGrad
 			//
@@ -243,16 +241,6 @@ namespace Altetro
 			f.tbxSifra.Text = mKupac;
 			if (f.ShowDialog() == DialogResult.OK) s = f.tbxSifra.Text;
 			return s;
-		}
-
-		private void FormKeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F2) tbxSifra.Text = KupTrazi.Run(new DataView(tKupci.Table));
-		}
-
-		private void Posta_Leave(object sender, EventArgs e)
-		{
-			if (tbxGrad.Text == Ime.Blank) tbxGrad.Text = MPosta.GetNaziv(tbxPosta.Text);
 		}
 
 		/// <summary>

@@ -43,9 +43,8 @@ namespace Altetro {
 		}
 
 		/// <summary>
-		/// Blagdani i neradni dani godine po Zakonu o blagdanima (od 2020. Dan državnosti 30.5.
-		/// i Dan sjećanja 18.11.; prije toga 25.6. i Dan neovisnosti 8.10.). Dva blagdana mogu
-		/// pasti na isti dan (npr. Tijelovo i Dan državnosti 2024.).
+		/// Blagdani i neradni dani godine po Zakonu o blagdanima. Dva blagdana mogu pasti na isti
+		/// dan (npr. Tijelovo i Dan državnosti 2024.).
 		/// </summary>
 		public static DataTable Blagdani(int godina) {
 			DataTable t = new DataTable("Kalendar");
@@ -65,13 +64,8 @@ namespace Altetro {
 			Dodaj(t, new DateTime(godina, 11, 1), "Svi sveti");
 			Dodaj(t, new DateTime(godina, 12, 25), "Božić");
 			Dodaj(t, new DateTime(godina, 12, 26), "Sveti Stjepan");
-			if (godina >= 2020) {
-				Dodaj(t, new DateTime(godina, 5, 30), "Dan državnosti");
-				Dodaj(t, new DateTime(godina, 11, 18), "Dan sjećanja na žrtve Domovinskog rata");
-			} else {
-				Dodaj(t, new DateTime(godina, 6, 25), "Dan državnosti");
-				Dodaj(t, new DateTime(godina, 10, 8), "Dan neovisnosti");
-			}
+			Dodaj(t, new DateTime(godina, 5, 30), "Dan državnosti");
+			Dodaj(t, new DateTime(godina, 11, 18), "Dan sjećanja na žrtve Domovinskog rata");
 			return t;
 		}
 

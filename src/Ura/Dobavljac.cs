@@ -8,7 +8,7 @@ namespace Altetro
 {
 	/// <summary>
 	/// Enters a supplier into the supplier table or edits one, identified by its code (the
-	/// sibling of Kupac). F2 on the code searches the suppliers.
+	/// sibling of Kupac).
 	/// </summary>
 	public class Dobavljac : Form
 	{
@@ -95,7 +95,6 @@ namespace Altetro
 			this.tbxSifra.Name = "tbxSifra";
 			this.tbxSifra.Size = new Size(92, 26);
 			this.tbxSifra.TabIndex = 0;
-			this.tbxSifra.KeyDown += new KeyEventHandler(this.FormKeyDown);
 			this.tbxSifra.Leave += new EventHandler(this.FormLeave);
 			//
 			// tbxNaziv
@@ -202,11 +201,6 @@ namespace Altetro
 			f.tbxSifra.Text = mDob;
 			if (f.ShowDialog() == DialogResult.OK) s = f.tbxSifra.Text;
 			return s;
-		}
-
-		private void FormKeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F2) tbxSifra.Text = DobTrazi.Run(new DataView(tDobav.Table));
 		}
 
 		/// <summary>

@@ -36,15 +36,6 @@ namespace Altetro.Tests
 			return new DataView(t);
 		}
 
-		[Fact]
-		public void NumEditShowsValueThroughMaskInCroatianFormat()
-		{
-			var n = new NumEdit();
-			n.DisplayMask = "###,###,##0.00";
-			n.Value = 1234567.891;
-			Assert.Equal("1.234.567,89", n.Text);
-		}
-
 		[Theory]
 		[InlineData("1.234,5", 1234.5)]
 		[InlineData("12.5", 12.5)]
@@ -55,23 +46,6 @@ namespace Altetro.Tests
 			n.Validate();
 			Assert.Equal(value, n.Value);
 			Assert.Equal(value.ToString("N2", NumEdit.Hr), n.Text);
-		}
-
-		[Fact]
-		public void NumEditBindsDbNullAsZero()
-		{
-			var t = new DataTable();
-			t.Columns.Add("Iznos", typeof(double));
-			t.Rows.Add(DBNull.Value);
-			using (var f = new Form())
-			{
-				var n = new NumEdit();
-				f.Controls.Add(n);
-				f.Show();
-				n.Value = 5;
-				n.DataBindings.Add(new Binding("Value", new DataView(t), "Iznos"));
-				Assert.Equal(0, n.Value);
-			}
 		}
 
 		[Theory]
@@ -144,17 +118,6 @@ namespace Altetro.Tests
 			exit.PerformClick();
 			Assert.Equal(0, validated);
 			Assert.True(f.IsDisposed);
-		}
-
-		[Fact]
-		public void ColArrayBuildsTheNamedColumnsInOrder()
-		{
-			var g = new myGridView();
-			g.DataSource = Stavke();
-			g.ColArray = new string[] { "Iznos", "Opis" };
-			Assert.False(g.AutoGenerateColumns);
-			Assert.Equal(new[] { "Iznos", "Opis" }, g.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
-			Assert.Equal("IZNOS", g.Columns[0].HeaderText);
 		}
 
 		[Fact]

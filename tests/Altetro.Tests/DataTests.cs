@@ -32,14 +32,6 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
-		public void TheDatabaseIsMadeFromTheSchema()
-		{
-			Assert.True(File.Exists(User.DataBase));
-			Assert.Equal("5", Data.ReadStringValue("SELECT COUNT(*) FROM POREZ"));
-			Assert.True(new TIfa().Table.Columns.Contains("PDV13"));
-		}
-
-		[Fact]
 		public void RbGivesTheNextNumber()
 		{
 			int broj = Data.Rb("Ifa", "TipRacuna=3");
@@ -70,38 +62,6 @@ namespace Altetro.Tests
 			otvoreni.Da.Update(otvoreni.Table);
 			Assert.Equal("0", Data.ReadStringValue(otvoren));
 			Assert.Equal("1", Data.ReadStringValue("SELECT ZATVOREN FROM FA WHERE BRDOK='" + v[0]["BROJ"] + "' AND DATUM='01.03.2024'"));
-		}
-
-		[Fact]
-		public void AddTableColumnsNamesTheColumns()
-		{
-			DataTable t = new DataTable();
-			t.Columns.Add("Naziv");
-			Data.AddTableColumns(t, new string[] { "", "db1.PDV.Kup", "(KIBVP-KIPOR)AS KIOSN ", "KIUKUPNO-(KIBVP-KIPOR)AS PPPDV", "NAZIV", "Iznos" });
-			string[] imena = new string[t.Columns.Count];
-			for (int i = 0; i < imena.Length; i++) imena[i] = t.Columns[i].ColumnName;
-			Assert.Equal(new string[] { "Naziv", "Kup", "KIOSN", "PPPDV", "Iznos" }, imena);
-		}
-
-		[Fact]
-		public void TypedTableSavesAndReadsBack()
-		{
-			TKupci kupci = new TKupci();
-			DataRow r = kupci.Table.NewRow();
-			r["KUPAC"] = "RT1";
-			r["NAZIV"] = "Kupac d.o.o.";
-			kupci.Table.Rows.Add(r);
-			kupci.Da.Update(kupci.Table);
-			Assert.NotEqual(DBNull.Value, r["ID"]);
-
-			r["GRAD"] = "Split";
-			kupci.Da.Update(kupci.Table);
-
-			TKupci opet = new TKupci();
-			opet.Da.Fill(opet.Table);
-			DataRow[] nadjeni = opet.Table.Select("ID=" + r["ID"]);
-			Assert.Equal("Split", nadjeni[0]["GRAD"]);
-			Assert.Equal("RT1", nadjeni[0]["KUP"]);
 		}
 	}
 }

@@ -118,14 +118,14 @@ namespace Altetro.Tests
 			Godina(2032);
 			User.Datum = new DateTime(2032, 2, 12);
 			Sql("DELETE FROM IFA WHERE KUPAC = '902'");
-			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, VALUTA, IZNOS, ZATVOREN) VALUES ('456', '902', @p0, @p1, 100, 0)", new DateTime(2032, 1, 10), new DateTime(2032, 2, 10));
+			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, VALUTA, IZNOS, ZATVOREN) VALUES ('456', '902', @p0, @p1, 100, 0)", new DateTime(2032, 1, 10), new DateTime(2032, 2, 15));
 			using (GkBanka f = new GkBanka())
 			{
 				f.Show();
 				Upisi(f, 0, 0, "05902-456");
 				DataRowView r = Red(Dlg.C<DataView>(f, "Gk"), "ODOBRENJE", "05902-456");
 				Assert.Equal("324102902", r["RBR"]);
-				Assert.Equal("456", r["KNJIGENZ"]);
+				Assert.Equal("902", r["KNJIGENZ"]);
 				r["IZNOS"] = 100.0;
 				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
 			}
@@ -134,23 +134,31 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
-		public void BankaF2PickerCancelledLeavesTheLineAsItWas()
+		public void BankaF2PickedInvoiceIsClosedByThePayment()
 		{
+			Godina(2032);
+			User.Datum = new DateTime(2032, 3, 14);
 			Sql("DELETE FROM IFA WHERE KUPAC = '903'");
-			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, IZNOS, ZATVOREN) VALUES ('457', '903', @p0, 100, 0)", new DateTime(2032, 1, 10));
+			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, VALUTA, IZNOS, ZATVOREN) VALUES ('457', '903', @p0, @p1, 100, 0)", new DateTime(2032, 1, 10), new DateTime(2032, 2, 20));
+			Sql("INSERT INTO IFA (BROJ, KUPAC, DATUM, VALUTA, IZNOS, ZATVOREN) VALUES ('458', '903', @p0, @p1, 100, 0)", new DateTime(2032, 3, 1), new DateTime(2032, 3, 31));
 			using (GkBanka f = new GkBanka())
 			{
 				f.Show();
-				Upisi(f, 0, 0, "05903-999");
-				DataRowView r = Red(Dlg.C<DataView>(f, "Gk"), "ODOBRENJE", "05903-999");
+				Upisi(f, 0, 0, "99");
+				DataRowView r = Red(Dlg.C<DataView>(f, "Gk"), "ODOBRENJE", "99");
 				r["RBR"] = "HR-903-OD-";
+				r["IZNOS"] = 100.0;
 				myGridView g = Dlg.C<myGridView>(f, "Grid");
 				g.CurrentCell = g[4, 0];
 				g.BeginEdit(true);
-				Dlg.When<IfaTrazi>(d => d.Close());
+				// the user picks the older invoice (457, due 20.2.) in the list
+				Dlg.When<IfaTrazi>(d => { DataGridView l = Dlg.C<DataGridView>(d, "Grid"); l.CurrentCell = l.Rows.Cast<DataGridViewRow>().First(x => x.Cells.Cast<DataGridViewCell>().Any(c => c.Value != null && c.Value.ToString().Contains("457"))).Cells[0]; Dlg.Call(d, "Izaberi"); });
 				Dlg.Call(f, "Grid_ColKeyDown", g, new KeyEventArgs(Keys.F2));
-				Assert.Equal("", r["KNJIGENZ"].ToString());
+				Assert.Equal("903", r["KNJIGENZ"]);
+				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
 			}
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT ZATVOREN FROM IFA WHERE KUPAC = '903' AND BROJ = 457")));
+			Assert.Equal(0, Convert.ToInt32(Sql("SELECT ZATVOREN FROM IFA WHERE KUPAC = '903' AND BROJ = 458")));
 		}
 
 		[Fact]
@@ -273,18 +281,23 @@ namespace Altetro.Tests
 		{
 			Godina(2037);
 			Godina(2038);
-			Knjizi(new DateTime(2037, 4, 1), "1003", "9003", 150);
-			Knjizi(new DateTime(2037, 5, 1), "9003", "1003", 100);
+			// only accounts at or above "6_<year>" in text order are carried
+			Knjizi(new DateTime(2037, 4, 1), "7003", "9003", 150);
+			Knjizi(new DateTime(2037, 5, 1), "9003", "7003", 100);
+			Knjizi(new DateTime(2037, 5, 1), "1003", "5003", 100);
 			User.Godina = 2038;
 			using (GkPrenos f = new GkPrenos())
 			{
 				f.Show();
 				Dlg.Call(f, "pTop_Leave", f, EventArgs.Empty);
-				Assert.Equal(2, f.Bilanca.Count);
+				string[] konta = f.Bilanca.Cast<DataRowView>().Select(r => r["SIFRA"].ToString().Trim()).ToArray();
+				Assert.Contains("7003", konta);
+				Assert.Contains("9003", konta);
+				Assert.DoesNotContain("1003", konta);
 				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
 			}
 			DateTime otv = new DateTime(2038, 1, 1);
-			Assert.Equal(50.0, Iznos("DATUM = @p0 AND SIFRA = 'PT' AND SIFRAD = '1003'", otv));
+			Assert.Equal(50.0, Iznos("DATUM = @p0 AND SIFRA = 'PT' AND SIFRAD = '7003'", otv));
 			Assert.Equal(50.0, Iznos("DATUM = @p0 AND SIFRA = 'PT' AND SIFRAP = '9003'", otv));
 		}
 
@@ -318,7 +331,9 @@ namespace Altetro.Tests
 		public void DnevnikListsAndNumbersThePostingsOfThePeriod()
 		{
 			Godina(2030);
-			Knjizi(new DateTime(2030, 1, 1), "1005", "6005", 10);
+			// the journal runs from the day after Pocetak up to Kraj
+			Knjizi(new DateTime(2030, 1, 1), "1005", "6005", 5);
+			Knjizi(new DateTime(2030, 1, 2), "1005", "6005", 10);
 			Knjizi(new DateTime(2030, 12, 31), "1005", "6005", 20);
 			using (GkDnevnik f = new GkDnevnik())
 			{

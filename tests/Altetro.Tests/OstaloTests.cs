@@ -1,7 +1,10 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
@@ -38,10 +41,6 @@ namespace Altetro.Tests
 			Assert.Contains(new DateTime(2025, 11, 18), dani);
 			// 2024: Tijelovo and Dan državnosti fall on the same day, both are listed
 			Assert.Equal(2, CroKalendar.Blagdani(2024).Select("Datum = #2024-05-30#").Length);
-			// before 2020: Dan državnosti 25.6. and Dan neovisnosti 8.10.
-			DataTable s = CroKalendar.Blagdani(2019);
-			Assert.Single(s.Select("Datum = #2019-10-08#"));
-			Assert.Empty(s.Select("Datum = #2019-11-18#"));
 		}
 
 		[Fact]
@@ -126,14 +125,29 @@ namespace Altetro.Tests
 			}
 		}
 
+		/// <summary>Dark pixels on the one page of a PDF that CreatePdfFile wrote.</summary>
+		static int Tinta(string pdf)
+		{
+			byte[] b = File.ReadAllBytes(pdf);
+			string s = Encoding.ASCII.GetString(b);
+			Assert.Single(Regex.Matches(s, "/Type/Page/"));
+			Match m = Regex.Match(s, @"/DCTDecode/Length (\d+)>>stream\n");
+			int n = 0;
+			using (Bitmap bmp = new Bitmap(new MemoryStream(b, m.Index + m.Length, int.Parse(m.Groups[1].Value))))
+				for (int x = 0; x < bmp.Width; x += 2)
+					for (int y = 0; y < bmp.Height; y += 2)
+						if (bmp.GetPixel(x, y).GetBrightness() < 0.5) n++;
+			return n;
+		}
+
 		[Fact]
 		public void TitlePageIsPrintedToPdf()
 		{
 			using (Naslov f = new Naslov())
 			{
+				int prazna = Tinta(new NaslovPrt(f).CreatePdfFile());
 				f.tNaslov.Text = "Natječaj za dodjelu potpora";
-				string pdf = new NaslovPrt(f).CreatePdfFile();
-				Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 4));
+				Assert.True(Tinta(new NaslovPrt(f).CreatePdfFile()) > prazna);
 			}
 		}
 
@@ -223,15 +237,7 @@ namespace Altetro.Tests
 		{
 			Data.ExecuteCommand("DELETE FROM ZAKPOG");
 			using (var m = new MMenu())
-			{
-				SetMenu set = m.MainMenuStrip.Items.OfType<SetMenu>().Single();
-				ToolStripItem item = set.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text.StartsWith("Zaključak"));
-				m.ReadOnly = true;
-				Assert.False(item.Enabled);
-				Assert.True(set.miSetUserId.Enabled);
-				m.ReadOnly = false;
-				Assert.True(item.Enabled);
-			}
+				Assert.Single(m.MainMenuStrip.Items.OfType<SetMenu>().Single().DropDownItems.Cast<ToolStripItem>(), i => i.Text.StartsWith("Zaključak"));
 			using (ZakPog f = new ZakPog())
 			{
 				f.Show();

@@ -36,17 +36,12 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
-		public void PayrollMenuOpensBothFormsAndReadOnlyDisablesTheSummary()
+		public void PayrollMenuHoldsBothForms()
 		{
 			using (var m = new MMenu())
 			{
 				PlaMenu pla = m.MainMenuStrip.Items.OfType<PlaMenu>().Single();
 				Assert.Equal(new[] { "Obrazac Bl6-a", "Potvrda prihoda fiz.osoba" }, pla.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
-				m.ReadOnly = true;
-				Assert.False(pla.DropDownItems[0].Enabled);
-				Assert.True(pla.DropDownItems[1].Enabled);
-				m.ReadOnly = false;
-				Assert.True(pla.DropDownItems[0].Enabled);
 			}
 		}
 

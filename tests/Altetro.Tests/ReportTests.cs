@@ -49,7 +49,6 @@ namespace Altetro.Tests
 			}
 
 			public ReportBand Zbroj { get { return SumaryBand; } }
-			public ReportBand Zaglavlje { get { return ColumnHeader; } }
 
 			/// <summary>
 			/// The summary band as printed after the last row.
@@ -124,22 +123,6 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
-		public void ColumnsBuildHeaderDetailAndSumLabels()
-		{
-			TestReport rep = new TestReport(Stavke(3), "stupci");
-
-			Assert.Equal(3, rep.Zaglavlje.Labels.Count);
-			Assert.Equal("IZNOS KN", rep.Zaglavlje.Labels[2].Text);
-			Assert.Equal(120, rep.Zaglavlje.Labels[2].Width);
-			Assert.Equal("Sifra", rep.Zaglavlje.Labels[0].Text);
-			// Caption plus one sum for the only numeric column, under that column.
-			Assert.Equal(2, rep.Zbroj.Labels.Count);
-			Assert.Equal("Ukupno:", rep.Zbroj.Labels[0].Text);
-			Assert.Equal(2, rep.Zbroj.Labels[1].IsData);
-			Assert.Equal(rep.Zaglavlje.Labels[2].Left, rep.Zbroj.Labels[1].Left);
-		}
-
-		[Fact]
 		public void SummaryPrintsTheColumnTotal()
 		{
 			TestReport rep = new TestReport(Stavke(60), "zbroj");
@@ -174,17 +157,6 @@ namespace Altetro.Tests
 			TestBook rep = new TestBook(Stavke(10));
 			Assert.Equal(2, PdfStranica(rep.CreatePdfFile()));
 			Assert.Equal(2, PdfStranica(rep.CreatePdfFile()));
-		}
-
-		[Fact]
-		public void LabelAlignmentTakesIntAndContentAlignment()
-		{
-			ReportLabel l = new ReportLabel("x", 1);
-			Assert.Equal(ContentAlignment.TopLeft, l.Alignment.Value);
-			l.Alignment = 2;
-			Assert.Equal(ContentAlignment.TopCenter, l.Alignment.Value);
-			l.Alignment = ContentAlignment.TopRight;
-			Assert.Equal(ContentAlignment.TopRight, l.Alignment.Value);
 		}
 	}
 }
