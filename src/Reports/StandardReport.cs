@@ -344,7 +344,7 @@ namespace Altetro
 
 		/// <summary>
 		/// Stupci: ime, ili "IME=n@naslov@širina@poravnanje" (L, C, R). Stupci bez širine dijele
-		/// ostatak širine, tekstualni dvostruko.
+		/// ostatak širine, tekstualni dvostruko, a svaki je barem širok kao njegova najšira vrijednost.
 		/// </summary>
 		void Raspored()
 		{
@@ -356,6 +356,7 @@ namespace Altetro
 			kolW = new int[n];
 			kolZbroj = new bool[n];
 			bool[] podatak = new bool[n];
+			int[] treba = new int[n];
 			int slobodno = bandW, udjela = 0;
 			for (int i = 0; i < n; i++)
 			{
@@ -379,7 +380,19 @@ namespace Altetro
 				{
 					kolW[i] = -(tip == TypeCode.String ? 2 : 1);
 					udjela -= kolW[i];
+					if (dc != null) treba[i] = Sirina(kolIme[i], kolZbroj[i]);
 				}
+			}
+			for (bool opet = true; opet; )
+			{
+				opet = false;
+				for (int i = 0; i < n; i++)
+					if (kolW[i] < 0 && slobodno * -kolW[i] / udjela < treba[i])
+					{
+						udjela += kolW[i];
+						slobodno -= kolW[i] = treba[i];
+						opet = true;
+					}
 			}
 			for (int i = 0; i < n; i++)
 			{
@@ -404,6 +417,7 @@ namespace Altetro
 				l.Alignment = por[i];
 				l.Left = kolX[i] + 2;
 				l.Width = kolW[i] - 4;
+				l.Height = Math.Max(DetailBand.Height, (int)DetailBand.Font.GetHeight(100) + 2);
 				l.IsData = podatak[i] ? 1 : 0;
 				DetailBand.Labels.Add(l);
 			}
@@ -424,7 +438,33 @@ namespace Altetro
 				return s.ToString(Udf.NumFormat);
 			}
 			if (rowPos < 0 || rowPos >= dataView.Count) return "";
-			object v = dataView[rowPos][l.Text];
+			return Tekst(dataView[rowPos][l.Text]);
+		}
+
+		/// <summary>
+		/// Širina (s razmakom do ruba stupca) najšire vrijednosti stupca i zbroja brojčanog, kako
+		/// ih Slika crta.
+		/// </summary>
+		int Sirina(string kol, bool zbroj)
+		{
+			float w = 0;
+			double s = 0;
+			using (Bitmap b = new Bitmap(1, 1))
+			using (Graphics g = Graphics.FromImage(b))
+			{
+				g.ScaleTransform(Dpi / 100f, Dpi / 100f);
+				foreach (DataRowView r in dataView)
+				{
+					w = Math.Max(w, g.MeasureString(Tekst(r[kol]), DetailBand.Font).Width);
+					if (zbroj && r[kol] != DBNull.Value) s += Convert.ToDouble(r[kol]);
+				}
+				if (zbroj) w = Math.Max(w, g.MeasureString(s.ToString(Udf.NumFormat), SumaryBand.Font).Width);
+			}
+			return (int)Math.Ceiling(w) + 6;
+		}
+
+		static string Tekst(object v)
+		{
 			if (v is DateTime) return ((DateTime)v).ToString("dd.MM.yyyy");
 			if (v is double || v is decimal || v is float) return Convert.ToDouble(v).ToString(Udf.NumFormat);
 			return v.ToString();

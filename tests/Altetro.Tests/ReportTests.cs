@@ -26,13 +26,13 @@ namespace Altetro.Tests
 			public List<string> Strane = new List<string>();
 			public List<List<int>> Redovi = new List<List<int>>();
 
-			public TestReport(DataView v, string ime)
+			public TestReport(DataView v, string ime, params string[] kol)
 			{
 				Directory.CreateDirectory(Dir);
 				PdfFilePath = Path.Combine(Dir, ime);
 				dataView = v;
 				Naslov.Text = "Test";
-				Columns = new string[] { "Sifra", "Naziv", "Iznos=1@IZNOS KN@120@R" };
+				Columns = kol.Length > 0 ? kol : new string[] { "Sifra", "Naziv", "Iznos=1@IZNOS KN@120@R" };
 			}
 
 			protected override void printDoc_PrintPage(object Sender, PrintPageEventArgs ev)
@@ -49,6 +49,7 @@ namespace Altetro.Tests
 			}
 
 			public ReportBand Zbroj { get { return SumaryBand; } }
+			public ReportBand Red { get { return DetailBand; } }
 			public ReportBand Zaglavlje { get { return ColumnHeader; } }
 
 			/// <summary>
@@ -56,13 +57,21 @@ namespace Altetro.Tests
 			/// </summary>
 			public Bitmap CrtajZbroj()
 			{
+				return Crtaj(SumaryBand);
+			}
+
+			/// <summary>
+			/// A band as printed at the last row.
+			/// </summary>
+			public Bitmap Crtaj(ReportBand band)
+			{
 				Bitmap bmp = new Bitmap(900, 60);
 				using (Graphics g = Graphics.FromImage(bmp))
 				{
 					g.Clear(Color.White);
 					rowPos = dataView.Count - 1;
 					bandY = 10;
-					DrawBand(SumaryBand, new PrintPageEventArgs(g, new Rectangle(50, 0, 800, 60), new Rectangle(0, 0, 900, 60), printDoc.DefaultPageSettings));
+					DrawBand(band, new PrintPageEventArgs(g, new Rectangle(50, 0, 800, 60), new Rectangle(0, 0, 900, 60), printDoc.DefaultPageSettings));
 				}
 				return bmp;
 			}
@@ -154,6 +163,24 @@ namespace Altetro.Tests
 
 			Assert.True(Isto(zbroj, ocekivano));
 			Assert.False(Isto(zbroj, krivo));
+		}
+
+		[Fact]
+		public void AWideAmountInANarrowColumnPrintsWhole()
+		{
+			string[] kol = { "A", "B", "C", "D", "E", "F", "G", "Iznos" };
+			DataTable t = new DataTable();
+			foreach (string k in kol) t.Columns.Add(k);
+			t.Columns["Iznos"].DataType = typeof(double);
+			t.Rows.Add("a", "b", "c", "d", "e", "f", "g", 1234567.89);
+			TestReport rep = new TestReport(new DataView(t), "siroko", kol);
+			Bitmap red = rep.Crtaj(rep.Red);
+			// The same amount with room to its left must look the same.
+			ReportLabel l = rep.Red.Labels[7];
+			l.Left -= 300;
+			l.Width += 300;
+
+			Assert.True(Isto(red, rep.Crtaj(rep.Red)));
 		}
 
 		class TestBook : BookReport
