@@ -30,7 +30,7 @@ namespace Altetro {
 
 	/// <summary>
 	/// Gumb za ispis: Mod 1 = pregled, 0 = ispis. Desni klik mijenja nacin (osim kad je Simplex)
-	/// i pokazuje PreviewText ili PrintText.
+	/// i pokazuje PreviewText ili PrintText; bez njih "Pregled" ili "Ispis".
 	/// </summary>
 	public class PrintBtn : BaseBtn {
 		private int mod;
@@ -42,9 +42,13 @@ namespace Altetro {
 			get { return mod; }
 			set {
 				mod = value;
-				string t = mod == PrinterModEnum.Preview ? PreviewText : PrintText;
-				if (!string.IsNullOrEmpty(t)) Text = t;
+				Text = mod == PrinterModEnum.Preview ? PreviewText : PrintText;
 			}
+		}
+
+		public override string Text {
+			get { return base.Text != "" ? base.Text : mod == PrinterModEnum.Preview ? "Pregled" : "Ispis"; }
+			set { base.Text = value; }
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e) {
