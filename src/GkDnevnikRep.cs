@@ -45,7 +45,7 @@ namespace Altetro
 
       //Column names
       ColumnHeader.Font = font10b;
-      Columns = new String[] { "Redni@RBR", "Datum@DATUM", "KntTipDuguje@VRSTA", "BrojKontrol@BROJ", "Opis@OPIS", "KonDugSif@DUGUJE", "KonZadSif@POTRAŽUJE", "Avans@IZNOS" };
+      Columns = new String[] { "Redni@RBR", "KntTipDuguje@ŠK.GOD", "Datum@DATUM", "BrojKontrol@VRSTA POS.BROJ", "Opis@NAZIV OPĆINE", "KonDugSif@POLAZAK", "KonZadSif@POLOŠKOLOVANJE", "Avans@ZAVRŠETAK" };
       
     }
 

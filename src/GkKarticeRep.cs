@@ -31,7 +31,7 @@ namespace Altetro
       
       ttlBand = NaslovRep.Naslovnica(Const.titleKarticaGK, Const.schoolYearEconomy + frm.lGodina.Text, Landscape);// Form the title page band
 
-      Columns = new String[] {"Datum@DATUM", "DAT@VRSTA", "PBr@BROJ", "N1@OPIS", "Članak@DUGUJE", "PRK@POTRAŽUJE", "SvotaUkupno@UK. DUGUJE", "SvotaUkupnoProslo@UK. POTRAŽUJE"};
+      Columns = new String[] {"Datum@ŠK.GOD", "N1@NAZIV OPĆINE", "DAT@POLAZAK","SvotaUkupno@POLOŠKOLOVANJE", "SvotaUkupnoProslo@ZAVRŠETAK", "Članak@ČLANAK", "PRK@OSTALO"};
       
       //Defaults for PageFooter
       PageFooter.Labels.RemoveAt (0);

@@ -62,7 +62,7 @@ namespace Altetro
             DetailBand.Font = font12;
 
             SumaryBand.Font = font12;
-            Columns = new string[] { "RbStavke@RB", "Naziv@NAZIV", "Kolicina@KOLIČINA", "Cijena@CIJENA", "Iznos@ZA PLATITI" };
+            Columns = new string[] { "RbStavke@RB", "Opis@NAZIV", "Iznos@ZA PLATITI" };
             // The signature block is placed 25 units below the bottom of the totals returned by
             // IznosFaktureX2.
             int totalY = myReport.IznosFaktureX2(SumaryBand, fIfa.xRac, fIfa.Porez, bandW);
@@ -88,7 +88,7 @@ namespace Altetro
             for (int i = rowsProcessed; i <= rowsCount; i++)        // prodji kroz sve redove a print to je uslov za izlazak u if i break;
             {
                 rowPos = i;
-                String rowText = dataView[rowPos]["Naziv"].ToString();
+                String rowText = dataView[rowPos]["OPIS"].ToString();
                 int ds = DetailBand.Height;
                 string[] textArray = rowText.Split('\n');;
                 ReportLabel f = DetailBand.Labels[1];

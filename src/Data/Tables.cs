@@ -142,7 +142,8 @@ namespace Altetro
 	}
 
 	/// <summary>
-	/// Stavke racuna koji se upisuje (samo u memoriji).
+	/// Stavke racuna koji se upisuje (samo u memoriji). Naziv upisan u tablici postaje i Opis
+	/// stavke, koji se ispisuje na racunu (F2 ili IfaFakAuto ga zatim mogu zamijeniti duzim).
 	/// </summary>
 	public class VRacline
 	{
@@ -156,6 +157,7 @@ namespace Altetro
 			foreach (string s in new string[] { "Kolicina", "Cijena", "Popust", "Iznos" })
 				Table.Columns.Add(s, typeof(double)).DefaultValue = 0.0;
 			Table.Columns.Add("Porez").DefaultValue = "PDV";
+			Table.ColumnChanged += (s, e) => { if (e.Column.ColumnName == "Naziv") e.Row["Opis"] = e.ProposedValue; };
 		}
 	}
 
