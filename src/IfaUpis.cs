@@ -773,7 +773,7 @@ namespace Altetro {
 
     public void IfaInit() {
       Height = 600;
-      xRac = new XRac();
+      xRac = new XRac { Mod = xRac.Mod };
       // The line and invoice tables are cleared so that only the one new invoice row exists; drv
       // points to it until the next reset.
       if (Racline.Count > 0) vRacline.Table.Clear();

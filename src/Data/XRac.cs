@@ -21,12 +21,14 @@ namespace Altetro
 		public string Osnovica { get; set; } = "";
 		public string PdfPath { get; set; } = "";
 		public int TipDostave { get; set; }
+		public DateTime Datum { get; set; }
 
 		/// <summary>
-		/// Prazna polja dopunjuje iz retka racuna.
+		/// Prazna polja dopunjuje iz retka racuna; datum je uvijek datum racuna.
 		/// </summary>
 		public void ConpleteField(ref XRac rac, DataRowView drv)
 		{
+			rac.Datum = Convert.ToDateTime(drv["DATUM"]);
 			rac.Broj = Dopuni(rac.Broj, drv, "BROJ");
 			rac.Naziv = Dopuni(rac.Naziv, drv, "NAZIV");
 			rac.Ulica = Dopuni(rac.Ulica, drv, "ULICA");

@@ -39,7 +39,7 @@ namespace Altetro
 			l.Height = 30;
 			l.Font = new Font("Microsoft Sans Serif", 16, FontStyle.Bold);
 			band.Labels.Add(l);
-			string[] t = { "Mjesto i datum izdavanja: " + User.Grad + ", " + DateTime.Now.ToString("dd.MM.yyyy"),
+			string[] t = { "Mjesto i datum izdavanja: " + User.Grad + ", " + rac.Datum.ToString("dd.MM.yyyy"),
 							 "Plaćanje na IBAN " + User.Iban + ", model " + rac.Mod + ", poziv na broj " + rac.Pob,
 							 rac.Koment };
 			band.LabelsBlok(t, new int[] { 0, 270, 720, 18 });

@@ -425,6 +425,42 @@ namespace Altetro.Tests
 			Assert.Contains("application/pdf", eml);
 		}
 
+		/// <summary>
+		/// The invoice report, noting the height its rows take and the header's texts.
+		/// </summary>
+		class FakRep : IfaFakRep
+		{
+			public int Redovi;
+			public FakRep(IfaUpis f) : base(f) { }
+			public string Zaglavlje { get { return string.Join("\n", PageHeader.Labels.Select(l => l.Text)); } }
+			public int Red { get { return DetailBand.Labels[0].Height; } }
+			protected override void DrawRasterLine(System.Drawing.Printing.PrintPageEventArgs ev) { Redovi = bandY - lineY - ColumnHeader.Height; }
+		}
+
+		[Fact]
+		public void IfaFakPrintsEachLineOnItsRowWithTheInvoiceDateAndModel()
+		{
+			string kup = NoviKupac(0);
+			Dlg.When<IfaFak>(f =>
+			{
+				f.cBox.SelectedIndex = 1;
+				Racun(f, kup);
+				DataRow r = f.Racline.Table.NewRow(); r["RbStavke"] = 3; r["Naziv"] = "Prijevoz"; r["Iznos"] = 10; f.Racline.Table.Rows.Add(r);
+				PrintBtn p = Dlg.C<PrintBtn>(f, "Stampat");
+				p.Mod = 1;
+				Dlg.When<PrintPreviewDialog>(d => d.Close());
+				Dlg.Press(p);
+				FakRep rep = new FakRep(f);
+				rep.CreatePdfFile();
+				Assert.True(rep.Red > 0);
+				Assert.Equal(3 * rep.Red, rep.Redovi);
+				Assert.Contains(", " + f.DATUM.Value.ToString("dd.MM.yyyy") + "\n", rep.Zaglavlje);
+				Assert.Contains("model " + Txt.racun + ",", rep.Zaglavlje);
+				f.DialogResult = DialogResult.Cancel;
+			});
+			IfaFak.Run();
+		}
+
 		[Fact]
 		public void IfaFakAutoMakesPrintsAndPostsAnInvoiceForEachTickedRow()
 		{
