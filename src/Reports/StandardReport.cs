@@ -357,7 +357,7 @@ namespace Altetro
 			kolZbroj = new bool[n];
 			bool[] podatak = new bool[n];
 			int[] treba = new int[n];
-			int slobodno = bandW, udjela = 0;
+			int slobodno = bandW, udjela = 0, ukupno = 0;
 			for (int i = 0; i < n; i++)
 			{
 				string[] p = columns[i].Split('@');
@@ -381,8 +381,12 @@ namespace Altetro
 					kolW[i] = -(tip == TypeCode.String ? 2 : 1);
 					udjela -= kolW[i];
 					if (dc != null) treba[i] = Sirina(kolIme[i], kolZbroj[i]);
+					ukupno += treba[i];
 				}
 			}
+			// Kad sve ne stane, tekst se reže zdesna, a brojevi i datumi ostaju cijeli.
+			if (ukupno > slobodno)
+				for (int i = 0; i < n; i++) if (kolW[i] == -2) treba[i] = 0;
 			for (bool opet = true; opet; )
 			{
 				opet = false;
