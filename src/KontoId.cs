@@ -205,7 +205,6 @@ namespace Altetro
             {
                 Javi.Poruka("Sifra ne smije biti prazna !");
                 tbxSifra.Focus();
-                return;
             }
             // The filter narrows to the typed code, so Konto[0] is either the existing row or the
             // row AddNew just made.
@@ -228,7 +227,9 @@ namespace Altetro
         {
             // Row exists only after FormLeave has run for tbxSifra.
             Row["konto"] = tbxSifra.Text;
+            Row["sifra"] = tbxSifra.Text;
             Row["opis"] = tbxOpis.Text;
+            Row["naziv"] = tbxOpis.Text;
             Row.EndEdit();
             tKonto.Da.Update(tKonto.Table);
             DialogResult = DialogResult.OK;

@@ -289,7 +289,7 @@ namespace Altetro
 		{
             // Runs on Load: the grid is bound with an empty view only long enough for SumEditBox
             // to build the totals strip in trak, then unbound until a query fills the table.
-            string[] cols = { "_S_redBroj", "c__KLASA", "c_URBROJ", "c__DAT_DOK", "Knjiga", "Iz_Broj1", "c__DATSTVARIZDATKA", "Iz_Broj1", "c__PREDMET", "Tip", "Price", "DosaoOdDat", "Iz_Datum", "Saldo", "Lice", "Name" };
+            string[] cols = { "_S_redBroj", "c__KLASA", "c_URBROJ", "c__DAT_DOK", "Knjiga", "c__BROJ", "c__DATSTVARIZDATKA", "DOKRB_ID", "c__PREDMET", "Kolic", "Price", "Zup5", "Zup13", "Saldo", "Zup25", "Name" };
             Grid.DataSource = Ura;
             Grid.ColArray = cols;
             Grid.ColumnHeadersDefaultCellStyle.Font = new Font("Lucida Console", 9, FontStyle.Bold);
@@ -344,14 +344,15 @@ namespace Altetro
 				row["_S_redBroj"] = i+1;
 
 				// Each tax amount is turned into its base by dividing by its rate, e.g. 2.60 /
-				// 0.13 = 20.00; Price uses 0.05 and Zup25 uses 0.25.
-				double uk = Convert.ToDouble(row["Price"]);
+				// 0.13 = 20.00; Price uses 0.05 and Zup25 uses 0.25. The columns are text; a document
+				// with no ULAZ/LIKVIDAC row has none there, which reads as 0.
+				double uk = Convert.ToDouble(row["Price"] as string);
 				row["Price"] = Math.Round((uk/0.05),2);
 				
-				uk = Convert.ToDouble(row["Zup13"]);
+				uk = Convert.ToDouble(row["Zup13"] as string);
 				row["Zup13"] = Math.Round((uk/0.13),2);
 				
-				uk = Convert.ToDouble(row["Zup25"]);
+				uk = Convert.ToDouble(row["Zup25"] as string);
 				row["Zup25"] =Math.Round((uk/0.25),2);
 			}
 			// Totals are computed after the conversion so they add up the bases.

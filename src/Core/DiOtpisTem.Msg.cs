@@ -25,13 +25,13 @@ namespace Altetro
 		const string msgDatum = "DATUM";
 		const string msgDokument = "BROJIF";
 		const string msgPdv = "TIPDOK";
-		const string msgIosPdf = "KONTO";
-		const string msgD = "DUG";
+		const string msgIosPdf = "SIFRAD";
+		const string msgD = "IZNOS";
 		const string msgPrioritet2 = "KOMENTAR";
 		const string msgBrojUdruga = "OP";
 		const string msgColRedBr = "RBR";
 		const string msgColBrojKnjizenja = "BROJ";
-		const string msgColD = "DUG";
+		const string msgColD = "IZNOS";
 		const string msgColDatum = "DATUM";
 		const string msgColOpis = "OPIS";
 		const string msgColPdv = "TIPDOK";

@@ -77,7 +77,7 @@ namespace Altetro
 			this.LabNaziv.Text = "Naziv";
 			this.LabPartner.Location = new Point(20, 90);
 			this.LabPartner.Size = new Size(150, 24);
-			this.LabPartner.Text = "Partner";
+			this.LabPartner.Text = "Partner (OIB)";
 			this.LabIban.Location = new Point(20, 125);
 			this.LabIban.Size = new Size(150, 24);
 			this.LabIban.Text = "IBAN";
@@ -109,7 +109,7 @@ namespace Altetro
 			// tbxPartner
 			//
 			this.tbxPartner.Location = new Point(180, 88);
-			this.tbxPartner.MaxLength = 10;
+			this.tbxPartner.MaxLength = 11;
 			this.tbxPartner.Name = "tbxPartner";
 			this.tbxPartner.Size = new Size(130, 26);
 			this.tbxPartner.TabIndex = 2;

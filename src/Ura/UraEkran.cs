@@ -31,7 +31,7 @@ namespace Altetro
 		public UraEkran()
 		{
 			tUra = new TUra();
-			tUra.Da.SelectCommand.CommandText = "SELECT * FROM URA WHERE EXTRACT(YEAR FROM DATUM) = @Godina ORDER BY DATUM, ID";
+			tUra.Da.SelectCommand.CommandText = "SELECT URA.*, COALESCE(PDPOREZ, PP13, PP5) AS PDV FROM URA WHERE EXTRACT(YEAR FROM DATUM) = @Godina ORDER BY DATUM, ID";
 			tUra.Da.SelectCommand.Parameters.AddWithValue("@Godina", User.Godina);
 			tUra.Da.Fill(tUra.Table);
 			Ura = new DataView(tUra.Table);
@@ -54,9 +54,9 @@ namespace Altetro
 			OPIS.DataBindings.Add(new Binding("Text", Ura, "Opis"));
 			DATUM.DataBindings.Add(new Binding("Value", Ura, "Datum"));
 			VALUTA.DataBindings.Add(new Binding("Text", Ura, "Valuta", true, DataSourceUpdateMode.Never, "", "dd.MM.yyyy"));
-			PDPOREZ.DataBindings.Add(new Binding("Value", Ura, "PDPOREZ"));
+			PDPOREZ.DataBindings.Add(new Binding("Value", Ura, "PDV"));
 			IZNOS.DataBindings.Add(new Binding("Value", Ura, "iznos"));
-			IPLACENO.DataBindings.Add(new Binding("Value", Ura, "IPLACENO"));
+			IPLACENO.DataBindings.Add(new Binding("Value", Ura, "PLACENO"));
 		}
 
 		private Label Natpis(string tekst, int x, int y, int w)

@@ -121,6 +121,8 @@ namespace Altetro
 		public int Storniraj(DataRow stari)
 		{
 			int broj = UraBase.SljedeciBroj();
+			// The reversed invoice is closed, and so is its copy, which takes its columns.
+			stari["ZATVOREN"] = 1;
 			DataRow n = tUra.Table.NewRow();
 			// The key is the first column; the new row gets its own from the database.
 			for (int i = 1; i < tUra.Table.Columns.Count; i++)

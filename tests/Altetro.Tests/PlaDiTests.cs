@@ -158,7 +158,7 @@ namespace Altetro.Tests
 		{
 			Imovina("T2", "0222", 150, 150);
 			Imovina("T3", "0223", 100);
-			Data.ExecuteCommand("DELETE FROM GK WHERE KONTO IN ('0222', '0223')");
+			Data.ExecuteCommand("DELETE FROM GK WHERE SIFRAD IN ('0222', '0223')");
 			User.Valid = true;
 			using (DiOtpisTem f = new DiOtpisTem())
 			{
@@ -167,18 +167,18 @@ namespace Altetro.Tests
 				Zovi(f, "PFilterLeave");
 				Zovi(f, "PFilterLeave");
 				DataView gk = (DataView)Polje(f, "viewGk");
-				DataRowView[] t2 = gk.Cast<DataRowView>().Where(r => r["KONTO"].ToString() == "0222").ToArray();
+				DataRowView[] t2 = gk.Cast<DataRowView>().Where(r => r["SIFRAD"].ToString() == "0222").ToArray();
 				Assert.Single(t2);
-				Assert.Equal(300.0, Convert.ToDouble(t2[0]["DUG"]));
+				Assert.Equal(300.0, Convert.ToDouble(t2[0]["IZNOS"]));
 				Assert.Equal(2031, ((DateTime)t2[0]["DATUM"]).Year);
-				Assert.Single(gk.Cast<DataRowView>().Where(r => r["KONTO"].ToString() == "0223"));
+				Assert.Single(gk.Cast<DataRowView>().Where(r => r["SIFRAD"].ToString() == "0223"));
 				PrintBtn print = (PrintBtn)Polje(f, "bPrint");
 				print.Mod = 0;
 				print.PerformClick();
 			}
 			DataTable saved = new DataTable();
-			Data.FillTable(saved, "SELECT KONTO, DUG FROM GK WHERE KONTO IN ('0222', '0223') ORDER BY KONTO");
-			Assert.Equal(new double[] { 300, 100 }, saved.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["DUG"])));
+			Data.FillTable(saved, "SELECT SIFRAD, IZNOS FROM GK WHERE SIFRAD IN ('0222', '0223') ORDER BY SIFRAD");
+			Assert.Equal(new double[] { 300, 100 }, saved.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["IZNOS"])));
 		}
 	}
 }
