@@ -88,8 +88,8 @@ namespace Altetro.Tests
 			DataTable gkRows = new DataTable();
 			Data.FillTable(gkRows, "SELECT * FROM GK WHERE DATUM = '2031-03-31' ORDER BY RBK");
 			// net pay, MIO, MIO II, tax, prirez, transport, refunds: each from its account pair in User.Kpl
-			Assert.Equal(User.Kpl[10], gkRows.Rows[0]["PNB"]);
-			Assert.Equal(User.Kpl[11], gkRows.Rows[0]["PRZ"]);
+			Assert.Equal(User.Kpl[10], gkRows.Rows[0]["SIFRAD"]);
+			Assert.Equal(User.Kpl[11], gkRows.Rows[0]["SIFRAP"]);
 			Assert.Equal(new double[] { 2100, 450, 150, 300, 495, 30, 20 }, gkRows.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["IZNOS"])));
 			Assert.True(f.IsDisposed || !f.Visible);
 		}

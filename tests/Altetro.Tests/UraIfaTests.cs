@@ -65,7 +65,7 @@ namespace Altetro.Tests
 		/// <summary>
 		/// Enters one incoming invoice in UraUpis as the user does; returns its number.
 		/// </summary>
-		static string UpisiUru(string dob, double osnova, int stopa, int vrsta, bool ppo, double bezOdbit)
+		static string UpisiUru(string dob, double osnova, int stopa, int vrsta, bool ppo, double bezOdbit, bool placen = false)
 		{
 			string broj = "";
 			Dlg.When<UraUpis>(f =>
@@ -83,6 +83,7 @@ namespace Altetro.Tests
 				b.Value = bezOdbit;
 				Dlg.Leave(b);
 				Dlg.C<CheckBox>(f, "Ppo").Checked = ppo;
+				Dlg.C<CheckBox>(f, "Zatvorit").Checked = placen;
 				Dlg.C<ComboBox>(f, "Vrsta").SelectedIndex = vrsta;
 				Dlg.C<TextBox>(f, "Konto1").Text = "4000";
 				Dlg.C<TextBox>(f, "Konto2").Text = "4100";
@@ -96,7 +97,7 @@ namespace Altetro.Tests
 
 		static DataTable Gk(string broj)
 		{
-			return Upit("SELECT KONTO1, PROTUSTR, IZNOS, OPIS FROM GK WHERE DOK='URA' AND BROJ=@p0 ORDER BY GKID", broj);
+			return Upit("SELECT SIFRAD AS KONTO1, SIFRAP AS PROTUSTR, IZNOS, OPIS FROM GK WHERE DOK='URA' AND BROJ=@p0 ORDER BY GKID", broj);
 		}
 
 		[Fact]
@@ -124,6 +125,8 @@ namespace Altetro.Tests
 			Assert.Equal(1, v.Rows.Count);
 			Assert.Equal(1250.0, Convert.ToDouble(v.Rows[0]["IZNOS"]));
 			Assert.Equal("HR1723600001101234565", v.Rows[0]["IZESD"]);
+			using (HubPeriodic h = new HubPeriodic())
+				Assert.Contains(h.Vir.Cast<DataRowView>(), r => r["UKORIST"].ToString() == "R-" + dob);
 		}
 
 		[Fact]
@@ -226,7 +229,7 @@ namespace Altetro.Tests
 				f.Show();
 				Application.DoEvents();
 				int i = f.Racuni.Cast<DataRowView>().ToList().FindIndex(r => r["PREDUZETNIK"].ToString() == dob);
-				Assert.True(i >= 0);
+				Assert.Equal("Dobavljač " + dob, f.Racuni[i]["OPIS"]);
 				Dlg.Set(f, "row", f.Racuni[i]);
 				Dlg.C<NumEdit>(f, "PLACENO").Value = 125;
 				Dlg.C<DateEdit>(f, "DATPLA").Value = DateTime.Today;
@@ -239,6 +242,7 @@ namespace Altetro.Tests
 			DataTable u = Upit("SELECT * FROM URA WHERE DOBID=@p0", dob);
 			Assert.Equal(1, Convert.ToInt32(u.Rows[0]["ZATVOREN"]));
 			Assert.Equal(125.0, Convert.ToDouble(u.Rows[0]["PLACENO"]));
+			Assert.Equal(125.0, Pregled(dob, "IPLACENO"));
 
 			using (UraRevOtv f = new UraRevOtv())
 			{
@@ -249,21 +253,43 @@ namespace Altetro.Tests
 			}
 		}
 
-		[Fact]
-		public void UraEkranShowsTheInvoiceOfTheCurrentRow()
+		/// <summary>Value of field polje in Pregled (UraEkran) on the invoice of supplier dob.</summary>
+		static double Pregled(string dob, string polje)
 		{
-			string dob = NoviDobavljac();
-			string broj = UpisiUru(dob, 200, 3, 0, false, 0);
 			using (UraEkran f = new UraEkran())
 			{
 				f.Show();
 				Application.DoEvents();
-				int i = f.Ura.Cast<DataRowView>().ToList().FindIndex(r => r["DOBID"].ToString() == dob);
-				f.BindingContext[f.Ura].Position = i;
-				Assert.Equal(broj, Dlg.C<TextBox>(f, "BROJ").Text);
-				Assert.Equal(250.0, Dlg.C<NumEdit>(f, "IZNOS").Value);
-				Assert.Equal(50.0, Dlg.C<NumEdit>(f, "PDPOREZ").Value);
-				f.Close();
+				f.BindingContext[f.Ura].Position = f.Ura.Cast<DataRowView>().ToList().FindIndex(r => r["DOBID"].ToString() == dob);
+				return Dlg.C<NumEdit>(f, polje).Value;
+			}
+		}
+
+		[Fact]
+		public void UraEkranShowsTheInvoiceOfTheCurrentRowWithTheTaxOfItsRate()
+		{
+			string dob = NoviDobavljac();
+			UpisiUru(dob, 200, 2, 0, false, 0);
+			Assert.Equal(226.0, Pregled(dob, "IZNOS"));
+			Assert.Equal(26.0, Pregled(dob, "PDPOREZ"));
+		}
+
+		[Fact]
+		public void AnInvoicePaidAtEntryIsClosed()
+		{
+			string dob = NoviDobavljac();
+			UpisiUru(dob, 100, 3, 0, false, 0, true);
+			using (UraOtv f = new UraOtv())
+			{
+				f.Show();
+				Application.DoEvents();
+				Assert.DoesNotContain(f.Racuni.Cast<DataRowView>(), r => r["PREDUZETNIK"].ToString() == dob);
+			}
+			using (UraRevOtv f = new UraRevOtv())
+			{
+				f.Show();
+				Application.DoEvents();
+				Assert.Contains(f.Racuni.Cast<DataRowView>(), r => r["PREDUZETNIK"].ToString() == dob);
 			}
 		}
 
@@ -287,6 +313,7 @@ namespace Altetro.Tests
 			Assert.Equal(2, g.Rows.Count);
 			Assert.Equal(-500.0, Convert.ToDouble(g.Rows[0]["IZNOS"]));
 			Assert.Equal("4000", g.Rows[0]["KONTO1"]);
+			Assert.Equal(new[] { 1, 1 }, Upit("SELECT ZATVOREN FROM URA WHERE DOBID=@p0", dob).Rows.Cast<DataRow>().Select(x => Convert.ToInt32(x[0])));
 		}
 
 		[Fact]
@@ -376,7 +403,7 @@ namespace Altetro.Tests
 			Assert.Equal(351.0, Convert.ToDouble(u.Rows[0]["IZNOS"]));
 			Assert.Equal(25.0, Convert.ToDouble(u.Rows[0]["PDV"]));
 			Assert.Equal(26.0, Convert.ToDouble(u.Rows[0]["PDV13"]));
-			DataTable g = Upit("SELECT GKKONTO, PRIJENOSKONTO, IZNOS FROM GK WHERE TIPDOK='IFA' AND BROJ=@p0 AND GKPART=@p1 ORDER BY GKID", broj, kup);
+			DataTable g = Upit("SELECT SIFRAD AS GKKONTO, SIFRAP AS PRIJENOSKONTO, IZNOS FROM GK WHERE TIPDOK='IFA' AND BROJ=@p0 AND GKPART=@p1 ORDER BY GKID", broj, kup);
 			Assert.Equal(2, g.Rows.Count);
 			Assert.Equal("324102" + kup, g.Rows[0]["GKKONTO"]);
 			Assert.Equal("7500", g.Rows[0]["PRIJENOSKONTO"]);
@@ -518,7 +545,7 @@ namespace Altetro.Tests
 				f.Show();
 				Application.DoEvents();
 				int i = f.Racuni.Cast<DataRowView>().ToList().FindIndex(r => r["PREDUZETNIK"].ToString() == kup);
-				Assert.True(i >= 0);
+				Assert.Equal("Kupac " + kup, f.Racuni[i]["OPIS"]);
 				Assert.Equal(351.0, Convert.ToDouble(f.Racuni[i]["IZNOS"]));
 				Dlg.Set(f, "row", f.Racuni[i]);
 				Dlg.C<NumEdit>(f, "PLACENO").Value = 351;

@@ -86,7 +86,7 @@ namespace Altetro.Tests
 				Assert.Equal("UR-" + d, red[f.Grid.ColArray[2]].ToString());
 				Assert.Equal(new DateTime(g, 1, 15), Convert.ToDateTime(red[f.Grid.ColArray[3]]));
 				Assert.Equal("Nabava", red[f.Grid.ColArray[8]].ToString());
-				Assert.False(string.IsNullOrEmpty(red["_S_redBroj"].ToString()));
+				Assert.All(f.Grid.ColArray, c => Assert.NotEqual("", red[c].ToString()));
 				Assert.Equal(30.0, Convert.ToDouble(red["Price"]));
 				Assert.Equal(20.0, Convert.ToDouble(red["Zup13"]));
 				Assert.Equal(20.0, Convert.ToDouble(red["Zup25"]));
@@ -97,6 +97,24 @@ namespace Altetro.Tests
 			});
 			UraList.Run();
 			Assert.True(File.Exists(pdf), pdf);
+		}
+
+		[Fact]
+		public void UraListShowsOutgoingDocumentsThatHaveNoIncomingItem()
+		{
+			int g = User.Godina, d = Id();
+			Sql("INSERT INTO DOKRADBENIZAP (DOKRADBENIZAP_ID, DOKRB_ID, URBROJ, DATUM_DOK) VALUES (1, @p0, @p1, @p2)", d, "IZ-" + d, new DateTime(g, 1, 20));
+			Sql("INSERT INTO REDBROJ (DOKRB_ID, KLASA, RED_BROJ, PREDMET, IZNOS_DOB, IZNOS_IZD) VALUES (@p0, 'KL-2', 1, 'Odgovor', 0.0, 50.0)", d);
+			Dlg.When<UraList>(f =>
+			{
+				f.PoDat.Text = "01.01." + g;
+				f.ZaDat.Text = "31.01." + g;
+				f.cBox.SelectedIndex = 1;
+				Dlg.Call(Dlg.Get(f, "podloga"), "OnLeave", EventArgs.Empty);
+				Assert.Contains(f.Ura.Cast<DataRowView>(), x => Convert.ToInt32(x["DOKRB_ID"]) == d);
+				f.Close();
+			});
+			UraList.Run();
 		}
 
 		[Fact]
