@@ -116,6 +116,12 @@ namespace Altetro {
 			if (ReadOnly) AllowUserToAddRows = false;
 		}
 
+		// Mono ne povisuje retke za veci font celija (kao .NET) i tada ne ispisuje tekst celija.
+		protected override void OnDefaultCellStyleChanged(EventArgs e) {
+			base.OnDefaultCellStyleChanged(e);
+			if (DefaultCellStyle.Font != null) RowTemplate.Height = Math.Max(RowTemplate.Height, DefaultCellStyle.Font.Height + 9);
+		}
+
 		protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e) {
 			base.OnColumnWidthChanged(e);
 			if (sumaPanel != null) ArageSumary(sumaPanel);

@@ -228,6 +228,9 @@ namespace Altetro.Tests
 				Application.DoEvents();
 				int i = f.Racuni.Cast<DataRowView>().ToList().FindIndex(r => r["PREDUZETNIK"].ToString() == dob);
 				Assert.Equal("Dobavljač " + dob, f.Racuni[i]["OPIS"]);
+				// the rows are tall enough for the grid's 12 pt font, or Mono paints the cells empty
+				myGridView g = Dlg.C<myGridView>(f, "Grid");
+				Assert.True(g.Rows[i].Height > g.DefaultCellStyle.Font.Height + 4);
 				Dlg.Set(f, "row", f.Racuni[i]);
 				Dlg.C<NumEdit>(f, "PLACENO").Value = 125;
 				Dlg.C<DateEdit>(f, "DATPLA").Value = DateTime.Today;
