@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Altetro
@@ -22,9 +23,15 @@ namespace Altetro
 				tekst = tekst.Substring(tekst.IndexOf('#', 1) + 1).Trim();
 			}
 			tekst = tekst.Replace(";;", "\n");
-			if (vrsta == 3)
-				return MessageBox.Show(tekst, naslov, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-			return MessageBox.Show(tekst, naslov, MessageBoxButtons.OK, vrsta == 2 ? MessageBoxIcon.Error : MessageBoxIcon.Information);
+			// Mono leaves the closed box owned by the open form and disposes neither: when both are
+			// collected, the finalizer lays the form out off the UI thread and GDI+ ends the process.
+			Form[] otvorene = Application.OpenForms.Cast<Form>().ToArray();
+			DialogResult odgovor = vrsta == 3
+				? MessageBox.Show(tekst, naslov, MessageBoxButtons.YesNo, MessageBoxIcon.Question)
+				: MessageBox.Show(tekst, naslov, MessageBoxButtons.OK, vrsta == 2 ? MessageBoxIcon.Error : MessageBoxIcon.Information);
+			foreach (Form f in otvorene)
+				foreach (Form kutija in f.OwnedForms) kutija.Dispose();
+			return odgovor;
 		}
 
 		public static DialogResult Sell(string tekst)

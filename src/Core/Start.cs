@@ -20,6 +20,13 @@ namespace Altetro
 
 	public static class StartProg
 	{
+		// Mono ends the program (and disposes the main window) on an error left unhandled in a
+		// form, e.g. a dialog whose Load throws: the user is told and the window stays.
+		static StartProg()
+		{
+			System.Windows.Forms.Application.ThreadException += (s, e) => Javi.Poruka(2, e.Exception.Message);
+		}
+
 		/// <summary>
 		/// Početne vrijednosti korisnika (jedan korisnik, administrator). Veza na bazu se otvara
 		/// tek kad zatreba: bazu stvara TFdb.OnDiskTable u AdjustMenu, poslije ovoga.
