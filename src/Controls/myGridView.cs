@@ -116,6 +116,33 @@ namespace Altetro {
 			if (ReadOnly) AllowUserToAddRows = false;
 		}
 
+		// Mono adds the new row of a bound grid through the currency manager, whose position change
+		// re-enters here and adds a second row: the row is added here, before the new row is entered.
+		// A move the list asks for before the grid has its row is left out.
+		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick) {
+			if (rowIndex >= 0 && rowIndex == NewRowIndex && DataSource != null) {
+				if (Redovi.Count > rowIndex) return false;
+				Redovi.AddNew();
+			}
+			return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+		}
+
+		private CurrencyManager Redovi {
+			get { return (CurrencyManager)BindingContext[DataSource, DataMember]; }
+		}
+
+		// The view reports an added row again when it is committed, and Mono adds a grid row for each report.
+		protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e) {
+			base.OnDataBindingComplete(e);
+			Redovi.ListChanged -= Visak;
+			Redovi.ListChanged += Visak;
+		}
+
+		private void Visak(object sender, System.ComponentModel.ListChangedEventArgs e) {
+			if (sender == Redovi && e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded && Rows.Count > Redovi.Count + 1)
+				Rows.Remove(Rows[Rows.Count - 2]);
+		}
+
 		protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e) {
 			base.OnColumnWidthChanged(e);
 			if (sumaPanel != null) ArageSumary(sumaPanel);

@@ -33,6 +33,8 @@ namespace Altetro {
 		/// </summary>
 		public void Spremi() {
 			Grid.EndEdit();
+			BindingContext[Imovina].EndCurrentEdit();
+			foreach (DataRow r in tImovina.Table.Select("SIFRAOS IS NULL")) r.Delete();
 			foreach (DataRow r in tImovina.Table.Rows) {
 				if (r.RowState != DataRowState.Added) continue;
 				if (r["POKRENUT"] == DBNull.Value) r["POKRENUT"] = 1;

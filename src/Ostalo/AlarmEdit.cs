@@ -33,6 +33,8 @@ namespace Altetro {
 
 		public void Spremi() {
 			Grid.EndEdit();
+			BindingContext[Alarm].EndCurrentEdit();
+			foreach (DataRow r in Alarm.Select("OPIS IS NULL OR OPIS = ''")) r.Delete();
 			Da.Update(Alarm);
 			Alarm.Clear();
 			Da.Fill(Alarm);
