@@ -942,7 +942,7 @@ namespace Altetro {
 			}
     private void porezCombo_SelectedIndexChanged(object c, System.EventArgs e) {
       if (drvRacline == null) return;
-			drvRacline["Porez"] = Porez[porezCombo.SelectedIndex]["PorezOznaka"].ToString();
+			drvRacline["Porez"] = Porez.Table.Rows[porezCombo.SelectedIndex]["PorezOznaka"].ToString();
       drvRacline.EndEdit();
       Grid.Focus();
 			porezCombo.Visible = false;
@@ -950,7 +950,7 @@ namespace Altetro {
 
 		private void Grid_Leave(object c, EventArgs e) {
 			if (InputOpis.Focused) return;
-			if (porezCombo.Focused) return;
+			if (porezCombo.Focused || ActiveControl == porezCombo) return;
 			// Lines with a zero amount are removed before the totals, so empty grid rows do not
 			// reach the tax table.
 			Data.DeleteZeroRow(Racline, "Iznos");

@@ -110,10 +110,11 @@ namespace Altetro {
 			}
 		}
 
-		// Mono keeps the new-row line of a read-only grid in its data; a read-only grid adds no rows
+		// Mono keeps the new-row line of a read-only grid in its data; a read-only grid adds no rows,
+		// one made editable again does
 		protected override void OnReadOnlyChanged(EventArgs e) {
 			base.OnReadOnlyChanged(e);
-			if (ReadOnly) AllowUserToAddRows = false;
+			AllowUserToAddRows = !ReadOnly;
 		}
 
 		// Mono adds the new row of a bound grid through the currency manager, whose position change
@@ -122,7 +123,8 @@ namespace Altetro {
 		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick) {
 			if (rowIndex >= 0 && rowIndex == NewRowIndex && DataSource != null) {
 				if (Redovi.Count > rowIndex) return false;
-				Redovi.AddNew();
+				((System.ComponentModel.IBindingList)Redovi.List).AddNew();
+				Redovi.Position = Redovi.Count - 1;
 			}
 			return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
 		}
@@ -141,6 +143,14 @@ namespace Altetro {
 		private void Visak(object sender, System.ComponentModel.ListChangedEventArgs e) {
 			if (sender == Redovi && e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded && Rows.Count > Redovi.Count + 1)
 				Rows.Remove(Rows[Rows.Count - 2]);
+		}
+
+		// Mono removes the editing control while the form still holds it as its active control, and the
+		// form then selects its first control (whose Leave runs): the grid takes the focus first.
+		protected override void OnCellValidated(DataGridViewCellEventArgs e) {
+			base.OnCellValidated(e);
+			ContainerControl forma = GetContainerControl() as ContainerControl;
+			if (EditingControl != null && forma != null && forma.ActiveControl == EditingControl) Focus();
 		}
 
 		protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e) {
