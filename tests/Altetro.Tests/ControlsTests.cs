@@ -147,6 +147,26 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
+		public void EndingACellEditLeavesTheFocusInTheGrid()
+		{
+			Dlg.Baza();
+			using (GkTem f = new GkTem())
+			{
+				f.Show();
+				Application.DoEvents();
+				myGridView g = Dlg.C<myGridView>(f, "Grid");
+				int ulazi = 0;
+				Dlg.C<DateEdit>(f, "Datum").Enter += (s, e) => ulazi++;
+				g.Focus();
+				g.CurrentCell = g[2, g.NewRowIndex];
+				g.BeginEdit(true);
+				g.EditingControl.Text = "Opis";
+				g.EndEdit();
+				Assert.Equal(0, ulazi);
+			}
+		}
+
+		[Fact]
 		public void ColArrayBuildsTheNamedColumnsInOrder()
 		{
 			var g = new myGridView();

@@ -81,6 +81,47 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
+		public void RemindersTypedIntoTheNewRowAreSavedOnceEach()
+		{
+			Data.ExecuteCommand("DELETE FROM ALARM");
+			using (AlarmEdit f = new AlarmEdit())
+			{
+				f.Show();
+				Application.DoEvents();
+				foreach (string opis in new[] { "Prvi", "Drugi", "Treci" })
+				{
+					f.Grid.CurrentCell = f.Grid[1, f.Grid.NewRowIndex];
+					f.Grid.BeginEdit(true);
+					f.Grid.EditingControl.Text = opis;
+					f.Grid.EndEdit();
+				}
+				// the new row entered once more and left empty
+				f.Grid.CurrentCell = f.Grid[1, f.Grid.NewRowIndex];
+				f.Save.PerformClick();
+			}
+			DataTable t = new DataTable();
+			Data.FillTable(t, "SELECT OPIS FROM ALARM ORDER BY OPIS");
+			Assert.Equal(new[] { "Drugi", "Prvi", "Treci" }, t.Rows.Cast<DataRow>().Select(r => r["OPIS"].ToString()));
+		}
+
+		[Fact]
+		public void AMessageOverADialogIsNotLeftOwnedByIt()
+		{
+			Timer poruke = new Timer();
+			poruke.Interval = 50;
+			poruke.Tick += (s, e) =>
+			{
+				foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox") && x.Visible).ToList()) m.Close();
+			};
+			poruke.Start();
+			AlarmEdit f = null;
+			Dlg.When<AlarmEdit>(a => { f = a; Javi.Poruka("Podsjetnik"); a.Close(); });
+			AlarmEdit.Run();
+			poruke.Stop();
+			Assert.Empty(f.OwnedForms);
+		}
+
+		[Fact]
 		public void DataBrowserShowsATableOfTheDatabase()
 		{
 			Data.ExecuteCommand("DELETE FROM ALARM");

@@ -119,6 +119,47 @@ namespace Altetro.Tests
 			Assert.Equal(1, Convert.ToInt32(t.Rows[0]["POKRENUT"]));
 		}
 
+		[Fact]
+		public void AssetsTypedIntoTheNewRowAreSavedWithoutTheEmptyLine()
+		{
+			Data.ExecuteCommand("DELETE FROM IMOVINA WHERE SIFRAOS = 'T2'");
+			using (Dimovina f = new Dimovina())
+			{
+				f.Show();
+				Application.DoEvents();
+				f.Grid.CurrentCell = f.Grid[0, f.Grid.NewRowIndex];
+				f.Grid.BeginEdit(true);
+				f.Grid.EditingControl.Text = "T2";
+				f.Grid.EndEdit();
+				// the new row entered once more and left empty
+				f.Grid.CurrentCell = f.Grid[0, f.Grid.NewRowIndex];
+				f.Spremi();
+			}
+			DataTable t = new DataTable();
+			Data.FillTable(t, "SELECT * FROM IMOVINA WHERE SIFRAOS = 'T2'");
+			Assert.Single(t.Rows);
+		}
+
+		[Fact]
+		public void TheMainWindowOutlivesADialogWhoseLoadFails()
+		{
+			Timer t = new Timer();
+			t.Interval = 50;
+			t.Tick += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && (x is DrdPotvrda4 || x.GetType().Name.Contains("MessageBox"))).ToList()) f.Close();
+			};
+			t.Start();
+			using (MMenu m = new MMenu())
+			{
+				m.Show();
+				Application.DoEvents();
+				DrdPotvrda4.Run();
+				t.Stop();
+				Assert.False(m.IsDisposed);
+			}
+		}
+
 		static void Imovina(string sifra, string konto, params double[] otpisi)
 		{
 			Data.ExecuteCommand("DELETE FROM OTPIS WHERE SIFRAOS = '" + sifra + "'");

@@ -387,6 +387,53 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
+		public void IfaUpisOffersANewRowForTheLines()
+		{
+			int nova = -1;
+			Dlg.When<IfaUpis>(f => { nova = Dlg.C<myGridView>(f, "Grid").NewRowIndex; f.DialogResult = DialogResult.Cancel; });
+			IfaUpis.Run();
+			Assert.Equal(0, nova);
+		}
+
+		[Fact]
+		public void IfaUpisKeepsANewLineWhileItsRateIsPicked()
+		{
+			string kup = NoviKupac(0);
+			int redova = -1;
+			Dlg.When<IfaUpis>(f =>
+			{
+				f.Kup.Text = kup;
+				Dlg.Leave(f.Kup);
+				myGridView g = Dlg.C<myGridView>(f, "Grid");
+				g.Focus();
+				g.CurrentCell = g[4, g.NewRowIndex];
+				Dlg.C<ComboBox>(f, "porezCombo").Focus();
+				redova = f.Racline.Count;
+				f.DialogResult = DialogResult.Cancel;
+			});
+			IfaUpis.Run();
+			Assert.Equal(1, redova);
+		}
+
+		[Fact]
+		public void IfaUpisTakesTheRatePickedAfterTheGridWasLeft()
+		{
+			string kup = NoviKupac(0);
+			string porez = null;
+			Dlg.When<IfaUpis>(f =>
+			{
+				Racun(f, kup);
+				myGridView g = Dlg.C<myGridView>(f, "Grid");
+				g.CurrentCell = g[4, 0];
+				Dlg.C<ComboBox>(f, "porezCombo").SelectedIndex = 3;
+				porez = f.Racline[0]["Porez"].ToString();
+				f.DialogResult = DialogResult.Cancel;
+			});
+			IfaUpis.Run();
+			Assert.Equal("PDV5", porez);
+		}
+
+		[Fact]
 		public void IfaFakPrintsPostsAndDeliversTheInvoiceByMail()
 		{
 			TKonto tk = new TKonto();
