@@ -95,6 +95,7 @@ namespace Altetro.Tests
 					f.Grid.EditingControl.Text = opis;
 					f.Grid.EndEdit();
 				}
+				Assert.Equal(4, f.Grid.Rows.Count);
 				// the new row entered once more and left empty
 				f.Grid.CurrentCell = f.Grid[1, f.Grid.NewRowIndex];
 				f.Save.PerformClick();
