@@ -110,10 +110,47 @@ namespace Altetro {
 			}
 		}
 
-		// Mono keeps the new-row line of a read-only grid in its data; a read-only grid adds no rows
+		// Mono keeps the new-row line of a read-only grid in its data; a read-only grid adds no rows,
+		// one made editable again does
 		protected override void OnReadOnlyChanged(EventArgs e) {
 			base.OnReadOnlyChanged(e);
-			if (ReadOnly) AllowUserToAddRows = false;
+			AllowUserToAddRows = !ReadOnly;
+		}
+
+		// Mono adds the new row of a bound grid through the currency manager, whose position change
+		// re-enters here and adds a second row: the row is added here, before the new row is entered.
+		// A move the list asks for before the grid has its row is left out.
+		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick) {
+			if (rowIndex >= 0 && rowIndex == NewRowIndex && DataSource != null) {
+				if (Redovi.Count > rowIndex) return false;
+				((System.ComponentModel.IBindingList)Redovi.List).AddNew();
+				Redovi.Position = Redovi.Count - 1;
+			}
+			return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+		}
+
+		private CurrencyManager Redovi {
+			get { return (CurrencyManager)BindingContext[DataSource, DataMember]; }
+		}
+
+		// The view reports an added row again when it is committed, and Mono adds a grid row for each report.
+		protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e) {
+			base.OnDataBindingComplete(e);
+			Redovi.ListChanged -= Visak;
+			Redovi.ListChanged += Visak;
+		}
+
+		private void Visak(object sender, System.ComponentModel.ListChangedEventArgs e) {
+			if (sender == Redovi && e.ListChangedType == System.ComponentModel.ListChangedType.ItemAdded && Rows.Count > Redovi.Count + 1)
+				Rows.Remove(Rows[Rows.Count - 2]);
+		}
+
+		// Mono removes the editing control while the form still holds it as its active control, and the
+		// form then selects its first control (whose Leave runs): the grid takes the focus first.
+		protected override void OnCellValidated(DataGridViewCellEventArgs e) {
+			base.OnCellValidated(e);
+			ContainerControl forma = GetContainerControl() as ContainerControl;
+			if (EditingControl != null && forma != null && forma.ActiveControl == EditingControl) Focus();
 		}
 
 		// Mono ne povisuje retke za veci font celija (kao .NET) i tada ne ispisuje tekst celija.
