@@ -395,12 +395,12 @@ namespace Altetro
 			myItem.BeginEdit();
 			myItem["Rn"]=1;
 			myItem["JM"]="kom";
-			myItem["Cij"]="0.00";
+			myItem["Cijena"]=x["Iznos"];
 			myItem["Naziv"]=x["Popust"].ToString()+" za "+tBox.Text;
 			myItem["OPIS"]=x["OPIS"].ToString()+" za "+tBox.Text;
 			myItem["Pop"]="0";
 			myItem["Kol"]=1;
-			// The line's price comes only from Iznos; Cij stays 0.00 and Obracun then recalculates
+			// The line's price and amount both come from Iznos (one piece); Obracun then recalculates
 			// the totals.
 			myItem["Iznos"]= x["Iznos"];
 			myItem["Tar"]=x["Iznos"];

@@ -360,13 +360,7 @@ namespace Altetro
                 DataRowView rowView = Ifa[i];
 
                 rowView["IRBR"] = (i + 1);
-                // The procedure gives the kind as DVVRDOK (TipRacuna + 1, as in the list), the
-                // total as DVBL and the tax as DVPOR.
-                rowView["_IDVRD"] = rowView["DVVRDOK"];
-                rowView["KIBVP"] = rowView["DVBL"] == DBNull.Value ? 0 : rowView["DVBL"];
-                rowView["KIPOR"] = rowView["DVPOR"] == DBNull.Value ? 0 : rowView["DVPOR"];
-                rowView["KIOSN"] = Convert.ToDouble(rowView["KIBVP"]) - Convert.ToDouble(rowView["KIPOR"]);
-                if (Convert.ToDouble(rowView["KIBVP"]) != 0)
+                if (Convert.ToDouble(rowView["DVBL"]) != 0)
                 {
                     string pole = "DVBL" + (Convert.ToInt16(rowView["_IDVRD"]) + 7);
                     rowView[pole] = rowView["DVBL"];
@@ -389,19 +383,7 @@ namespace Altetro
 
         private void GridView_DoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < 0) return;
-            // IfaEkran shows the invoice itself: its row (DVIDDOK) with the customer and the taxes
-            // by rate under the names the screen binds.
-            FirebirdSql.Data.FirebirdClient.FbCommand cmd = new FirebirdSql.Data.FirebirdClient.FbCommand("SELECT I.BROJ, I.DATUM, I.VALUTA, I.OPIS, I.IZNOS, I.TIPRACUNA AS VRSTA, I.KUPAC AS KUP, "
-                + "K.NAZIV, K.ULICA, K.POSTA, K.OIB, I.DATUM AS PDV, "
-                + "COALESCE(I.PDV, 0) + COALESCE(I.PDV13, 0) + COALESCE(I.PDV5, 0) AS POREZ, "
-                + "COALESCE(I.PDV, 0) AS VISAPOREZ, 25 AS VISASTOPA, COALESCE(I.PDV13, 0) AS KOMPOR, 13 AS KOMSTOPA, "
-                + "COALESCE(I.PDV5, 0) AS UKPOR, 5 AS UKST "
-                + "FROM IFA I LEFT JOIN KUPCI K ON K.KUPAC = I.KUPAC WHERE I.IFAID = @Id", Data.Connection);
-            cmd.Parameters.AddWithValue("@Id", Ifa[e.RowIndex]["DVIDDOK"]);
-            DataTable racun = new DataTable();
-            new FirebirdSql.Data.FirebirdClient.FbDataAdapter(cmd).Fill(racun);
-            IfaEkran.Run(new DataView(racun)[0]);
+            IfaEkran.Run(new DataView(new VIfaEkran(Ifa[e.RowIndex]["DVIDDOK"]).Table)[0]);
         }
 
 

@@ -66,7 +66,7 @@ namespace Altetro {
 			return dc.DataType == typeof(double) || dc.DataType == typeof(decimal) || dc.DataType == typeof(float);
 		}
 
-		// Za svaku kolonu iznosa NumEdit istog imena u traci, pa ih poravna.
+		// Za svaku kolonu iznosa NumEdit istog imena u traci sa zbrojem kolone, pa ih poravna.
 		public void SumEditBox(Panel panel) {
 			DataTable t = Tablica();
 			foreach (DataGridViewColumn c in Columns) {
@@ -78,6 +78,7 @@ namespace Altetro {
 				panel.Controls.Add(n);
 			}
 			ArageSumary(panel);
+			if (DataSource is DataView) SumaryFieldFill((DataView)DataSource);
 		}
 
 		// NumEdit polja u traci stavi tocno ispod kolone istog imena.

@@ -106,7 +106,8 @@ namespace Altetro
 
 		/// <summary>
 		/// Sljedeci broj dokumenta. uvjet je: cijeli SELECT (vraca zadnji broj), uvjet nad tablicom
-		/// (najveci BROJ u tablici uz taj uvjet), ili oznaka brojaca u GKPARS za tablicu i tekucu godinu.
+		/// (najveci BROJ u tablici uz taj uvjet), stupac tablice (najveci broj u njemu), ili oznaka
+		/// brojaca u GKPARS za tablicu i tekucu godinu.
 		/// </summary>
 		public static int Rb(string tabela, string uvjet)
 		{
@@ -115,6 +116,8 @@ namespace Altetro
 				cmd = new FbCommand(uvjet, Connection);
 			else if (uvjet.Contains("="))
 				cmd = new FbCommand("SELECT MAX(BROJ) FROM " + tabela + " WHERE " + uvjet, Connection);
+			else if (Connection.GetSchema("Columns", new string[] { null, null, tabela.ToUpper(), uvjet.ToUpper() }).Rows.Count > 0)
+				cmd = new FbCommand("SELECT MAX(" + uvjet + ") FROM " + tabela, Connection);
 			else
 			{
 				cmd = new FbCommand("UPDATE OR INSERT INTO GKPARS (GODINA, NAZIV, VRSTA, BROJ) VALUES (@godina, @naziv, @vrsta, "

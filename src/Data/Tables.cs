@@ -60,9 +60,22 @@ namespace Altetro
 			Table.Columns["VRSTA"].ExtendedProperties.Add("Vrij", vrste);
 			Table.Columns["RACUN"].ExtendedProperties.Add("Formati", new string[] { "R1", "R2", "Bez PDV-a" });
 			Table.Columns["KOMENT"].ExtendedProperties.Add("Vrij", new string[] { "", "Hrana-potrošna", "Oprema-Investicija", "Energenti-električna", "Energenti-plin", "Usluge", "PDV obračun PS" });
-			Table.Columns.Add("_IDVRD").ExtendedProperties.Add("lista", new string[] { "Svi računi", "Ulazna faktura", "Radni nalog", "Gotovinski račun", "Račun" });
+			// Retci popisa (IfaList, procedura IRAZDJELA1): vrsta, datum, iznos, porez i osnovica racuna
+			Table.Columns.Add("DVVRDOK"); Table.Columns.Add("DVDATED", typeof(DateTime));
+			Table.Columns.Add("DVBL", typeof(double)); Table.Columns.Add("DVPOR", typeof(double));
+			Table.Columns.Add("_IDVRD", typeof(string), "DVVRDOK").ExtendedProperties.Add("lista", new string[] { "Svi računi", "Ulazna faktura", "Radni nalog", "Gotovinski račun", "Račun" });
+			Table.Columns.Add("DVdat", typeof(DateTime), "DVDATED");
+			Table.Columns.Add("KIBVP", typeof(double), "DVBL"); Table.Columns.Add("KIPOR", typeof(double), "DVPOR");
+			Table.Columns.Add("KIOSN", typeof(double), "KIBVP-KIPOR");
 			Table.Columns["PLACENO"].DefaultValue = 0.0;
 			Table.Columns["ZATVOREN"].DefaultValue = (short)0;
+			// Placeno = true (gotovinski racun, stalni dobavljac): placen je cijeli iznos, racun je zatvoren.
+			Table.ColumnChanging += (s, e) =>
+			{
+				if (e.Column.ColumnName != "PLACENO" || !true.Equals(e.ProposedValue)) return;
+				e.ProposedValue = e.Row["IZNOS"];
+				e.Row["ZATVOREN"] = 1;
+			};
 		}
 	}
 
@@ -151,11 +164,26 @@ namespace Altetro
 		public VRacline()
 		{
 			Table.Columns.Add("RbStavke", typeof(int));
-			foreach (string s in new string[] { "Proizvod", "Naziv", "Opis", "Tekst", "DugujeVise", "Ssifra", "Naz", "Kol", "Uk", "Rn", "JM", "Cij", "Pop", "Tar" })
+			foreach (string s in new string[] { "Proizvod", "Naziv", "Opis", "Tekst", "DugujeVise", "Ssifra", "Naz", "Kol", "Uk", "Rn", "JM", "Pop", "Tar" })
 				Table.Columns.Add(s);
 			foreach (string s in new string[] { "Kolicina", "Cijena", "Popust", "Iznos" })
 				Table.Columns.Add(s, typeof(double)).DefaultValue = 0.0;
 			Table.Columns.Add("Porez").DefaultValue = "PDV";
+		}
+	}
+
+	/// <summary>
+	/// Racun za pregled (IfaEkran) iz pogleda IFAEKRAN: redak racuna id s kupcem i porezima po stopama.
+	/// </summary>
+	public class VIfaEkran
+	{
+		public DataTable Table = new DataTable("IFAEKRAN");
+
+		public VIfaEkran(object id)
+		{
+			FbDataAdapter da = new FbDataAdapter("SELECT * FROM IFAEKRAN WHERE IFAID = @id", Data.Connection);
+			da.SelectCommand.Parameters.AddWithValue("@id", id);
+			da.Fill(Table);
 		}
 	}
 
@@ -171,8 +199,10 @@ namespace Altetro
 		{
 			new FbDataAdapter("SELECT POREZOZNAKA, OPIS, NAZIVPOREZA, POREZSTOPA, "
 				+ "CAST(0 AS DOUBLE PRECISION) AS POREZOSN, CAST(0 AS DOUBLE PRECISION) AS POREZIZNOS, "
-				+ "CAST(0 AS DOUBLE PRECISION) AS VPOREZ, CAST(0 AS DOUBLE PRECISION) AS OSNOVICA, "
+				+ "CAST(0 AS DOUBLE PRECISION) AS VPOREZ, "
 				+ "CAST(0 AS DOUBLE PRECISION) AS POREZ FROM POREZ ORDER BY POREZOZNAKA", Data.Connection).Fill(Table);
+			// Osnovica pregleda racuna (IfaEkran): iz poreza VPOREZ po stopi POREZ
+			Table.Columns.Add("OSNOVICA", typeof(double), "IIF(POREZ > 0, VPOREZ * 100 / POREZ, 0)");
 			foreach (DataRow r in Table.Rows)
 				NazivPoreza[r["POREZOZNAKA"].ToString()] = r["NAZIVPOREZA"].ToString();
 		}

@@ -300,7 +300,7 @@ namespace Altetro
 			Row[m.KOIB] = tbxOib.Text;
 			Row["TIPDOSTAVE"] = cbxDostava.SelectedIndex < 0 ? 0 : cbxDostava.SelectedIndex;
 			Row["ADRESADOSTAVE"] = tbxAdresa.Text;
-			Row["GRACE"] = Grace.Value;
+			Row["GRACE"] = Row["ROKPLA"] = Grace.Value;
 			Row.EndEdit();
 			tKupci.Da.Update(tKupci.Table);
 			DialogResult = DialogResult.OK;

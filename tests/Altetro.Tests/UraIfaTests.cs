@@ -455,6 +455,66 @@ namespace Altetro.Tests
 			Assert.Equal(0, Upit("SELECT * FROM IFA WHERE KUPAC=@p0", k2).Rows.Count);
 		}
 
+		[Fact]
+		public void IfaFakAutoRunTwiceNumbersOnAndPricesTheLineForAKupacFormCustomer()
+		{
+			User.Kpl[46] = "7500";
+			User.Kpl[34] = "2400";
+			string k = Dlg.Kod("N");
+			Dlg.When<Kupac>(f =>
+			{
+				TextBox s = Dlg.C<TextBox>(f, "tbxSifra");
+				s.Text = k;
+				Dlg.Leave(s);
+				Dlg.C<TextBox>(f, "tbxNaziv").Text = "Najmoprimac " + k;
+				Dlg.C<IntEdit>(f, "Grace").Value = 20;
+				Dlg.Press(Dlg.C<Control>(f, "CmdOk"));
+			});
+			Kupac.Run();
+			File.WriteAllText(Path.Combine(Data.Dir, "dan.xml"), @"<?xml version=""1.0"" standalone=""yes""?>
+<NewDataSet><Table1><Kup>Najmoprimac " + k + @"</Kup><Popust>Najam</Popust><Zbroji>true</Zbroji><Iznos>200</Iznos><OPIS>Najam</OPIS></Table1></NewDataSet>");
+			DataRowView stavka = null;
+			for (int i = 0; i < 2; i++)
+			{
+				Dlg.When<IfaFakAuto>(f =>
+				{
+					Dlg.Press(Dlg.C<Control>(f, "procesBtn"));
+					stavka = Dlg.C<IfaFak>(f, "fIfa").Racline[0];
+				});
+				IfaFakAuto.Run();
+			}
+			Assert.Equal(200.0, Convert.ToDouble(stavka["Cijena"]));
+			DataTable u = Upit("SELECT BROJ, DATUM, DATPLA FROM IFA WHERE KUPAC=@p0 ORDER BY BROJ", k);
+			Assert.Equal(2, u.Rows.Count);
+			Assert.NotEqual(u.Rows[0]["BROJ"], u.Rows[1]["BROJ"]);
+			Assert.Equal(Convert.ToDateTime(u.Rows[0]["DATUM"]).AddDays(20), Convert.ToDateTime(u.Rows[0]["DATPLA"]));
+		}
+
+		[Fact]
+		public void IfaUpisSavesARegularSupplierEntryAsPaidAndClosed()
+		{
+			TKonto tk = new TKonto();
+			DataRow kr = tk.Table.NewRow(); kr["KONTO"] = "7500"; kr["OPIS"] = "Prihodi"; tk.Table.Rows.Add(kr); tk.Da.Update(tk.Table);
+			string broj = "";
+			Dlg.When<IfaUpis>(f =>
+			{
+				f.Kup.Text = "1";
+				Dlg.Leave(f.Kup);
+				f.IZNOS.Focus();
+				f.IZNOS.Text = "124";
+				Dlg.Leave(f.IZNOS);
+				Dlg.C<TextBox>(f, "BrojKonta").Text = "7500";
+				broj = f.Broj.Text;
+				f.Knjizit.Focus();
+				Dlg.Press(f.Knjizit);
+				f.DialogResult = DialogResult.Cancel;
+			});
+			IfaUpis.Run();
+			DataTable u = Upit("SELECT IZNOS, PLACENO, ZATVOREN FROM IFA WHERE KUPAC='1' AND BROJ=@p0", broj);
+			Assert.Equal(124.0, Convert.ToDouble(u.Rows[0]["PLACENO"]));
+			Assert.Equal(1, Convert.ToInt32(u.Rows[0]["ZATVOREN"]));
+		}
+
 		/// <summary>
 		/// Saves one invoice through IfaUpis for customer kup; returns its number.
 		/// </summary>
@@ -491,6 +551,12 @@ namespace Altetro.Tests
 				Assert.True(i >= 0);
 				Assert.Equal(351.0, Convert.ToDouble(f.Ifa[i]["DVBL"]));
 				Assert.Equal("1", f.Ifa[i]["_IDVRD"].ToString());
+				// Tax of all rates (25 + 26), base, date and the sums under the columns.
+				Assert.Equal(51.0, Convert.ToDouble(f.Ifa[i]["KIPOR"]));
+				Assert.Equal(300.0, Convert.ToDouble(f.Ifa[i]["KIOSN"]));
+				Assert.Equal(new DateTime(DateTime.Today.Year, 3, 10), f.Ifa[i]["DVdat"]);
+				Panel trak = Dlg.C<Panel>(f, "sumaPanel");
+				Assert.Equal(f.Ifa.Cast<DataRowView>().Sum(r => Convert.ToDouble(r["KIPOR"])), ((NumEdit)trak.Controls["KIPOR"]).Value, 2);
 				string pdf = new IfaListRep(f).CreatePdfFile();
 				Assert.True(File.Exists(pdf), pdf);
 				Dlg.When<IfaEkran>(e =>
@@ -499,6 +565,7 @@ namespace Altetro.Tests
 					Assert.Equal(351.0, e.IZNOS.Value);
 					Assert.Equal("Kupac " + kup, e.Naziv.Text);
 					Assert.Equal(0, e.cBox.SelectedIndex);
+					Assert.Equal(200.0, Convert.ToDouble(e.Porez.Cast<DataRowView>().First(r => Convert.ToDouble(r["Porez"]) == 13)["Osnovica"]), 2);
 					e.DialogResult = DialogResult.Cancel;
 				});
 				Dlg.Call(f, "GridView_DoubleClick", f, new DataGridViewCellEventArgs(0, i));
