@@ -57,9 +57,10 @@ namespace Altetro {
 			set { Value = new DateTime(value, Month, Math.Min(Day, DateTime.DaysInMonth(value, Month))); }
 		}
 
-		// Upisani datum vrijedi vec u Leave (forme ga citaju tamo), i opet u Validating.
+		// Upisani datum vrijedi vec u Leave (forme ga citaju tamo, i iz povezanog retka), i opet u Validating.
 		protected override void OnLeave(EventArgs e) {
 			Preuzmi();
+			foreach (Binding b in DataBindings) b.WriteValue();
 			base.OnLeave(e);
 		}
 

@@ -49,11 +49,12 @@ namespace Altetro
 	}
 
 	/// <summary>
-	/// Izlazni racuni. Zadani upit cita otvorene racune (alias Tifa), forme mu dodaju uvjete i redoslijed.
+	/// Izlazni racuni. Zadani upit cita otvorene racune (alias Tifa), forme mu dodaju uvjete i redoslijed;
+	/// broj, datum, opis i iznos su i pod imenima stupaca koje pokazuje IfaTrazi.
 	/// </summary>
 	public class TIfa : TTable
 	{
-		public TIfa() : base("IFA", "SELECT * FROM IFA Tifa WHERE COALESCE(Tifa.ZATVOREN,0)=0")
+		public TIfa() : base("IFA", "SELECT Tifa.*, BROJ AS DVBROJ, DATUM AS DVDATED, OPIS AS DVTXT, IZNOS AS DVNETOUB FROM IFA Tifa WHERE COALESCE(Tifa.ZATVOREN,0)=0")
 		{
 			string[] vrste = { "Ulazna faktura", "Radni nalog", "Gotovinski račun", "Račun" };
 			Table.Columns["TIPRACUNA"].ExtendedProperties.Add("Formati", vrste);

@@ -35,6 +35,8 @@ namespace Altetro
 				smtp.PickupDirectoryLocation = Path.GetFullPath(dir);
 			}
 			smtp.Send(poruka);
+			// Mono's MailMessage.Dispose leaves the attached PDF open, so a new print of it would fail.
+			foreach (Attachment a in poruka.Attachments) a.Dispose();
 			poruka.Dispose();
 		}
 	}

@@ -77,6 +77,8 @@ namespace Altetro.Tests
 			Assert.Contains("Plati porez", due);
 			Assert.DoesNotContain("Kasnije", due);
 			Assert.DoesNotContain("Ugašeno", due);
+			// due reminders would stop the next main window at its start message
+			Data.ExecuteCommand("DELETE FROM ALARM");
 		}
 
 		[Fact]
@@ -102,6 +104,7 @@ namespace Altetro.Tests
 			DataTable t = new DataTable();
 			Data.FillTable(t, "SELECT OPIS FROM ALARM ORDER BY OPIS");
 			Assert.Equal(new[] { "Drugi", "Prvi", "Treci" }, t.Rows.Cast<DataRow>().Select(r => r["OPIS"].ToString()));
+			Data.ExecuteCommand("DELETE FROM ALARM");
 		}
 
 		[Fact]

@@ -471,7 +471,7 @@ namespace Altetro.Tests
 			string posta = Udf.GetArhivaDir("Posta");
 			foreach (string e in Directory.GetFiles(posta)) File.Delete(e);
 			string kup = NoviKupac(2);
-			string broj = "";
+			string broj = "", pdf = "";
 			Dlg.When<IfaFak>(f =>
 			{
 				Racun(f, kup);
@@ -482,6 +482,7 @@ namespace Altetro.Tests
 				Dlg.Press(p);
 				Assert.True(f.Knjizit.Enabled);
 				Assert.True(File.Exists(f.xRac.PdfPath), f.xRac.PdfPath);
+				pdf = f.xRac.PdfPath;
 				Assert.All(new IfaFakRep(f).Columns, c => Assert.True(f.Racline.Table.Columns.Contains(c.Split('@')[0]), c));
 				Dlg.Press(f.Knjizit);
 				// Closing (Odustat) starts no customer or account lookup.
@@ -498,6 +499,8 @@ namespace Altetro.Tests
 			string eml = File.ReadAllText(mail[0]);
 			Assert.Contains("kupac@example.com", eml);
 			Assert.Contains("application/pdf", eml);
+			// the mailed PDF is let go, so the invoice can be printed again
+			new FileStream(pdf, FileMode.Create).Dispose();
 		}
 
 		/// <summary>
