@@ -23,13 +23,18 @@ namespace Altetro
 			Da.InsertCommand = cb.GetInsertCommand();
 			Da.UpdateCommand = cb.GetUpdateCommand();
 			Da.DeleteCommand = cb.GetDeleteCommand();
-			// Kljuc je prvi stupac; kad ga redak nema, daje ga okidac baze i vraca se u redak.
-			string kljuc = Table.Columns[0].ColumnName;
-			Da.InsertCommand.CommandText += " RETURNING " + kljuc;
-			FbParameter id = new FbParameter("@" + kljuc, null);
-			id.Direction = ParameterDirection.Output;
-			id.SourceColumn = kljuc;
-			Da.InsertCommand.Parameters.Add(id);
+			// Kljuc je prvi stupac; kad ga redak nema, daje ga okidac baze. Upisani redak dobiva natrag sve
+			// stupce, i one koje je popunio okidac (npr. GKKONTO novog konta).
+			string[] kolone = new string[Table.Columns.Count];
+			for (int i = 0; i < kolone.Length; i++)
+			{
+				kolone[i] = Table.Columns[i].ColumnName;
+				FbParameter p = new FbParameter("@" + kolone[i], null);
+				p.Direction = ParameterDirection.Output;
+				p.SourceColumn = kolone[i];
+				Da.InsertCommand.Parameters.Add(p);
+			}
+			Da.InsertCommand.CommandText += " RETURNING " + string.Join(", ", kolone);
 			Da.InsertCommand.UpdatedRowSource = UpdateRowSource.OutputParameters;
 		}
 	}

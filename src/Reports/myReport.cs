@@ -58,7 +58,7 @@ namespace Altetro
 			double ukupno = 0;
 			foreach (DataRowView r in porez)
 			{
-				t.Add(r["NazivPoreza"] + " " + r["PorezStopa"] + "%:");
+				t.Add(r["NazivPoreza"] + ":");
 				t.Add(Convert.ToDouble(r["PorezIznos"]).ToString(Udf.NumFormat));
 				ukupno += Convert.ToDouble(r["PorezOsn"]) + Convert.ToDouble(r["PorezIznos"]);
 			}

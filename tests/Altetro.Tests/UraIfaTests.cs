@@ -424,6 +424,25 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
+		public void IfaUpisFindsTheAccountItHasJustAdded()
+		{
+			string k = Dlg.Kod("7");
+			bool prihvacen = false;
+			Dlg.When<IfaUpis>(f =>
+			{
+				TextBox konto = Dlg.C<TextBox>(f, "BrojKonta");
+				konto.Text = k;
+				Dlg.When<KontoId>(g => { Dlg.Leave(Dlg.C<TextBox>(g, "tbxSifra")); Dlg.C<TextBox>(g, "tbxOpis").Text = "Novi prihod"; Dlg.Press(Dlg.C<Control>(g, "CmdOk")); });
+				Dlg.Call(f, "BrojKonta_Validating", konto, new System.ComponentModel.CancelEventArgs());
+				// the next Validating accepts the code when the sorted view finds it
+				prihvacen = Dlg.C<DataView>(f, "Konto").Find(k) >= 0;
+				f.DialogResult = DialogResult.Cancel;
+			});
+			IfaUpis.Run();
+			Assert.True(prihvacen);
+		}
+
+		[Fact]
 		public void IfaUpisKeepsANewLineWhileItsRateIsPicked()
 		{
 			string kup = NoviKupac(0);
