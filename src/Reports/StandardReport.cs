@@ -356,8 +356,8 @@ namespace Altetro
 			kolW = new int[n];
 			kolZbroj = new bool[n];
 			bool[] podatak = new bool[n];
-			int[] treba = new int[n];
-			int slobodno = bandW, udjela = 0, ukupno = 0;
+			int[] treba = new int[n], sNaslovom = new int[n];
+			int slobodno = bandW, udjela = 0, ukupno = 0, ukupnoSNaslovom = 0;
 			for (int i = 0; i < n; i++)
 			{
 				string[] p = columns[i].Split('@');
@@ -382,8 +382,11 @@ namespace Altetro
 					udjela -= kolW[i];
 					if (dc != null) treba[i] = Sirina(kolIme[i], kolZbroj[i]);
 					ukupno += treba[i];
+					ukupnoSNaslovom += sNaslovom[i] = Math.Max(treba[i], Sirina(naslov[i]));
 				}
 			}
+			// Naslovi stupaca stanu cijeli kad ima mjesta i za njih.
+			if (ukupnoSNaslovom <= slobodno) treba = sNaslovom;
 			// Kad sve ne stane, tekst se reže zdesna, a brojevi i datumi ostaju cijeli.
 			if (ukupno > slobodno)
 				for (int i = 0; i < n; i++) if (kolW[i] == -2) treba[i] = 0;
@@ -465,6 +468,16 @@ namespace Altetro
 				if (zbroj) w = Math.Max(w, g.MeasureString(s.ToString(Udf.NumFormat), SumaryBand.Font).Width);
 			}
 			return (int)Math.Ceiling(w) + 6;
+		}
+
+		int Sirina(string naslov)
+		{
+			using (Bitmap b = new Bitmap(1, 1))
+			using (Graphics g = Graphics.FromImage(b))
+			{
+				g.ScaleTransform(Dpi / 100f, Dpi / 100f);
+				return (int)Math.Ceiling(g.MeasureString(naslov, ColumnHeader.Font ?? font10).Width) + 6;
+			}
 		}
 
 		static string Tekst(object v)
