@@ -310,8 +310,9 @@ namespace Altetro
 
 		private void dataGrid_CellEnter(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
-				// Entering column 3 toggles the row's selection, then Tab moves focus off the cell
-				// so entering it again toggles back.
+				// Entering column 3 toggles the row's selection, then the current cell moves off it
+				// so entering it again toggles back (SendKeys reaches no window under Mono without a
+				// window manager, and a Tab from the last row left the grid for procesBtn).
 				if(e.ColumnIndex!=3) return ;
 				if(dataView.Count==0) return ;
 				DataRowView x =dataView[dataGrid.CurrentRow.Index];
@@ -327,7 +328,7 @@ namespace Altetro
 					x["Zbroji"]=true;
 				}
 				x.EndEdit(); 
-				SendKeys.Send("{TAB}");
+				BeginInvoke((MethodInvoker)delegate { dataGrid.CurrentCell = dataGrid[0, e.RowIndex]; });
 		    }
 
 		private void procesBtn_Enter(object sender, System.EventArgs e)

@@ -573,8 +573,12 @@ namespace Altetro.Tests
 			{
 				DataView v = (DataView)Dlg.Get(f, "dataView");
 				Assert.Equal(2, v.Count);
-				v[1]["Zbroji"] = false;
-				Dlg.Press(Dlg.C<Control>(f, "procesBtn"));
+				myGridView g = Dlg.C<myGridView>(f, "dataGrid");
+				g.CurrentCell = g[3, 1];
+				Application.DoEvents();
+				Control b = Dlg.C<Control>(f, "procesBtn");
+				b.Focus();
+				Dlg.Press(b);
 			});
 			IfaFakAuto.Run();
 			DataTable u = Upit("SELECT * FROM IFA WHERE KUPAC=@p0", k1);
