@@ -120,10 +120,15 @@ namespace Altetro {
 
 		// Mono adds the new row of a bound grid through the currency manager, whose position change
 		// re-enters here and adds a second row: the row is added here, before the new row is entered.
-		// A move the list asks for before the grid has its row is left out.
+		// A move the list asks for before the grid has its row is left out. When the list drops the row above
+		// the new-row line (an empty line deleted), Mono moves the cell onto that line: it goes to the row above.
 		protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick) {
 			if (rowIndex >= 0 && rowIndex == NewRowIndex && DataSource != null) {
 				if (Redovi.Count > rowIndex) return false;
+				if (Redovi.Count < rowIndex) {
+					base.SetCurrentCellAddressCore(Redovi.Count > 0 ? columnIndex : -1, Redovi.Count - 1, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+					return false;
+				}
 				((System.ComponentModel.IBindingList)Redovi.List).AddNew();
 				Redovi.Position = Redovi.Count - 1;
 			}
