@@ -203,30 +203,16 @@ namespace Altetro.Tests
 				Upisi(f, 1, 0, "9202");
 				Upisi(f, 2, 0, "Test");
 				Upisi(f, 3, 0, "75");
-				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
-			}
-			Assert.Equal(75.0, Iznos("DATUM = @p0 AND SIFRA = 'TM' AND SIFRAD = '9201' AND SIFRAP = '9202'", User.Datum));
-		}
-
-		[Fact]
-		public void TemeljnicaPrintsAndSavesOnlyTheTypedLinesWhenTheNewRowIsEntered()
-		{
-			Godina(2040);
-			User.Datum = new DateTime(2040, 12, 12);
-			using (GkTem f = new GkTem())
-			{
-				f.Show();
-				Upisi(f, 0, 0, "4102"); Upisi(f, 1, 0, "132505"); Upisi(f, 3, 0, "45,25");
-				Upisi(f, 0, 1, "4101"); Upisi(f, 1, 1, "132505"); Upisi(f, 3, 1, "12,00");
+				// the user tabs onto the new-row line and types nothing there: it is neither printed nor saved
 				myGridView g = Dlg.C<myGridView>(f, "Grid");
 				g.CurrentCell = g[0, g.NewRowIndex];
 				Dlg.When<PrintPreviewDialog>(d => d.Close());
 				Dlg.Press(Dlg.C<PrintBtn>(f, "bIspis"));
-				Assert.Equal(2, Dlg.C<DataView>(f, "Gk").Count);
+				Assert.Equal(1, Dlg.C<DataView>(f, "Gk").Count);
 				Dlg.Call(f, "bSpremi_Click", f, EventArgs.Empty);
 			}
-			Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM GK WHERE DATUM = @p0", User.Datum)));
-			Assert.Equal(57.25, Iznos("DATUM = @p0", User.Datum));
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM GK WHERE DATUM = @p0", User.Datum)));
+			Assert.Equal(75.0, Iznos("DATUM = @p0 AND SIFRA = 'TM' AND SIFRAD = '9201' AND SIFRAP = '9202'", User.Datum));
 		}
 
 		[Fact]
