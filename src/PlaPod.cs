@@ -583,11 +583,10 @@ namespace Altetro
         private void Mjesec_Leave(object sender, EventArgs e)
         {
             // Leaving the field to press Cancel must not run the query or show the "no data"
-            // message.
-            if (!this.exitBtn1.Focused)
+            // message, nor must a month of fewer than two characters, which Substring can't split.
+            if (!this.exitBtn1.Focused && this.Mjesec.Text.Length >= 2)
             {
                 // Sdc1 moves the first two characters to the end, e.g. "0524" becomes "2405".
-                // Mjesec must hold at least two characters or Substring throws.
                 this.Sdc1 = this.Mjesec.Text.Substring(2) + this.Mjesec.Text.Substring(0, 2);
                 string safeSdc1 = this.Sdc1.Replace("'", "''");
                 StringBuilder builder = new StringBuilder("SELECT  *   ");
@@ -777,6 +776,8 @@ namespace Altetro
                     // 6.
                     case 7:
                         {
+                            // With no net-pay rows num3 stays 0, so no order is written.
+                            if (this.TempTabPod12.Rows.Count == 0) break;
                             index = 0x10;
                             str4 = "Mreža neto plaća " + str;
                             string str7 = this.TempTabPod12.Rows[num2]["Gkod"].ToString().Trim();

@@ -87,6 +87,23 @@ namespace Altetro.Tests
 			Assert.Equal(User.Kpl[11], gkRows.Rows[0]["SIFRAP"]);
 			Assert.Equal(new double[] { 2100, 450, 150, 300, 495, 30, 20 }, gkRows.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["IZNOS"])));
 			Assert.True(f.IsDisposed || !f.Visible);
+
+			// a month typed short loads nothing; a month with no net pay (FIZO 1) saves its levies alone
+			Data.ExecuteCommand("DELETE FROM ISPLATA WHERE DC = '3104'");
+			Data.ExecuteCommand("DELETE FROM " + vir + " WHERE DATUM = '2031-05-10'");
+			Data.ExecuteCommand("INSERT INTO PLADEF (MJESEC, ISPLATA, DATUM) VALUES ('0431', '2031-05-10', '2031-04-30')");
+			Data.ExecuteCommand("INSERT INTO ISPLATA (GKOD, NSVR, DC, VAL, FIZO, STAT, OBRPL, MIO, MIO2, IZNOS, ZOST2, ZDRA, ZAPB1, ZAPO, ZAPOINV, DOPZAP, NECT, PORP) "
+				+ "VALUES ('R1', 'Ana', '3104', '00', 1, '0001', 1000, 150, 50, 80, 20, 165, 0, 0, 0, 'Da', 30, 0)");
+			PlaPod g = new PlaPod();
+			g.Show();
+			g.Mjesec.Text = "4";
+			Zovi(g, "Mjesec_Leave");
+			g.Mjesec.Text = "0431";
+			Zovi(g, "Mjesec_Leave");
+			((Button)Polje(g, "saveBtn1")).PerformClick();
+			orders = new DataTable();
+			Data.FillTable(orders, "SELECT * FROM " + vir + " WHERE DATUM = '2031-05-10'");
+			Assert.Equal(new double[] { 50, 150, 165 }, orders.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["IZNOS"])).OrderBy(x => x));
 		}
 
 		[Fact]
