@@ -25,8 +25,8 @@ namespace Altetro
 		public DataRowView row;
 		private TIsplate isplate;
 		public DataView Isplate;
-		private string Dat1;
-		private string Dat2;
+		private DateTime Dat1;
+		private DateTime Dat2;
 		private Panel panel1;
 
 		public DrdPotvrda4() 
@@ -275,10 +275,10 @@ namespace Altetro
 			{
 				radnik.Table.Clear();
 			}
-			// The year bounds are built as day-month-year text, e.g. year 2024 gives "01012024"
-			// and "31122024", and are passed as parameters.
-			Dat1="0101"+fGodina.Text;
-			Dat2="3112"+fGodina.Text;
+			// The year bounds are its first and last day, e.g. 1.1.2024 and 31.12.2024, passed as
+			// date parameters.
+			Dat1=new DateTime(fGodina.Value,1,1);
+			Dat2=new DateTime(fGodina.Value,12,31);
 			System.Text.StringBuilder sb=new System.Text.StringBuilder("");
 			sb.Append(" select distinct a.IDRADNIK,a.PREZIME||' '||a.IME as PRIMATELJ,a.STANOVANJA||', '||a.MJESTO as STANOVANJA,");
 			sb.Append(" max(a.BOL) as BOLORST,max(b.BO) as BOBEZ,");
@@ -365,13 +365,14 @@ namespace Altetro
 			{
 				Isplate[i].BeginEdit();
 				Isplate[i]["ind"]=(i+1);
-				double iznos = Convert.ToDouble(Isplate[i]["SVEUKUPNO"]);
+				// SVEUKUPNO and NETTO are the recipient's year totals, empty when there is none.
+				double iznos = Convert.ToDouble(row["SVEUKUPNO"] == DBNull.Value ? 0 : row["SVEUKUPNO"]);
 
 				// The guard avoids dividing by zero. For SVEUKUPNO 1000 and NETTO 800, status is
 				// (1 - 200/1000) * 100 = 80.
 				if (iznos > 0)
 				{
-					Isplate[i]["status"] = ((1 - (iznos - Convert.ToDouble(Isplate[i]["NETTO"])) / iznos) * 100);
+					Isplate[i]["status"] = ((1 - (iznos - Convert.ToDouble(row["NETTO"] == DBNull.Value ? 0 : row["NETTO"])) / iznos) * 100);
 				}
 				string adresa=MJopprim.GetNaziv(Isplate[i]["IDRADNIK"].ToString());
 				// The address is cut to 80 characters for the BROJ column.

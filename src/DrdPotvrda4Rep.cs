@@ -35,13 +35,13 @@ namespace Altetro
 
 			string Adresa=frm4.row["STANOVANJA"].ToString().Trim()+"\r\n"+frm4.row["TEL"].ToString()+"\r\n"+frm4.row["RODJENJE"].ToString();
 
-			// X offsets and widths for the header label pairs; LabelsRow returns the y below them,
-			// which places the next block.
+			// X offsets and widths for the header label pairs, the payer's on the left and the
+			// recipient's on the right; LabelsRow returns the y below them, which places the next block.
 			int[] ax1={0,0,35,270,270,275,355};
-			string[] a1={"PRIMATELJ:",User.Naziv+"\n\r",
-							"ADRESA:",frm4.row["PRIMATELJ"].ToString()+"\n\r",
-							"STANOVANJE:",User.Ulica+"\r\n"+User.Grad+"\n\r",
-							"TEL/DATUM ROĐENJA:",Adresa+"\n\r",
+			string[] a1={"ISPLATITELJ:",User.Naziv+"\n\r",
+							"PRIMATELJ:",frm4.row["PRIMATELJ"].ToString()+"\n\r",
+							"ADRESA:",User.Ulica+"\r\n"+User.Grad+"\n\r",
+							"STANOVANJE:\r\nTEL/DATUM ROĐENJA:",Adresa+"\n\r",
 							"OIB",User.Oib+"\n\r",
 							"OIB",frm4.row["OIB"].ToString()+"\n\r"};
 

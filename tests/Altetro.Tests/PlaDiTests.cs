@@ -172,6 +172,22 @@ namespace Altetro.Tests
 			}
 		}
 
+		[Fact]
+		public void CertificateHeaderShowsPayerAndRecipientUnderTheirLabels()
+		{
+			using (DrdPotvrda4 f = new DrdPotvrda4())
+			{
+				DataTable t = new DataTable();
+				foreach (string c in new[] { "PRIMATELJ", "STANOVANJA", "TEL", "RODJENJE", "OIB" }) t.Columns.Add(c);
+				t.Rows.Add("Horvat Ana", "Ilica 2, Zagreb", "01 2345", "05.05.1980", "11111111111");
+				f.row = t.DefaultView[0];
+				var labels = ((ReportBand)Dlg.Get(new DrdPotvrda4Rep(f), "PageHeader")).Labels.Select(l => l.Text.Trim()).ToList();
+				Assert.Equal(User.Naziv, labels[labels.IndexOf("ISPLATITELJ:") + 1]);
+				Assert.Equal("Horvat Ana", labels[labels.IndexOf("PRIMATELJ:") + 1]);
+				Assert.StartsWith("Ilica 2, Zagreb", labels[labels.IndexOf("STANOVANJE:\r\nTEL/DATUM ROĐENJA:") + 1]);
+			}
+		}
+
 		static void Imovina(string sifra, string konto, params double[] otpisi)
 		{
 			Data.ExecuteCommand("DELETE FROM OTPIS WHERE SIFRAOS = '" + sifra + "'");
