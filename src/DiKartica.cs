@@ -280,8 +280,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			DiKartica frm = new DiKartica();
-			return frm.ShowDialog();
+			using (DiKartica frm = new DiKartica())
+				return frm.ShowDialog();
 		}
 
 		/// <summary>
@@ -306,13 +306,13 @@ namespace Altetro
 
 		/// <summary>
 		/// Leaving the field sets both filters from the typed text, so the header fields and the
-		/// write-off grid show the same asset. An empty or non-numeric entry goes into the filter
-		/// text as typed.
+		/// write-off grid show the same asset. The text goes into the filter as a quoted string,
+		/// its apostrophes doubled.
 		/// </summary>
 		private void VArtiklLeave(object sender, EventArgs e)
 		{
-				Imovina.RowFilter = msgFilterId + vArtikl.Text + msgUklZagrada;
-				Otpis.RowFilter = msgFilterId + vArtikl.Text + msgUklZagrada;
+				Imovina.RowFilter = msgFilterId + vArtikl.Text.Replace("'", "''") + msgUklZagrada;
+				Otpis.RowFilter = msgFilterId + vArtikl.Text.Replace("'", "''") + msgUklZagrada;
 		}
 
 

@@ -219,6 +219,10 @@ namespace Altetro.Tests
 				Assert.Equal(2, f.Otpis.Cast<DataRowView>().Count(r => !r.IsNew));
 				Assert.Equal("Imovina K1", ((TextBox)Polje(f, "vNaziv")).Text);
 				Assert.True(System.IO.File.Exists(new DiKarticaRep(f).CreatePdfFile()));
+				// a code typed with an apostrophe finds no asset
+				sifra.Text = "K'1";
+				Zovi(f, "VArtiklLeave");
+				Assert.Equal(0, f.Otpis.Cast<DataRowView>().Count(r => !r.IsNew));
 			}
 		}
 
