@@ -415,7 +415,7 @@ namespace Altetro
             }
             FrmRaspored.CreatePdfFile();
             // After printing, focus goes to the save button when saving is allowed, otherwise to
-            // the exit button. The XML form is written on every print.
+            // the exit button. The XML form is written on every print that has rows.
             if (btnSpremi.Enabled)
             {
                 btnSpremi.Focus();
@@ -452,7 +452,8 @@ namespace Altetro
         private void ObrazacPozRac()
         {
             // Takes the last row because, after SumColumns, it holds the totals for the whole
-            // period. With no rows this index is -1.
+            // period. With no rows there is nothing to report and no form is written.
+            if (Otpis.Count == 0) return;
             DataRowView dRow = Otpis[Otpis.Count - 1];
             XNamespace aml = XNamespace.Get(aaaaHelper.S002158());
             XDocument document = new XDocument(
@@ -566,6 +567,7 @@ namespace Altetro
 
             Font fntT = new System.Drawing.Font(aaaaHelper.S003826(), FontSiz-1, FontStyle.Italic);
             DrawLabel(DateTime.Now.ToString(), CurX, Y5 - 10, 50, 10, fntT, ev);  //datum u podnozju
+            fntT.Dispose();
 
             Y5 -= sumaryH;
             bool FlagPrintLineUp = true;

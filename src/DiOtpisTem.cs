@@ -201,8 +201,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			DiOtpisTem frm = new DiOtpisTem();
-			return frm.ShowDialog();
+			using (DiOtpisTem frm = new DiOtpisTem())
+				return frm.ShowDialog();
 		}
 
 		/// <summary>
@@ -253,9 +253,13 @@ namespace Altetro
 		// snimanje u temeljnicu
 		private void ZapisiOtpisUCommand()
 		{
-			int brkt = Data.Rb(msgTemeljnica, msgOtpisImovineIzUdz);
-			// The posting number is padded on the left to 5 characters, so 42 becomes "   42".
-			brislog = Udf.LeadSpace(brkt.ToString(), 5);
+			// The posting number is padded on the left to 5 characters, so 42 becomes "   42". A
+			// journal not yet saved keeps its number, so building it again takes no new one.
+			if (brislog == null)
+			{
+				int brkt = Data.Rb(msgTemeljnica, msgOtpisImovineIzUdz);
+				brislog = Udf.LeadSpace(brkt.ToString(), 5);
+			}
 			// The date is built from fixed text plus the year text, so it fails if the year is not
 			// a number.
 			datdok = Convert.ToDateTime(msgJosJedan01 + Godina.Text);
@@ -309,6 +313,7 @@ namespace Altetro
 
 			dbGk.Da.Update(dbGk.Table);
 			dbGk.Table.Clear();
+			brislog = null;
 			bExit.Focus();
 		}
 	}

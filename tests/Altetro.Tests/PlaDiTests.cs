@@ -232,6 +232,7 @@ namespace Altetro.Tests
 			Imovina("T2", "0222", 150, 150);
 			Imovina("T3", "0223", 100);
 			Data.ExecuteCommand("DELETE FROM GK WHERE SIFRAD IN ('0222', '0223')");
+			Data.ExecuteCommand("DELETE FROM GKPARS WHERE NAZIV = 'Temeljnica'");
 			User.Valid = true;
 			using (DiOtpisTem f = new DiOtpisTem())
 			{
@@ -244,6 +245,8 @@ namespace Altetro.Tests
 				Assert.Single(t2);
 				Assert.Equal(300.0, Convert.ToDouble(t2[0]["IZNOS"]));
 				Assert.Equal(2031, ((DateTime)t2[0]["DATUM"]).Year);
+				// the journal built twice keeps its one posting number
+				Assert.Equal("1", t2[0]["BROJ"].ToString().Trim());
 				Assert.Single(gk.Cast<DataRowView>().Where(r => r["SIFRAD"].ToString() == "0223"));
 				PrintBtn print = (PrintBtn)Polje(f, "bPrint");
 				print.Mod = 0;
