@@ -366,9 +366,12 @@ namespace Altetro {
                 }
             }
             File.Copy(etTipObr.Text, etp);
-            tBilanca.Da.SelectCommand.CommandText = tBilanca.Da.SelectCommand.CommandText + 
+            // The period clause of an earlier run is cut off before this one is added, and its
+            // rows are cleared, so a second run loads the period once.
+            tBilanca.Da.SelectCommand.CommandText = tBilanca.Da.SelectCommand.CommandText.Split(new string[] { a.m.꽿꼤() }, StringSplitOptions.None)[0] + 
                                                         a.m.꽿꼤() + StariPeriod +
                                                         a.m.꽂();
+            if (tBilanca.Table.Rows.Count > 0) tBilanca.Table.Clear();
             tBilanca.Da.Fill(tBilanca.Table);
             Bilanca.RowFilter = a.m.꾖꼤() + StariPeriod + a.m.꽂();
             // When there are no ledger rows for the old period, the process stops. The copied
@@ -451,6 +454,7 @@ namespace Altetro {
         protected void PodaciOdLani() {
             lbTekst.Text = a.m.꾖꽍();
             this.Refresh();
+            SifRad = null; StaJops = null;
             string OldFilePath =
                 etPostavke.Text.Replace(
                     UkGodina.Text, (UkGodina.Value - 1).ToString());
@@ -470,9 +474,9 @@ namespace Altetro {
             bool isnew =
                  KsefOrPul(a.m.꾖꽿());
             // If the old file fails the check, it is still read when the user confirms. Answering
-            // No leaves SifRad and StaJops as they were.
+            // No closes it and leaves SifRad and StaJops empty.
             if(!isnew && Javi.Sell(OldFilePath + a.m.꾖꾛() +
-                 ProDir + a.m.꾖꼨())==DialogResult.No) return;
+                 ProDir + a.m.꾖꼨())==DialogResult.No) { vkExcel.CloseFile(); return; }
             vkExcel.FindExcelWorksheet(a.m.꾖꽺());
             SifRad = null;
             string celija = SifRaspon.Replace(a.m.꾖꼼(), a.m.꾖꽙());
