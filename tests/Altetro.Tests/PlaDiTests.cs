@@ -87,6 +87,23 @@ namespace Altetro.Tests
 			Assert.Equal(User.Kpl[11], gkRows.Rows[0]["SIFRAP"]);
 			Assert.Equal(new double[] { 2100, 450, 150, 300, 495, 30, 20 }, gkRows.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["IZNOS"])));
 			Assert.True(f.IsDisposed || !f.Visible);
+
+			// a month typed short loads nothing; a month with no net pay (FIZO 1) saves its levies alone
+			Data.ExecuteCommand("DELETE FROM ISPLATA WHERE DC = '3104'");
+			Data.ExecuteCommand("DELETE FROM " + vir + " WHERE DATUM = '2031-05-10'");
+			Data.ExecuteCommand("INSERT INTO PLADEF (MJESEC, ISPLATA, DATUM) VALUES ('0431', '2031-05-10', '2031-04-30')");
+			Data.ExecuteCommand("INSERT INTO ISPLATA (GKOD, NSVR, DC, VAL, FIZO, STAT, OBRPL, MIO, MIO2, IZNOS, ZOST2, ZDRA, ZAPB1, ZAPO, ZAPOINV, DOPZAP, NECT, PORP) "
+				+ "VALUES ('R1', 'Ana', '3104', '00', 1, '0001', 1000, 150, 50, 80, 20, 165, 0, 0, 0, 'Da', 30, 0)");
+			PlaPod g = new PlaPod();
+			g.Show();
+			g.Mjesec.Text = "4";
+			Zovi(g, "Mjesec_Leave");
+			g.Mjesec.Text = "0431";
+			Zovi(g, "Mjesec_Leave");
+			((Button)Polje(g, "saveBtn1")).PerformClick();
+			orders = new DataTable();
+			Data.FillTable(orders, "SELECT * FROM " + vir + " WHERE DATUM = '2031-05-10'");
+			Assert.Equal(new double[] { 50, 150, 165 }, orders.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["IZNOS"])).OrderBy(x => x));
 		}
 
 		[Fact]
@@ -155,6 +172,22 @@ namespace Altetro.Tests
 			}
 		}
 
+		[Fact]
+		public void CertificateHeaderShowsPayerAndRecipientUnderTheirLabels()
+		{
+			using (DrdPotvrda4 f = new DrdPotvrda4())
+			{
+				DataTable t = new DataTable();
+				foreach (string c in new[] { "PRIMATELJ", "STANOVANJA", "TEL", "RODJENJE", "OIB" }) t.Columns.Add(c);
+				t.Rows.Add("Horvat Ana", "Ilica 2, Zagreb", "01 2345", "05.05.1980", "11111111111");
+				f.row = t.DefaultView[0];
+				var labels = ((ReportBand)Dlg.Get(new DrdPotvrda4Rep(f), "PageHeader")).Labels.Select(l => l.Text.Trim()).ToList();
+				Assert.Equal(User.Naziv, labels[labels.IndexOf("ISPLATITELJ:") + 1]);
+				Assert.Equal("Horvat Ana", labels[labels.IndexOf("PRIMATELJ:") + 1]);
+				Assert.StartsWith("Ilica 2, Zagreb", labels[labels.IndexOf("STANOVANJE:\r\nTEL/DATUM ROĐENJA:") + 1]);
+			}
+		}
+
 		static void Imovina(string sifra, string konto, params double[] otpisi)
 		{
 			Data.ExecuteCommand("DELETE FROM OTPIS WHERE SIFRAOS = '" + sifra + "'");
@@ -186,6 +219,10 @@ namespace Altetro.Tests
 				Assert.Equal(2, f.Otpis.Cast<DataRowView>().Count(r => !r.IsNew));
 				Assert.Equal("Imovina K1", ((TextBox)Polje(f, "vNaziv")).Text);
 				Assert.True(System.IO.File.Exists(new DiKarticaRep(f).CreatePdfFile()));
+				// a code typed with an apostrophe finds no asset
+				sifra.Text = "K'1";
+				Zovi(f, "VArtiklLeave");
+				Assert.Equal(0, f.Otpis.Cast<DataRowView>().Count(r => !r.IsNew));
 			}
 		}
 
@@ -195,6 +232,7 @@ namespace Altetro.Tests
 			Imovina("T2", "0222", 150, 150);
 			Imovina("T3", "0223", 100);
 			Data.ExecuteCommand("DELETE FROM GK WHERE SIFRAD IN ('0222', '0223')");
+			Data.ExecuteCommand("DELETE FROM GKPARS WHERE NAZIV = 'Temeljnica'");
 			User.Valid = true;
 			using (DiOtpisTem f = new DiOtpisTem())
 			{
@@ -207,6 +245,8 @@ namespace Altetro.Tests
 				Assert.Single(t2);
 				Assert.Equal(300.0, Convert.ToDouble(t2[0]["IZNOS"]));
 				Assert.Equal(2031, ((DateTime)t2[0]["DATUM"]).Year);
+				// the journal built twice keeps its one posting number
+				Assert.Equal("1", t2[0]["BROJ"].ToString().Trim());
 				Assert.Single(gk.Cast<DataRowView>().Where(r => r["SIFRAD"].ToString() == "0223"));
 				PrintBtn print = (PrintBtn)Polje(f, "bPrint");
 				print.Mod = 0;
