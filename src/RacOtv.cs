@@ -470,9 +470,8 @@ namespace Altetro
 		
 		protected void SumaryFieldFill()
 		{
-			// With no rows this returns at once, so the three total boxes keep whatever they
-			// showed before.
-			if(Racuni.Count == 0) return;
+			// With no rows the three total boxes are cleared, so no earlier sums stay shown.
+			if(Racuni.Count == 0) { TotIZNOS.Value = TotPLACENO.Value = TotRAZLIKA.Value = 0; return; }
 			
 			double t1 = 0.0;
 			double t2 = 0.0;

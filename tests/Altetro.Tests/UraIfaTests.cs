@@ -721,13 +721,17 @@ namespace Altetro.Tests
 			{
 				f.Show();
 				Application.DoEvents();
+				f.CBox.SelectedItem = "Kupac " + kup;
 				int i = f.Racuni.Cast<DataRowView>().ToList().FindIndex(r => r["PREDUZETNIK"].ToString() == kup);
 				Assert.Equal("Kupac " + kup, f.Racuni[i]["OPIS"]);
 				Assert.Equal(351.0, Convert.ToDouble(f.Racuni[i]["IZNOS"]));
+				Assert.Equal(351.0, f.TotIZNOS.Value);
 				Dlg.Set(f, "row", f.Racuni[i]);
 				Dlg.C<NumEdit>(f, "PLACENO").Value = 351;
 				Dlg.C<DateEdit>(f, "DATPLA").Value = DateTime.Today;
 				Dlg.Call(f, "Zatvorit_Click", f, EventArgs.Empty);
+				// the partner's last open invoice closed: no sums stay in the totals
+				Assert.Equal(0.0, f.TotIZNOS.Value);
 				string pdf = new RacOtvRep(f).CreatePdfFile();
 				Assert.True(File.Exists(pdf), pdf);
 				f.Close();
