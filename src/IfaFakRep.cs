@@ -100,7 +100,8 @@ namespace Altetro
                 for (int j = 0; j < textArray.Length; j++)
                 {
                     int charactersFitted, linesFilled;          // number of OPIS's characters that can be printed within the layout width
-                    ev.Graphics.MeasureString(textArray[j], DetailBand.Font, sf, new StringFormat(),
+                    using (StringFormat mjera = new StringFormat())
+                        ev.Graphics.MeasureString(textArray[j], DetailBand.Font, sf, mjera,
                                                out charactersFitted, out linesFilled);// koliko redova zauzimaju
                     // Single-line height times wrapped line count gives each part's height.
                     int br = (int)ev.Graphics.MeasureString(textArray[j], DetailBand.Font).Height;
@@ -117,11 +118,11 @@ namespace Altetro
                 DetailBand.Height = ds;  //vrati nazad normalnu visinu
 
                 rowsProcessed++;
-                // When the last row is drawn the loop ends without checking the footer position,
-                // so the summary still goes on this page.
+                // When the last row is drawn the loop ends; a summary that doesn't fit below it
+                // goes on a page of its own.
                 if (rowsProcessed > rowsCount)
                 {
-                    ev.HasMorePages = false;
+                    ev.HasMorePages = bandY + SumaryBand.Height > ev.MarginBounds.Bottom;
                     break;  //IZLAZ
                 }
 
@@ -199,6 +200,8 @@ namespace Altetro
                 ydraw = 398;  // za Linijicu
                 System.Drawing.Pen pen2 = new System.Drawing.Pen(Color.Black);//za liniju
                 ev.Graphics.DrawLine(pen2, bandX, ydraw, bandX + bandW, ydraw);
+                greenBrush.Dispose(); yellowBrush.Dispose(); whiteBrush.Dispose();
+                reportNameFont.Dispose(); pen2.Dispose();
             }
         }
     }

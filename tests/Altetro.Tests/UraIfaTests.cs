@@ -523,15 +523,21 @@ namespace Altetro.Tests
 		}
 
 		/// <summary>
-		/// The invoice report, noting the height its rows take and the header's texts.
+		/// The invoice report, noting the height its rows take, the header's texts, its pages and
+		/// how far below the bottom margin the summary of the last page reaches.
 		/// </summary>
 		class FakRep : IfaFakRep
 		{
-			public int Redovi;
+			public int Redovi, Preko;
 			public FakRep(IfaUpis f) : base(f) { }
 			public string Zaglavlje { get { return string.Join("\n", PageHeader.Labels.Select(l => l.Text)); } }
 			public int Red { get { return DetailBand.Labels[0].Height; } }
-			protected override void DrawRasterLine(System.Drawing.Printing.PrintPageEventArgs ev) { Redovi = bandY - lineY - ColumnHeader.Height; }
+			public int Stranica { get { return pageNo; } }
+			protected override void DrawRasterLine(System.Drawing.Printing.PrintPageEventArgs ev)
+			{
+				Redovi = bandY - lineY - ColumnHeader.Height;
+				Preko = bandY + SumaryBand.Height - ev.MarginBounds.Bottom;
+			}
 		}
 
 		[Fact]
@@ -553,6 +559,14 @@ namespace Altetro.Tests
 				Assert.Equal(3 * rep.Red, rep.Redovi);
 				Assert.Contains(", " + f.DATUM.Value.ToString("dd.MM.yyyy") + "\n", rep.Zaglavlje);
 				Assert.Contains("model " + Txt.racun + ",", rep.Zaglavlje);
+				// rows that end near the bottom leave the totals and signature to a page of their own
+				for (int n = 4; rep.Stranica < 2; n++)
+				{
+					r = f.Racline.Table.NewRow(); r["RbStavke"] = n; r["Naziv"] = "Prijevoz"; r["Iznos"] = 10; f.Racline.Table.Rows.Add(r);
+					rep = new FakRep(f);
+					rep.CreatePdfFile();
+					Assert.True(rep.Preko <= 0, n + " rows: " + rep.Preko);
+				}
 				f.DialogResult = DialogResult.Cancel;
 			});
 			IfaFak.Run();
