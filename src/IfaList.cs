@@ -331,10 +331,14 @@ namespace Altetro
             sb1.Append("PDVRIJEDNOST, PDBRDOK, PDIZNOS, PDNABAVNA, PDKOL, KPIDPAR, KPIDMJ, KPIDZUP, KPIDTRG, KPNAZIV, KPDATUMUPX, KPADRESA, ");
             sb1.Append("KPPBROJ, KPMJESTO, KPZUPANIJA, KPPBR, KPBROJTEL, KPE_MAIL, KPFZB, KPVODITELJ, KPIBAN, KPSKROJ, KPJOPPS,KPBROJFAX, ");
             sb1.Append("KPOB, KPZI, KPZR, KPAKTIVAN, KPBROJOBV, KPOPISOBV, KPDULOB, KPBL, KPMDAT, KPMSIFRA, KPCHDATUM, KPCHKORISNIK ");
-            sb1.Append(" FROM IRAZDJELA1('2007-04-01  00:00:00.0000',@PoDat,'1.1.2007  00:00:00.0000',@ZaDat," + cBox.SelectedIndex + " )");
+            sb1.Append(" FROM IRAZDJELA1(@Od,@PoDat,@Od,@ZaDat," + cBox.SelectedIndex + " )");
             System.Data.Common.DbCommand cmd = (System.Data.Common.DbCommand)tIfa.Da.SelectCommand;
             cmd.CommandText = sb1.ToString();
             cmd.Parameters.Clear();
+            System.Data.Common.DbParameter pOd = cmd.CreateParameter();
+            pOd.ParameterName = "@Od";
+            pOd.Value = new DateTime(User.Godina, 1, 1);
+            cmd.Parameters.Add(pOd);
             System.Data.Common.DbParameter pPoDat = cmd.CreateParameter();
             pPoDat.ParameterName = "@PoDat";
             pPoDat.Value = PoDat.Value;
@@ -569,6 +573,7 @@ namespace Altetro
             Popi.Text = "Popis ulaznih i izlaznih računa";
             Popi.Click += new EventHandler(Popi_Click);
 
+            Kupl.Text = "Popis primljenih i izdanih računa";
             Kupl.Click += new EventHandler(Kupl_Click);
         }
 

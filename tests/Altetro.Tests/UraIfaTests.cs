@@ -722,6 +722,10 @@ namespace Altetro.Tests
 				Dlg.Call(f, "GridView_DoubleClick", f, new DataGridViewCellEventArgs(0, i));
 				f.Close();
 			}
+			// the menu item that opens the list is named as it
+			Dlg.When<IfaList>(l => l.Close());
+			new IfaMenu().DropDownItems.OfType<ToolStripMenuItem>().First(m => m.Text == "Popis primljenih i izdanih računa").PerformClick();
+			Assert.Contains(Dlg.Forme, l => l is IfaList);
 		}
 
 		[Fact]
