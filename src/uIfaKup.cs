@@ -293,9 +293,9 @@ namespace Altetro
             double ukupnaRazlika = 0;
             double sRazlika = 0;
 
-            // Reads the first row with no count check, so an empty view throws here; this runs on
-            // every year change and on every company pick once loading is over.
-            string tvrtka = Ifa[0][a.m.꼞()].ToString();
+            // An empty view gives no company and zero totals; this runs on every year change and
+            // on every company pick once loading is over.
+            string tvrtka = Ifa.Count > 0 ? Ifa[0][a.m.꼞()].ToString() : "";
             foreach (DataRowView r in Ifa)
             {
                 double iznos = Convert.ToDouble(r[a.m.꼺()]);
@@ -377,9 +377,9 @@ namespace Altetro
             {
                 string s = cBox.SelectedItem.ToString();
                 Ifa.RowFilter = a.m.꽒() + s + a.m.꽂();
-                // Moves the current cell to the last visible row of the filtered view; an empty
-                // result gives a row index of -1.
-                Grid.CurrentCell = Grid[0, Ifa.Count - 1];
+                // Moves the current cell to the last visible row of the filtered view, if it has
+                // one.
+                if (Ifa.Count > 0) Grid.CurrentCell = Grid[0, Ifa.Count - 1];
             }
             else
                 Ifa.RowFilter = a.m.꼣();
