@@ -752,7 +752,7 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			IfaEkran Ekran = new IfaEkran();
 			// drv must be set before ShowDialog, because the Load handler binds every field to it.
 			Ekran.drv = Row;
-			return Ekran.ShowDialog();
+			using (Ekran) return Ekran.ShowDialog();
 		}
 
 		private void IfaEkran_Load(object sender, System.EventArgs e)

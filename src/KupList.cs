@@ -118,7 +118,7 @@ namespace Altetro {
 		[STAThread]
 		public static DialogResult Run() {
 			KupList kupList = new KupList();
-			return kupList.ShowDialog();
+			using (kupList) return kupList.ShowDialog();
 		}
 
 		private void Print_Click(object sender, System.EventArgs e) {
