@@ -190,8 +190,9 @@ namespace Altetro
             if (e.KeyCode == Keys.F3)
             {
                 // The picker returns "code:description"; the description is cut to 40 characters
-                // to match tbxOpis.MaxLength.
+                // to match tbxOpis.MaxLength. Nothing chosen leaves the code as it was.
                 string[] mAop = NoviKontoTrazi.Run().Split(':');
+                if (mAop.Length < 2) return;
                 tbxSifra.Text = mAop[0].Trim();
                 mTerecena = Udf.MaxLength(mAop[1], 40);
             }
@@ -204,27 +205,29 @@ namespace Altetro
             {
                 Javi.Poruka("Sifra ne smije biti prazna !");
                 tbxSifra.Focus();
+                return;
             }
             // The filter narrows to the typed code, so Konto[0] is either the existing row or the
             // row AddNew just made.
-            Konto.RowFilter = "konto='" + tbxSifra.Text + "'";
+            Konto.RowFilter = "konto='" + tbxSifra.Text.Replace("'", "''") + "'";
             if (Konto.Count == 0)
             {
                 Row = Konto.AddNew();
             }
             Row = Konto[0];
             Row.BeginEdit();
-            // Only a new row gets the description from F3; an existing row keeps whatever text is
-            // in tbxOpis.
+            // A new row gets the description from F3; an existing row shows its own.
             if (Row.IsNew)
             {
                 tbxOpis.Text = mTerecena;
             }
+            else tbxOpis.Text = Row["opis"].ToString();
         }
 
         private void CmdOkClick(object sender, System.EventArgs e)
         {
-            // Row exists only after FormLeave has run for tbxSifra.
+            // Row exists only after FormLeave has run for tbxSifra with a code in it.
+            if (tbxSifra.Text == Ime.Blank) { tbxSifra.Focus(); return; }
             Row["konto"] = tbxSifra.Text;
             Row["sifra"] = tbxSifra.Text;
             Row["opis"] = tbxOpis.Text;

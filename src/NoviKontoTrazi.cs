@@ -35,8 +35,9 @@ namespace Altetro
     protected override void BaseTrazi_Closed(object sender, EventArgs e)  // prenos dijela šifre
     {
       // Appends a dot, the chosen row's ID_D and ":" with its NAZIV (the "code:description" that
-      // KontoId splits) to whatever RetValue already holds. StartPos
-      // indexes Dv, so it must stay within the view's rows.
+      // KontoId splits) to whatever RetValue already holds; nothing when no row was chosen or the
+      // view is empty. StartPos indexes Dv, so it must stay within the view's rows.
+      if (RetValue == "" || Dv.Count == 0) return;
       RetValue += "." + Dv[StartPos]["ID_D"].ToString() + ":" + Dv[StartPos]["NAZIV"].ToString();
       srchPos = StartPos;
     }
