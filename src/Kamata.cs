@@ -265,9 +265,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			Kamata autoSimple2Form = new Kamata();
-
-			return autoSimple2Form.ShowDialog();
+			using (Kamata autoSimple2Form = new Kamata())
+				return autoSimple2Form.ShowDialog();
 		}
 
 		private void Kamata_Load(object sender, EventArgs e)

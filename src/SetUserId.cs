@@ -101,9 +101,11 @@ namespace Altetro
     [STAThread]
     public static DialogResult Run(MMenu mainMenu)
     {
-      SetUserId frm = new SetUserId();
-      frm.mainMenu = mainMenu;
-      return frm.ShowDialog();
+      using (SetUserId frm = new SetUserId())
+      {
+        frm.mainMenu = mainMenu;
+        return frm.ShowDialog();
+      }
     }
 
     private void btnOK_Click(object sender, System.EventArgs e)
