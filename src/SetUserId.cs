@@ -101,11 +101,9 @@ namespace Altetro
     [STAThread]
     public static DialogResult Run(MMenu mainMenu)
     {
-      using (SetUserId frm = new SetUserId())
-      {
-        frm.mainMenu = mainMenu;
-        return frm.ShowDialog();
-      }
+      SetUserId frm = new SetUserId();
+      frm.mainMenu = mainMenu;
+      return frm.ShowDialog();
     }
 
     private void btnOK_Click(object sender, System.EventArgs e)
