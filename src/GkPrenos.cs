@@ -332,9 +332,9 @@ GkPrenosRep report = new GkPrenosRep(this);
 if( bIspis.Mod == 1 ) report.Preview();
 else                  report.Print();
 // The PDF is written after both preview and print. Saving is enabled only after the list has been
-// shown.
+// shown, and only when User.Valid is set.
 report.CreatePdfFile();
-bSpremi.Enabled = true;
+bSpremi.Enabled = User.Valid;
 bSpremi.Focus();
 }
 // ---------------------------------------------------------------------

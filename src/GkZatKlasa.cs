@@ -385,7 +385,7 @@ namespace Altetro
                     row.EndEdit();
                 }
             }
-            // With no rows, focus moves to Exit; printing would then fail on Gk[0].
+            // With no rows, focus moves to Exit and Print does nothing.
             if (Gk.Count==0)
             {
                 Javi.Poruka("Nema prometa sa prihodno-rashodnom godinom.\nZatvaranje nije potrebno");
@@ -395,16 +395,16 @@ namespace Altetro
 
         private void CmdPrintClick(object sender, System.EventArgs e)
         {
+            if (Gk.Count == 0) return;
             GkTemRep PrnDoc = new GkTemRep(Gk);
             PrnDoc.Naslov.Text = "Bilanca prihoda i rashoda za razdoblje 0-" + textBox1.Text;
-            // Reads the first posting row, so it needs at least one row in Gk.
+            // Reads the first posting row; Print returns above while Gk has none.
             PrnDoc.printDoc.DocumentName = "Zatvaranje G-K " + Gk[0]["sifra"].ToString().Trim();
             if (CmdPrint.Mod == 1) PrnDoc.Preview();
             else PrnDoc.Print();
             PrnDoc.CreatePdfFile();
-            // Saving is enabled only after a print or preview, even when User.Valid was false at
-            // start.
-            CmdSave.Enabled = true;
+            // Saving is enabled only after a print or preview, and only when User.Valid is set.
+            CmdSave.Enabled = User.Valid;
             CmdSave.Focus();
         }
 
