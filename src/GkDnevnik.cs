@@ -262,7 +262,7 @@ public class GkDnevnik: Form
                   "KntTipZaduzuje, KonZadSif, KntIraZaduzuje, KonIraZadSif, Zaduzarni, Ugovor," +
                   "BrojKontrol, Human, Avans, Opis, KntPartId  ");
       sqlb.Append("FROM GkKontaStavka ");
-      sqlb.Append("WHERE Datum > @pocetak  and Datum <= @kraj ");
+      sqlb.Append("WHERE Datum >= @pocetak  and Datum <= @kraj ");
       sqlb.Append("ORDER BY Datum, BrojKontrol ");
       DbCommand cmd = tGk.Da.SelectCommand;
       cmd.CommandText = sqlb.ToString();

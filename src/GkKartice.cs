@@ -159,7 +159,9 @@ namespace Altetro
      sb.Append (Const.queryGodinaPart + godina + Const.cloasingParenthesis);
      sb.Append (Const.queryEnd);                         
      tKonto.Da.SelectCommand.CommandText = sb.ToString ();
-     // Fill adds to existing rows, so the old year's accounts are cleared first.
+     // Fill adds to existing rows, so the old year's accounts are cleared first; the range filter
+     // of an earlier Panel1_Validate is dropped so count, first and last cover the whole year.
+     konto.RowFilter = "";
      if (konto.Count >0) tKonto.Table.Clear ();
      tKonto.Da.Fill(tKonto.Table);
      if (konto.Count==0) { Javi.Poruka(Const.noKnjiga + lGodina.Text + Const.koNemaRB);

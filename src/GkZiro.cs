@@ -140,13 +140,14 @@ namespace Altetro
                         int idx=-1;
 
                         // Loops until the typed number is found or the user cancels the picker; a
-                        // picked number is looked up again under the sifra sort.
+                        // picked number is looked up again under the sifra sort, which a cancel
+                        // also puts back.
                         do{
                             idx = Ifa.Find(mPLong);
                             if(idx>=0)break;
                             Ifa.Sort = "kupdob, opis";
                             idx = IfaTrazi.Run(Ifa, "Sifra " + Kunos);
-                            if(idx<=-1)break;
+                            if(idx<=-1){ Ifa.Sort = "sifra"; break; }
                             mPLong = Ifa[idx]["sifra"].ToString();
                             Ifa.Sort = "sifra";
                         }
