@@ -101,6 +101,9 @@ namespace Altetro.Tests
 			using (GkZiro f = new GkZiro())
 			{
 				f.Show();
+				// the user cancels the invoice list for a number that is not open, then types the right one
+				Dlg.When<IfaTrazi>(d => d.Close());
+				Upisi(f, 1, 0, "901+99");
 				Upisi(f, 1, 0, "901+15");
 				DataRowView r = Red(Dlg.C<DataView>(f, "Gk"), "primici", "901+15");
 				Assert.Equal(300.0, Convert.ToDouble(r["iznos"]));
@@ -309,10 +312,37 @@ namespace Altetro.Tests
 		}
 
 		[Fact]
+		public void PreviewLeavesSaveOffForAUserWithoutRights()
+		{
+			Godina(2043);
+			Godina(2044);
+			Knjizi(new DateTime(2043, 4, 1), "7043", "9043", 150);
+			User.Godina = 2044;
+			User.Valid = false;
+			using (GkPrenos f = new GkPrenos())
+			{
+				f.Show();
+				Dlg.Call(f, "pTop_Leave", f, EventArgs.Empty);
+				Dlg.When<PrintPreviewDialog>(d => d.Close());
+				Dlg.Press(Dlg.C<PrintBtn>(f, "bIspis"));
+				Assert.False(Dlg.C<SaveBtn>(f, "bSpremi").Enabled);
+			}
+			// Print pressed before the closing order is loaded does nothing
+			using (GkZatKlasa f = new GkZatKlasa())
+			{
+				f.Show();
+				Dlg.Press(Dlg.C<PrintBtn>(f, "CmdPrint"));
+				Assert.False(Dlg.C<SaveBtn>(f, "CmdSave").Enabled);
+			}
+		}
+
+		[Fact]
 		public void KarticeBuildOneCardPerAccountWithRunningTotals()
 		{
 			Godina(2039);
-			Konto("1004", "6004");
+			Godina(2040);
+			Konto("1004", "6004", "1040", "6040");
+			Knjizi(new DateTime(2040, 3, 1), "1040", "6040", 7);
 			Knjizi(new DateTime(2039, 1, 10), "1004", "6004", 10);
 			Knjizi(new DateTime(2039, 1, 20), "1004", "6004", 20);
 			Knjizi(new DateTime(2039, 2, 1), "6004", "1004", 5);
@@ -331,6 +361,11 @@ namespace Altetro.Tests
 				DataRowView last = f.Kartice[2];
 				Assert.Equal(30.0, Convert.ToDouble(last["SvotaUkupno"]));
 				Assert.Equal(5.0, Convert.ToDouble(last["SvotaUkupnoProslo"]));
+				// another year after a range: the range boxes take that year's first and last account
+				f.lGodina.Text = "2040";
+				Poruke(() => Dlg.Call(f, "YearControl_Validate", f, EventArgs.Empty));
+				Assert.Equal("1040", f.Pocetak.Text);
+				Assert.Equal("6040", f.Kraj.Text);
 			}
 		}
 
@@ -338,7 +373,7 @@ namespace Altetro.Tests
 		public void DnevnikListsAndNumbersThePostingsOfThePeriod()
 		{
 			Godina(2030);
-			// the journal runs from the day after Pocetak up to Kraj
+			// the journal runs from Pocetak up to Kraj
 			Knjizi(new DateTime(2030, 1, 1), "1005", "6005", 5);
 			Knjizi(new DateTime(2030, 1, 2), "1005", "6005", 10);
 			Knjizi(new DateTime(2030, 12, 31), "1005", "6005", 20);
@@ -349,8 +384,9 @@ namespace Altetro.Tests
 				f.Kraj.Value = new DateTime(2030, 12, 31);
 				Poruke(() => Dlg.Call(f, "panel1_Leave", f, EventArgs.Empty));
 				Poruke(() => Dlg.Call(f, "panel1_Leave", f, EventArgs.Empty));
-				Assert.Equal(2, f.Gk.Count);
-				Assert.Equal("2", f.Gk[1]["Redni"].ToString());
+				Assert.Equal(3, f.Gk.Count);
+				Assert.Equal(new DateTime(2030, 1, 1), Convert.ToDateTime(f.Gk[0]["Datum"]));
+				Assert.Equal("3", f.Gk[2]["Redni"].ToString());
 			}
 		}
 
