@@ -32,9 +32,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			GkBanka form = new GkBanka();
-
-			return form.ShowDialog();
+			using (GkBanka form = new GkBanka())
+				return form.ShowDialog();
 		}
 
 		protected override void DefPKonto (DataRowView rw, string Odobrenje)

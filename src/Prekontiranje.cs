@@ -250,8 +250,8 @@ namespace Altetro
     [STAThread]
     public static DialogResult Run()   
     {
-      Prekontiranje pk = new Prekontiranje();
-      return pk.ShowDialog();
+      using (Prekontiranje pk = new Prekontiranje())
+        return pk.ShowDialog();
     }
 
     /// <summary>
