@@ -29,9 +29,9 @@ namespace Altetro
                 ttlPage = true;
 
             // The default title and year archive folder apply only when the range ends on 31
-            // January; any other end date puts the date range in the title and the file name, and
+            // December; any other end date puts the date range in the title and the file name, and
             // saves to the general DokRbz folder.
-            if (Rform.ZaDat.Text.Substring(0, 5) != "31.01")
+            if (Rform.ZaDat.Text.Substring(0, 5) != "31.12")
 			{
                 pNaslov.Text = Rform.cBox.Text + " za razdoblje " + Rform.PoDat.Text + " - " + Rform.ZaDat.Text;
                 ime = "uradbenizapisnik" + pNaslov.Text;
@@ -169,12 +169,12 @@ namespace Altetro
 			//povucis borderLeft
 			ev.Graphics.DrawLine(pen, start, y1, start, y2);
 
-            Font font = new Font("Lucida Console", 7, FontStyle.Italic);
+            using (Font font = new Font("Lucida Console", 7, FontStyle.Italic))
 			DrawLabel(DateTime.Now.ToString("dd.MM.yyyy"), start, finish + PageFooter.Height - 10, 50, 10, font, ev);
 
-			// Draws the line after each of the 16 columns; each case moves the line's top or
+			// Draws the line before each of the 16 columns; each case moves the line's top or
 			// bottom to fit the header group it crosses.
-			for(int i =1; i<18; i++)
+			for(int i =1; i<17; i++)
 			{
 				ReportLabel ReL = ColumnHeader.Labels[i-1];
 				switch(i)

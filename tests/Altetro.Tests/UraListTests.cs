@@ -93,6 +93,11 @@ namespace Altetro.Tests
 				UraListRep rep = new UraListRep(f);
 				Assert.True((bool)Dlg.Get(rep, "ttlPage"));
 				pdf = rep.CreatePdfFile();
+				// a range to 31 December is the year's register, kept in the year's folder
+				f.ZaDat.Text = "31.12." + g;
+				UraListRep god = new UraListRep(f);
+				Assert.Equal(f.cBox.Text + " razdoblje " + g + ".", god.pNaslov.Text);
+				Assert.StartsWith(Udf.GetArhivaDir("DokRbz", g.ToString()), (string)Dlg.Get(god, "PdfFilePath"));
 				f.Close();
 			});
 			UraList.Run();
