@@ -769,6 +769,13 @@ namespace Altetro {
     public void IfaInit() {
       Height = 600;
       xRac = new XRac { Mod = xRac.Mod };
+      // Boxes bound by BindData follow the new xRac, so they show and take this invoice's values.
+      foreach (Control c in new Control[] { Naziv, Ulica, Posta, Grad, OIB, Mod, Pob })
+        if (c.DataBindings.Count > 0) {
+          string polje = c.DataBindings[0].BindingMemberInfo.BindingField;
+          c.DataBindings.Clear();
+          c.DataBindings.Add(new Binding("Text", xRac, polje));
+          }
       // The line and invoice tables are cleared so that only the one new invoice row exists; drv
       // points to it until the next reset.
       if (Racline.Count > 0) vRacline.Table.Clear();
@@ -814,12 +821,12 @@ namespace Altetro {
       return;
       }
     toolTip1.SetToolTip(IZNOS, "");
-		// The typed text is put straight into the filter expression, so anything that is not a
-		// number makes RowFilter throw.
-		Kupci.RowFilter = "Id=" + Kup.Text + "";
+		// The typed code is compared as quoted text, so an empty code, letters or a cancelled
+		// search find no supplier instead of making RowFilter throw.
+		Kupci.RowFilter = "Convert(Id, 'System.String')='" + Kup.Text.Replace("'", "''") + "'";
 		if (Kupci.Count == 0) {
 			Kup.Text = KupTrazi.Run(tKupci);
-			Kupci.RowFilter = "Id=" + Kup.Text + "";
+			Kupci.RowFilter = "Convert(Id, 'System.String')='" + Kup.Text.Replace("'", "''") + "'";
 			}
 		if (!this.LoockupKup()) Kup.Focus(); else DATUM.Focus();
 		xRac.Pob = Kup.Text + "-" + Broj.TrimText;
@@ -970,8 +977,13 @@ namespace Altetro {
 				double lnIznosb = Math.Round(Convert.ToDouble(rv["Cijena"]) * Convert.ToDouble(rv["Kolicina"]));
 				lnOsnovica += lnIznosb;
 				// Find needs the PorezOznaka sort set above; a line whose Porez code has no
-				// matching rate gives -1, and indexing the view with it throws.
+				// matching rate gives -1: the user is told and the invoice is left without a total.
 				int pos = Porez.Find(rv["Porez"].ToString());
+				if (pos < 0) {
+					Javi.Poruka("Oznaka poreza " + rv["Porez"] + " ne postoji.");
+					IZNOS.Value = 0;
+					return;
+					}
 				DataRowView porezRow = Porez[pos];
 				porezRow["PorezOsn"] = Convert.ToDouble(porezRow["PorezOsn"]) + lnIznos;
 				double lnPstop = Convert.ToDouble(porezRow["PorezStopa"]);

@@ -388,10 +388,25 @@ namespace Altetro.Tests
 			Dlg.When<IfaUpis>(f =>
 			{
 				Assert.Equal(Data.Rb("Ifa", "TipRacuna=0").ToString(), f.Broj.Text);
+				// an empty or non-numeric code opens the search; cancelled, no customer is taken
+				foreach (string s in new[] { "", "x" })
+				{
+					f.Kup.Text = s;
+					Dlg.When<KupTrazi>(d => d.Close());
+					Dlg.Leave(f.Kup);
+					Assert.Equal("", f.Naziv.Text);
+				}
 				Racun(f, kup);
 				Assert.Equal(351.0, f.IZNOS.Value);
 				Assert.Equal(51.0, f.SavPorez);
 				Assert.Equal(DateTime.Today.Year + "-03-25", f.VALUTA.Value.ToString("yyyy-MM-dd"));
+				// a line with a tax code that has no rate leaves the invoice without a total
+				f.Racline[1]["Porez"] = "PDV99";
+				Dlg.Call(f, "Grid_Leave", f, EventArgs.Empty);
+				Assert.Equal(0.0, f.IZNOS.Value);
+				f.Racline[1]["Porez"] = "PDV13";
+				Dlg.Call(f, "Grid_Leave", f, EventArgs.Empty);
+				Assert.Equal(351.0, f.IZNOS.Value);
 				broj = f.Broj.Text;
 				Dlg.Press(f.Knjizit);
 				Assert.Equal((int.Parse(broj) + 1).ToString(), f.Broj.Text);
