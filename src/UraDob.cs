@@ -326,11 +326,13 @@ namespace Altetro
 
 		public static DialogResult Run()
 		{
-			UraDob dlg1 = new UraDob();
-			// With no business year in the list, the form is not shown and Cancel is returned.
-			if (dlg1.Godina.Items.Count > 0)
-				return dlg1.ShowDialog();
-			return DialogResult.Cancel;
+			using (UraDob dlg1 = new UraDob())
+			{
+				// With no business year in the list, the form is not shown and Cancel is returned.
+				if (dlg1.Godina.Items.Count > 0)
+					return dlg1.ShowDialog();
+				return DialogResult.Cancel;
+			}
 		}
 
 		// sumiranje

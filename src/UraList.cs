@@ -280,9 +280,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			UraList Show = new UraList();
-
-			return Show.ShowDialog();		
+			using (UraList Show = new UraList())
+				return Show.ShowDialog();		
 		}
 //============================================================================================
 		void Replace(object sender, EventArgs e)

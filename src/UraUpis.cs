@@ -54,8 +54,8 @@ public UraUpis()
 		[STAThread]
 		public static DialogResult Run()
 		{
-			UraUpis f = new UraUpis();
-			return f.ShowDialog();
+			using (UraUpis f = new UraUpis())
+				return f.ShowDialog();
 		}
 
         void UraUpis_Load(object sender, System.EventArgs e)
