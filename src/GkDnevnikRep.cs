@@ -33,8 +33,8 @@ namespace Altetro
       dataView = frm.Gk;
 
       //Title Page
-      this.Naslov.Text = Const.kursLit;
-      pNaslov.Text = Const.schoolYear + frm.Godina.Text + Const.year;
+      this.Naslov.Text = Const.titleDnevnik;
+      pNaslov.Text = Const.titleZaGodinu + frm.Godina.Text + Const.year;
       // Shifts both titles up by 20 and 30 so the header can shrink by 40 without clipping them.
       this.Naslov.Top -= 20; pNaslov.Top -= 30;//Pomjeramo naslove raster stranice malo bolje gore
       PageHeader.Height -=40;// Malo manje PageHeader

@@ -52,7 +52,7 @@ namespace Altetro
                         "Članak", "SvotaUkupno", "SvotaUkupnoProslo"});
       Kartice = new DataView(header);
 			InitializeComponent();
-      Text = Const.title + User.Naziv + Const.glueKarticeGk ;
+      Text = Const.title + User.Naziv + Const.titleEnd ;
       helpProvider1.HelpNamespace = User.WebHelp + Const.webHelpKnjigaGlavna;
       prBtn.Enabled = User.Valid;
       lGodina .Value = User.Godina -1;
@@ -154,9 +154,9 @@ namespace Altetro
      // Unparsable input leaves godina at 0, so the query runs for year 0 and normally finds no
      // accounts.
      int godina; int.TryParse (lGodina.Text, out godina);
-     StringBuilder sb = new StringBuilder (Const.queryIntervalStart);
-     sb.Append (Const.queryIntervalFixed);
-     sb.Append (Const.queryGodinaPart + godina + Const.cloasingParenthesis);
+     StringBuilder sb = new StringBuilder (Const.queryKontaStart);
+     sb.Append (Const.queryKontaExists);
+     sb.Append (Const.queryGodinaPart + godina + Const.queryKontaExistsEnd);
      sb.Append (Const.queryEnd);                         
      tKonto.Da.SelectCommand.CommandText = sb.ToString ();
      // Fill adds to existing rows, so the old year's accounts are cleared first; the range filter
@@ -164,13 +164,13 @@ namespace Altetro
      konto.RowFilter = "";
      if (konto.Count >0) tKonto.Table.Clear ();
      tKonto.Da.Fill(tKonto.Table);
-     if (konto.Count==0) { Javi.Poruka(Const.noKnjiga + lGodina.Text + Const.koNemaRB);
+     if (konto.Count==0) { Javi.Poruka(Const.noKnjizenjaStart + lGodina.Text + Const.noKnjizenjaEnd);
                            lGodina.Focus(); return; 
                          }
      // Keeps the first account so that later a range starting at it can ask for the title page.
-     TTLpocetak = konto[0][Const.rbk].ToString (); //Prvi u knjizi
+     TTLpocetak = konto[0][Const.headerKonto].ToString (); //Prvi u knjizi
      Pocetak.Text = TTLpocetak;
-     Kraj    .Text = konto[konto.Count-1][Const.rbk].ToString ();//Zadnji u knjizi
+     Kraj    .Text = konto[konto.Count-1][Const.headerKonto].ToString ();//Zadnji u knjizi
   }//YearControl_Validate
   
   //
@@ -180,19 +180,19 @@ namespace Altetro
      // The title page is only offered when printing starts at the book's first account.
      if (Pocetak.Text == TTLpocetak) this.ttlPage = true; else this.ttlPage = false;
      int godina; int.TryParse (lGodina.Text, out godina);
-     queryK  = Const.queryGodinaEqualFirst + godina;
-     queryGk = Const.queryBlankGk + godina;
+     queryK  = Const.queryGodinaOd + godina;
+     queryGk = Const.queryGodinaDo + godina;
      // The range is applied as a text filter on the loaded accounts, so no second query is needed
      // for a narrower range.
      konto.RowFilter = Const.filterIntervalStart + Pocetak.Text 
-         + Const.queryIntervalMid + Kraj.Text + Const.CloasingParenthesis;
+         + Const.filterIntervalMid + Kraj.Text + Const.filterIntervalEnd;
      // One progress step per account card built in makeCards.
      progBar.Maximum = konto.Count;
      makeCards();
      // Estimated page count, allowing three extra lines per account and 55 lines a page; e.g. 100
      // rows and 5 accounts give (100+15)/55+1 = 3.
      int br = (Kartice.Count + cnt*3)/55 + 1;
-     if (Kartice.Count > 0) Javi.Poruka(Const.noKartica + br + Const.minimalPaperConsumption);
+     if (Kartice.Count > 0) Javi.Poruka(Const.brojStranicaStart + br + Const.brojStranicaEnd);
      else                   { Javi.Poruka(Const.noneData); Pocetak.Focus();}
      }//Panel1_Validate
 
@@ -204,43 +204,43 @@ namespace Altetro
      foreach (DataRowView drv in konto) 
      {
      cnt++;progBar.Value = cnt;
-           string rbr = drv[Const.rbk].ToString ();
+           string rbr = drv[Const.headerKonto].ToString ();
       StringBuilder sb = new StringBuilder (Const.queryRetStart);
       sb.Append (Const.queryRetPart);
-      sb.Append (Const.queryRetGkUpdatePart);
+      sb.Append (Const.queryRetKontaPart);
       // Each account gets its own query, limited by the year filters built in Panel1_Validate.
-      sb.Append (Const.queryRetRbrRangePart + queryK + Const.queryRetGkPart + queryGk + Const.queryRetRangeEnd);
-      sb.Append (Const.queryRBRr + rbr + Const.headerQ + rbr + Const.query6Part);
+      sb.Append (Const.queryRetFrom + queryK + Const.queryRetAnd + queryGk + Const.queryRetRangeEnd);
+      sb.Append (Const.queryKontoDuguje + rbr + Const.queryKontoPotrazuje + rbr + Const.queryKontoEnd);
       sb.Append (Const.queryRetEnd);
       tGk.Da.SelectCommand.CommandText = sb.ToString ();
 			tGk.Table.Clear();
 			tGk.Da.Fill(tGk.Table);
       double svota = 0; double svotaProslo = 0;
       foreach(DataRow dr in tGk.Table.Rows)
-			   { double x = Convert.ToDouble (dr[Const.member]); //Clanak
+			   { double x = Convert.ToDouble (dr[Const.iznosKnjizenja]); //Clanak
            DataRowView drV = Kartice.AddNew();drV.BeginEdit();
-              drV[Const.rbk]             = rbr; //srbk
-              drV[Const.licenceNoRbrUdr] = drv[Const.licenceNoRbrUdr]; 
-              drV[Const.headerF10]       = dr[Const.headerF10]; 
-              drV[Const.headerF11]       = dr[Const.headerF11]; 
-              drV[Const.headerF7]        = dr[Const.headerF7];
-              drV[Const.headerF9]        = dr[Const.headerF9];
+              drV[Const.headerKonto]      = rbr; //srbk
+              drV[Const.headerNazivKonta] = drv[Const.headerNazivKonta]; 
+              drV[Const.headerBroj]       = dr[Const.headerBroj]; 
+              drV[Const.headerOpis]       = dr[Const.headerOpis]; 
+              drV[Const.headerDatum]      = dr[Const.headerDatum];
+              drV[Const.headerVrsta]      = dr[Const.headerVrsta];
               
            // A row may add to the current total, the last-year total or both, depending on which
            // column matches the account.
-           if (dr[Const.rbk].ToString () == rbr) 
-             { drV[Const.clanak] = x;  //Članak
+           if (dr[Const.headerKonto].ToString () == rbr) 
+             { drV[Const.headerDuguje] = x;  //Članak
               svota = svota + x; 
              }
-           if (dr[Const.TTLlicenceNoRbrUdr].ToString () == rbr) 
+           if (dr[Const.kontoPotrazuje].ToString () == rbr) 
              {
-              drV[Const.glue] = x;
+              drV[Const.headerPotrazuje] = x;
               svotaProslo = svotaProslo + x; 
              }
               // Each row stores the running totals up to and including itself, so the last row of
               // a card holds the account's totals.
-              drV[Const.headerF25]= svota;
-              drV[Const.headerF26]= svotaProslo;
+              drV[Const.headerZbrojDuguje]= svota;
+              drV[Const.headerZbrojPotrazuje]= svotaProslo;
            drV.EndEdit();
             }
     }//foreach

@@ -23,13 +23,13 @@ namespace Altetro
       //Defaults for PageHeader
       PageHeader.Height = 55; PageHeader.DrawBotton = true;
       this.Naslov.Text = Const.kartice + frm.lGodina.Text; this.Naslov.Top = 20;
-      pNaslov.Text = Const.rbk; pNaslov.Alignment =2; pNaslov.IsData =1;
+      pNaslov.Text = Const.headerKonto; pNaslov.Alignment =2; pNaslov.IsData =1;
       pNaslov.Top=0; //kljuc
       // Index 4 must still be the date label of the standard header; removing it shifts all later
       // labels.
       PageHeader.Labels.RemoveAt (4); //Nema "Datum"a
       
-      ttlBand = NaslovRep.Naslovnica(Const.titleKarticaGK, Const.schoolYearEconomy + frm.lGodina.Text, Landscape);// Form the title page band
+      ttlBand = NaslovRep.Naslovnica(Const.titleKarticaGK, Const.titlePoslovnaGodina + frm.lGodina.Text, Landscape);// Form the title page band
 
       Columns = new String[] {"Datum@ŠK.GOD", "N1@NAZIV OPĆINE", "DAT@POLAZAK","SvotaUkupno@POLOŠKOLOVANJE", "SvotaUkupnoProslo@ZAVRŠETAK", "Članak@ČLANAK", "PRK@OSTALO"};
       
@@ -68,10 +68,10 @@ namespace Altetro
     DrawBand(ColumnHeader,  ev); 
     DrawBand(hMjesto,       ev);
   
-    string IdPolaznikId = dataView[rowsProcessed][Const.rbk].ToString ();//rbr knjizna
+    string IdPolaznikId = dataView[rowsProcessed][Const.headerKonto].ToString ();//rbr knjizna
      for (int i = rowsProcessed; i <= rowsCount; i++) {
         rowPos = i; 
-        if (IdPolaznikId != dataView[rowPos][Const.rbk].ToString ())
+        if (IdPolaznikId != dataView[rowPos][Const.headerKonto].ToString ())
           { if (pgBrMax - bandY <= this.PageFooter.Height) break; 
             // Steps back so the footer reads the totals from the last row of the card that just
             // ended.
@@ -80,7 +80,7 @@ namespace Altetro
             rowPos = rowPos + 1; 
             if (pgBrMax - bandY <= this.hMjesto.Height + DetailBand.Height) break; 
             DrawBand(hMjesto, ev);
-            IdPolaznikId = dataView[rowPos][Const.rbk].ToString ();
+            IdPolaznikId = dataView[rowPos][Const.headerKonto].ToString ();
           }
            
         if (pgBrMax - bandY <=   DetailBand.Height) break; 

@@ -10,53 +10,53 @@ namespace Altetro
 	public static class Const
 	{
 		// Stupci kartice (tablica header u GkKartice)
-		public const string rbk = "PolaznikID";                 // konto
-		public const string licenceNoRbrUdr = "MjestoRod";      // naziv konta
-		public const string headerF7 = "Datum";
-		public const string headerF9 = "DAT";                   // vrsta knjizenja
-		public const string headerF10 = "PBr";                  // broj knjizenja
-		public const string headerF11 = "N1";                   // opis
-		public const string clanak = "Članak";                  // duguje
-		public const string glue = "PRK";                       // potrazuje
-		public const string headerF25 = "SvotaUkupno";          // zbroj duguje
-		public const string headerF26 = "SvotaUkupnoProslo";    // zbroj potrazuje
-		public const string member = "IZNOS";                   // iznos knjizenja
-		public const string TTLlicenceNoRbrUdr = "KontoP";      // potrazni konto knjizenja
+		public const string headerKonto = "PolaznikID";                    // konto
+		public const string headerNazivKonta = "MjestoRod";                // naziv konta
+		public const string headerDatum = "Datum";
+		public const string headerVrsta = "DAT";                           // vrsta knjizenja
+		public const string headerBroj = "PBr";                            // broj knjizenja
+		public const string headerOpis = "N1";                             // opis
+		public const string headerDuguje = "Članak";                       // duguje
+		public const string headerPotrazuje = "PRK";                       // potrazuje
+		public const string headerZbrojDuguje = "SvotaUkupno";             // zbroj duguje
+		public const string headerZbrojPotrazuje = "SvotaUkupnoProslo";    // zbroj potrazuje
+		public const string iznosKnjizenja = "IZNOS";                      // iznos knjizenja
+		public const string kontoPotrazuje = "KontoP";                     // potrazni konto knjizenja
 
 		// Konta godine
-		public const string queryIntervalStart = "SELECT K.*, K.SIFRA AS PolaznikID, K.OPIS AS MjestoRod FROM KONTO K";
-		public const string queryIntervalFixed = " WHERE EXISTS (SELECT 1 FROM GK G WHERE (G.SIFRAD=K.SIFRA OR G.SIFRAP=K.SIFRA)";
+		public const string queryKontaStart = "SELECT K.*, K.SIFRA AS PolaznikID, K.OPIS AS MjestoRod FROM KONTO K";
+		public const string queryKontaExists = " WHERE EXISTS (SELECT 1 FROM GK G WHERE (G.SIFRAD=K.SIFRA OR G.SIFRAP=K.SIFRA)";
 		public const string queryGodinaPart = " AND EXTRACT(YEAR FROM G.DATUM)=";
-		public const string cloasingParenthesis = ")";
+		public const string queryKontaExistsEnd = ")";
 		public const string queryEnd = " ORDER BY K.SIFRA";
 
 		// Raspon konta (filter nad konta)
-		public const string filterIntervalStart = "(" + rbk + " >= '";
-		public const string queryIntervalMid = "' AND " + rbk + " <= '";
-		public const string CloasingParenthesis = "')";
+		public const string filterIntervalStart = "(" + headerKonto + " >= '";
+		public const string filterIntervalMid = "' AND " + headerKonto + " <= '";
+		public const string filterIntervalEnd = "')";
 
 		// Knjizenja jednog konta u godini
 		public const string queryRetStart = "SELECT G.*";
 		public const string queryRetPart = ", G.SIFRA AS DAT, G.GKID AS PBr, G.REFBROJ AS N1";
-		public const string queryRetGkUpdatePart = ", G.SIFRAD AS " + rbk + ", G.SIFRAP AS " + TTLlicenceNoRbrUdr;
-		public const string queryRetRbrRangePart = " FROM GK G WHERE ";
-		public const string queryGodinaEqualFirst = "EXTRACT(YEAR FROM G.DATUM)>=";
-		public const string queryRetGkPart = " AND ";
-		public const string queryBlankGk = "EXTRACT(YEAR FROM G.DATUM)<=";
+		public const string queryRetKontaPart = ", G.SIFRAD AS " + headerKonto + ", G.SIFRAP AS " + kontoPotrazuje;
+		public const string queryRetFrom = " FROM GK G WHERE ";
+		public const string queryGodinaOd = "EXTRACT(YEAR FROM G.DATUM)>=";
+		public const string queryRetAnd = " AND ";
+		public const string queryGodinaDo = "EXTRACT(YEAR FROM G.DATUM)<=";
 		public const string queryRetRangeEnd = "";
-		public const string queryRBRr = " AND (G.SIFRAD='";
-		public const string headerQ = "' OR G.SIFRAP='";
-		public const string query6Part = "')";
+		public const string queryKontoDuguje = " AND (G.SIFRAD='";
+		public const string queryKontoPotrazuje = "' OR G.SIFRAP='";
+		public const string queryKontoEnd = "')";
 		public const string queryRetEnd = " ORDER BY G.DATUM, G.GKID";
 
 		// Poruke i naslovi
 		public const string title = "Stanje kartica glavne knjige ";
-		public const string glueKarticeGk = "";
+		public const string titleEnd = "";
 		public const string webHelpKnjigaGlavna = "GkTemeljnica.htm#GkKartice";
-		public const string noKnjiga = "Za godinu ";
-		public const string koNemaRB = " nema knjiženja na kontima.";
-		public const string noKartica = "Kartice su pripremljene; za ispis treba oko ";
-		public const string minimalPaperConsumption = " stranica.";
+		public const string noKnjizenjaStart = "Za godinu ";
+		public const string noKnjizenjaEnd = " nema knjiženja na kontima.";
+		public const string brojStranicaStart = "Kartice su pripremljene; za ispis treba oko ";
+		public const string brojStranicaEnd = " stranica.";
 		public const string noneData = "Nema knjiženja za zadani raspon konta.";
 		public const string report = "Glavna knjiga";
 		public const string reportExtention = ".pdf";
@@ -64,10 +64,10 @@ namespace Altetro
 		public const string reportFileNameKartice = "Kartice ";
 		public const string kartice = "Kartice glavne knjige za ";
 		public const string titleKarticaGK = "KARTICE GLAVNE KNJIGE";
-		public const string schoolYearEconomy = "Poslovna godina ";
+		public const string titlePoslovnaGodina = "Poslovna godina ";
 		public const string upUKUPNO = "UKUPNO";
-		public const string kursLit = "DNEVNIK GLAVNE KNJIGE";
-		public const string schoolYear = "za ";
+		public const string titleDnevnik = "DNEVNIK GLAVNE KNJIGE";
+		public const string titleZaGodinu = "za ";
 		public const string year = ". godinu";
 	}
 }
