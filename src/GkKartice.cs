@@ -34,7 +34,7 @@ namespace Altetro
 
     TGk tGk; TKonto tKonto; DataView konto; DataTable header;
     public DataView Kartice; 
-    string queryK; string queryGk; int cnt;
+    string uvjetOd; string uvjetDo; int cnt;
     public bool ttlPage;
     string TTLpocetak;
     
@@ -180,8 +180,8 @@ namespace Altetro
      // The title page is only offered when printing starts at the book's first account.
      if (Pocetak.Text == TTLpocetak) this.ttlPage = true; else this.ttlPage = false;
      int godina; int.TryParse (lGodina.Text, out godina);
-     queryK  = Const.queryGodinaOd + godina;
-     queryGk = Const.queryGodinaDo + godina;
+     uvjetOd = Const.queryGodinaOd + godina;
+     uvjetDo = Const.queryGodinaDo + godina;
      // The range is applied as a text filter on the loaded accounts, so no second query is needed
      // for a narrower range.
      konto.RowFilter = Const.filterIntervalStart + Pocetak.Text 
@@ -204,44 +204,44 @@ namespace Altetro
      foreach (DataRowView drv in konto) 
      {
      cnt++;progBar.Value = cnt;
-           string rbr = drv[Const.headerKonto].ToString ();
+           string sifra = drv[Const.headerKonto].ToString ();
       StringBuilder sb = new StringBuilder (Const.queryRetStart);
       sb.Append (Const.queryRetPart);
       sb.Append (Const.queryRetKontaPart);
       // Each account gets its own query, limited by the year filters built in Panel1_Validate.
-      sb.Append (Const.queryRetFrom + queryK + Const.queryRetAnd + queryGk + Const.queryRetRangeEnd);
-      sb.Append (Const.queryKontoDuguje + rbr + Const.queryKontoPotrazuje + rbr + Const.queryKontoEnd);
+      sb.Append (Const.queryRetFrom + uvjetOd + Const.queryRetAnd + uvjetDo + Const.queryRetRangeEnd);
+      sb.Append (Const.queryKontoDuguje + sifra + Const.queryKontoPotrazuje + sifra + Const.queryKontoEnd);
       sb.Append (Const.queryRetEnd);
       tGk.Da.SelectCommand.CommandText = sb.ToString ();
 			tGk.Table.Clear();
 			tGk.Da.Fill(tGk.Table);
-      double svota = 0; double svotaProslo = 0;
+      double zbrojDuguje = 0; double zbrojPotrazuje = 0;
       foreach(DataRow dr in tGk.Table.Rows)
-			   { double x = Convert.ToDouble (dr[Const.iznosKnjizenja]); //Clanak
-           DataRowView drV = Kartice.AddNew();drV.BeginEdit();
-              drV[Const.headerKonto]      = rbr; //srbk
-              drV[Const.headerNazivKonta] = drv[Const.headerNazivKonta]; 
-              drV[Const.headerBroj]       = dr[Const.headerBroj]; 
-              drV[Const.headerOpis]       = dr[Const.headerOpis]; 
-              drV[Const.headerDatum]      = dr[Const.headerDatum];
-              drV[Const.headerVrsta]      = dr[Const.headerVrsta];
+			   { double iznos = Convert.ToDouble (dr[Const.iznosKnjizenja]);
+           DataRowView stavka = Kartice.AddNew();stavka.BeginEdit();
+              stavka[Const.headerKonto]      = sifra;
+              stavka[Const.headerNazivKonta] = drv[Const.headerNazivKonta]; 
+              stavka[Const.headerBroj]       = dr[Const.headerBroj]; 
+              stavka[Const.headerOpis]       = dr[Const.headerOpis]; 
+              stavka[Const.headerDatum]      = dr[Const.headerDatum];
+              stavka[Const.headerVrsta]      = dr[Const.headerVrsta];
               
-           // A row may add to the current total, the last-year total or both, depending on which
+           // A row may add to the debit total, the credit total or both, depending on which
            // column matches the account.
-           if (dr[Const.headerKonto].ToString () == rbr) 
-             { drV[Const.headerDuguje] = x;  //Članak
-              svota = svota + x; 
+           if (dr[Const.headerKonto].ToString () == sifra) 
+             { stavka[Const.headerDuguje] = iznos;  //Članak
+              zbrojDuguje = zbrojDuguje + iznos; 
              }
-           if (dr[Const.kontoPotrazuje].ToString () == rbr) 
+           if (dr[Const.kontoPotrazuje].ToString () == sifra) 
              {
-              drV[Const.headerPotrazuje] = x;
-              svotaProslo = svotaProslo + x; 
+              stavka[Const.headerPotrazuje] = iznos;
+              zbrojPotrazuje = zbrojPotrazuje + iznos; 
              }
               // Each row stores the running totals up to and including itself, so the last row of
               // a card holds the account's totals.
-              drV[Const.headerZbrojDuguje]= svota;
-              drV[Const.headerZbrojPotrazuje]= svotaProslo;
-           drV.EndEdit();
+              stavka[Const.headerZbrojDuguje]= zbrojDuguje;
+              stavka[Const.headerZbrojPotrazuje]= zbrojPotrazuje;
+           stavka.EndEdit();
             }
     }//foreach
  }
