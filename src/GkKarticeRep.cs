@@ -12,7 +12,7 @@ namespace Altetro
   /// </summary>
   public class GkKarticeRep : StandardReport 
   {
-    GkKartice frm; ReportBand hMjesto; bool ttlPage; ReportBand ttlBand;
+    GkKartice frm; ReportBand hKonto; bool ttlPage; ReportBand ttlBand;
     public GkKarticeRep(GkKartice frm)
     {
       this.frm = frm;
@@ -40,11 +40,11 @@ namespace Altetro
 
       //Separator Label Band
       //--------------------------------------------------------------------
-      hMjesto = new ReportBand(); hMjesto.Height = 40;  hMjesto.DrawBotton = true;
-      hMjesto.Font = font12b;
+      hKonto = new ReportBand(); hKonto.Height = 40;  hKonto.DrawBotton = true;
+      hKonto.Font = font12b;
       int[]  vX1 = new int[] {100, 15, 100, 20, 0,40, 300};
       String[] vs1 = new String[]{Const.upUKUPNO, "\""};
-      hMjesto.LabelsBlok(vs1, vX1, null,null );
+      hKonto.LabelsBlok(vs1, vX1, null,null );
      //--------------------------------------------------------------------
      }//GkKarticeRep
 
@@ -66,21 +66,21 @@ namespace Altetro
     bandY = ev.MarginBounds.Top; int pgBrMax = ev.MarginBounds.Bottom;
     DrawBand(PageHeader,    ev); 
     DrawBand(ColumnHeader,  ev); 
-    DrawBand(hMjesto,       ev);
+    DrawBand(hKonto,        ev);
   
-    string IdPolaznikId = dataView[rowsProcessed][Const.headerKonto].ToString ();//rbr knjizna
+    string sifraKonta = dataView[rowsProcessed][Const.headerKonto].ToString ();//rbr knjizna
      for (int i = rowsProcessed; i <= rowsCount; i++) {
         rowPos = i; 
-        if (IdPolaznikId != dataView[rowPos][Const.headerKonto].ToString ())
+        if (sifraKonta != dataView[rowPos][Const.headerKonto].ToString ())
           { if (pgBrMax - bandY <= this.PageFooter.Height) break; 
             // Steps back so the footer reads the totals from the last row of the card that just
             // ended.
             rowPos = rowPos - 1; 
             DrawBand (this.PageFooter, ev);
             rowPos = rowPos + 1; 
-            if (pgBrMax - bandY <= this.hMjesto.Height + DetailBand.Height) break; 
-            DrawBand(hMjesto, ev);
-            IdPolaznikId = dataView[rowPos][Const.headerKonto].ToString ();
+            if (pgBrMax - bandY <= this.hKonto.Height + DetailBand.Height) break; 
+            DrawBand(hKonto, ev);
+            sifraKonta = dataView[rowPos][Const.headerKonto].ToString ();
           }
            
         if (pgBrMax - bandY <=   DetailBand.Height) break; 
