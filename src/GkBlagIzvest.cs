@@ -323,8 +323,8 @@ public class GkBlagIzvest : Form
     [STAThread]
     public static DialogResult Run()
     {
-      GkBlagIzvest gla = new GkBlagIzvest();
-      return gla.ShowDialog();
+      GkBlagIzvest form = new GkBlagIzvest();
+      return form.ShowDialog();
     }
 
     private void GkBlagIzvest_Click(object sender, EventArgs e)

@@ -237,8 +237,8 @@ public class GkDnevnik: Form
     [STAThread]
     public static DialogResult Run()
     {
-      GkDnevnik gld = new GkDnevnik();
-      return gld.ShowDialog();
+      GkDnevnik form = new GkDnevnik();
+      return form.ShowDialog();
     }
 
     private static void DodajParametar(DbCommand cmd, string ime, object vrijednost)

@@ -189,8 +189,8 @@ this.ResumeLayout(false);
 [STAThread]
 public static DialogResult Run()
 {
-GkPrenos d = new GkPrenos();
-return d.ShowDialog();
+GkPrenos form = new GkPrenos();
+return form.ShowDialog();
 }
 // ---------------------------------------------------------------------
 private void frmManzBil_Load(object sender, EventArgs e)

@@ -260,8 +260,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-            GkZatKlasa MainClass = new GkZatKlasa();
-			return MainClass.ShowDialog();
+            GkZatKlasa form = new GkZatKlasa();
+			return form.ShowDialog();
 		}
 		#endregion
 

@@ -48,8 +48,8 @@ namespace Altetro
         [STAThread]
         public new static DialogResult Run()
         {
-            GkZiro MainForm = new GkZiro();
-            return MainForm.ShowDialog();
+            GkZiro form = new GkZiro();
+            return form.ShowDialog();
         }
         #endregion
 

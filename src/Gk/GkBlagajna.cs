@@ -19,8 +19,8 @@ namespace Altetro
         [STAThread]
         public new static DialogResult Run()
         {
-            GkBlagajna MainForm = new GkBlagajna();
-            return MainForm.ShowDialog();
+            GkBlagajna form = new GkBlagajna();
+            return form.ShowDialog();
         }
     }
 }

@@ -147,8 +147,8 @@ namespace Altetro
         [STAThread]
         public static DialogResult Run()
         {
-            GkPrijeboj MainForm = new GkPrijeboj();
-            return MainForm.ShowDialog();
+            GkPrijeboj form = new GkPrijeboj();
+            return form.ShowDialog();
         }
         #endregion
 

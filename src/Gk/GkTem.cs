@@ -120,8 +120,8 @@ namespace Altetro
         [STAThread]
         public static DialogResult Run()
         {
-            GkTem MainForm = new GkTem();
-            return MainForm.ShowDialog();
+            GkTem form = new GkTem();
+            return form.ShowDialog();
         }
         #endregion
 

@@ -167,8 +167,8 @@ namespace Altetro
         [STAThread]
         public static DialogResult Run()
         {
-            GkZiroBase MainForm = new GkZiroBase();
-            return MainForm.ShowDialog();
+            GkZiroBase form = new GkZiroBase();
+            return form.ShowDialog();
         }
         #endregion
 
