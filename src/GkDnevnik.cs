@@ -122,7 +122,7 @@ public class GkDnevnik: Form
       this.glava.Name = "Glava";
       this.glava.Size = new System.Drawing.Size(448, 136);
       this.glava.TabIndex = 0;
-      this.glava.Validated += new System.EventHandler(this.panel1_Leave);
+      this.glava.Validated += new System.EventHandler(this.glava_Validated);
       // 
       // Godina
       // 
@@ -253,7 +253,7 @@ public class GkDnevnik: Form
     /// Wired to the header panel's Validated event, so the entries load once the period has been
     /// entered.
     /// </summary>
-    private void panel1_Leave(object sender, EventArgs e)
+    private void glava_Validated(object sender, EventArgs e)
     {
       if (exitBtn1.Focused)
         return;

@@ -365,7 +365,7 @@ namespace Altetro
 			this.helpProvider.SetShowHelp(this, true);
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "GkKonto";
-			this.Load += new System.EventHandler(this.GraphForm_Load);
+			this.Load += new System.EventHandler(this.GkKonto_Load);
 			this.Glava.ResumeLayout(false);
 			this.Glava.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.Grid)).EndInit();
@@ -383,7 +383,7 @@ namespace Altetro
 		}
 
 
-		private void GraphForm_Load(object sender, System.EventArgs e)
+		private void GkKonto_Load(object sender, System.EventArgs e)
 		{
 			Grid.DataSource=Gk;
 			Grid.ColArray=new string[]{"Datum","KnjizenjeId","Opis","Duguje","Potrazuje","Saldo","GkId"};

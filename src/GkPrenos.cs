@@ -179,7 +179,7 @@ this.Name = "GkPrenos";
 this.hp.SetShowHelp(this, true);
 this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 this.Text = "Spremanje bilance - ";
-this.Load += new System.EventHandler(this.frmManzBil_Load);
+this.Load += new System.EventHandler(this.GkPrenos_Load);
 this.pTop.ResumeLayout(false);
 ((System.ComponentModel.ISupportInitialize)(this.Grid)).EndInit();
 this.ResumeLayout(false);
@@ -193,7 +193,7 @@ GkPrenos form = new GkPrenos();
 return form.ShowDialog();
 }
 // ---------------------------------------------------------------------
-private void frmManzBil_Load(object sender, EventArgs e)
+private void GkPrenos_Load(object sender, EventArgs e)
 {
 Grid.DataSource = Bilanca;
 Grid.ColArray = new string[] { "Sifra","Mr1","Ms1","Povrset","Iznos" };

@@ -382,8 +382,8 @@ namespace Altetro.Tests
 				f.Show();
 				f.Pocetak.Value = new DateTime(2030, 1, 1);
 				f.Kraj.Value = new DateTime(2030, 12, 31);
-				Poruke(() => Dlg.Call(f, "panel1_Leave", f, EventArgs.Empty));
-				Poruke(() => Dlg.Call(f, "panel1_Leave", f, EventArgs.Empty));
+				Poruke(() => Dlg.Call(f, "glava_Validated", f, EventArgs.Empty));
+				Poruke(() => Dlg.Call(f, "glava_Validated", f, EventArgs.Empty));
 				Assert.Equal(3, f.Gk.Count);
 				Assert.Equal(new DateTime(2030, 1, 1), Convert.ToDateTime(f.Gk[0]["Datum"]));
 				Assert.Equal("3", f.Gk[2]["Redni"].ToString());
