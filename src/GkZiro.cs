@@ -101,15 +101,15 @@ namespace Altetro
 
         #region  Events
         /// <summary>
-        /// Fills the current row from the entry in Primici: a plain account, or a three-character
+        /// Fills the current row from the entry in Upis: a plain account, or a three-character
         /// partner code followed by '+' and an optional invoice number.
         /// </summary>
         protected override int DefPKonto()
         {
             row["komentar"] = Ime.BlankText;
-            mKonto = Primici;
-            string brojif = Ime.Blank;
-            string mPLong = Ime.Blank;
+            mKonto = Upis;
+            string partner = Ime.Blank;
+            string brojRacuna = Ime.Blank;
             string opis = Ime.Blank;
             if (mKonto == User.Ziro[0]) opis = "Platni promet";
             if (mKonto == User.Ziro[10]) opis = "Placanja po kreditu";
@@ -118,24 +118,24 @@ namespace Altetro
 
             int i;
             //Naplata
-            if (Primici.IndexOf("+") == 3)
+            if (Upis.IndexOf("+") == 3)
             {
                 //Naplata od
-                brojif = Primici.Substring(0, 3);
+                partner = Upis.Substring(0, 3);
                 // The partner account is the receivables prefix User.Kpl[1] plus the
                 // three-character code.
-                mKonto = User.Kpl[1] + brojif;
+                mKonto = User.Kpl[1] + partner;
 
                 //sifra
-                if (Primici.Length > 4) mPLong = Udf.LSN(Primici.Substring(4));
-                if (mPLong != Ime.Blank)
+                if (Upis.Length > 4) brojRacuna = Udf.LSN(Upis.Substring(4));
+                if (brojRacuna != Ime.Blank)
                 {
                     // Narrows Ifa to this partner's open invoices; the filter stays set after the
                     // method returns.
-                    Ifa.RowFilter = "konto= '" + brojif + "'";
+                    Ifa.RowFilter = "konto= '" + partner + "'";
                     if (Ifa.Count > 0)
                     {
-                        i = Kupci.Find(brojif);
+                        i = Kupci.Find(partner);
                         if (i > -1) Kunos = Kupci[i]["kupdob"].ToString();
                         int idx=-1;
 
@@ -143,18 +143,18 @@ namespace Altetro
                         // picked number is looked up again under the sifra sort, which a cancel
                         // also puts back.
                         do{
-                            idx = Ifa.Find(mPLong);
+                            idx = Ifa.Find(brojRacuna);
                             if(idx>=0)break;
                             Ifa.Sort = "kupdob, opis";
                             idx = IfaTrazi.Run(Ifa, "Sifra " + Kunos);
                             if(idx<=-1){ Ifa.Sort = "sifra"; break; }
-                            mPLong = Ifa[idx]["sifra"].ToString();
+                            brojRacuna = Ifa[idx]["sifra"].ToString();
                             Ifa.Sort = "sifra";
                         }
                         while(true);
                         if (idx == -1)
                         {
-                            mPLong = Ime.Blank;
+                            brojRacuna = Ime.Blank;
                             row["vrsta"] = Ime.BlankText;
                             row["knjigovodja"] = false;
                             // Returns early with the description and ledger flag cleared when no
@@ -167,16 +167,16 @@ namespace Altetro
                         row["brojif"] = Ifa[idx]["sifra"];
                         row["datum"] = Convert.ToDateTime(Ifa[idx]["datum"]);
                         row["kupdob"] = 1;
-                        mPLong = Ifa[idx]["sifra"].ToString();
+                        brojRacuna = Ifa[idx]["sifra"].ToString();
                     }
                     else
                     {
                         Javi.Poruka("Nema otvorenih racuna za ovaj subjekt");
                         row["brojif"] = Ime.Blank;
                     }
-                    // Primici is rebuilt with the resolved invoice number, so the entry now names
+                    // Upis is rebuilt with the resolved invoice number, so the entry now names
                     // the matched invoice.
-                    Primici = brojif + '+' + mPLong;
+                    Upis = partner + '+' + brojRacuna;
                     row["opis"] = Ime.BlankText + row["brojif"].ToString().Trim();
                 }
                 else opis = Ime.BlankText;

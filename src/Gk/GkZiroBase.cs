@@ -176,7 +176,7 @@ namespace Altetro
         /// <summary>
         /// Upis u stupcu Izdaci ili Primici: tekst upisa.
         /// </summary>
-        protected string Primici
+        protected string Upis
         {
             get { return row[Grid.CurrentCell.OwningColumn.DataPropertyName].ToString().Trim(); }
             set { row[Grid.CurrentCell.OwningColumn.DataPropertyName] = value; }
@@ -191,7 +191,7 @@ namespace Altetro
         {
             if (e.ColumnIndex > 1) return;
             row = Grid.Rows[e.RowIndex].DataBoundItem as DataRowView;
-            if (row == null || Primici == Ime.Blank) return;
+            if (row == null || Upis == Ime.Blank) return;
             int col = DefPKonto();
             row["konto"] = mKonto;
             // Prelazak na stupac iznosa ide nakon zavrsetka uredjivanja.
@@ -208,7 +208,7 @@ namespace Altetro
         /// </summary>
         protected virtual int DefPKonto()
         {
-            mKonto = Primici;
+            mKonto = Upis;
             int i = Konto.Find(mKonto);
             if (i > -1) Info.Text = "Konto : " + Konto[i]["opis"].ToString();
             else Info.Text = "Konto nije unesen";
