@@ -26,9 +26,8 @@ namespace Altetro
         public GkZiro()
         {
             tIfa = new TIfa();
-            string s = tIfa.Da.SelectCommand.CommandText;
             // Open invoices on the posting account mPKonto are left out of Ifa from the start.
-            tIfa.Da.SelectCommand.CommandText = s + " AND Tifa.konto!='" + mPKonto + "'";
+            tIfa.Da.SelectCommand.CommandText = tIfa.Da.SelectCommand.CommandText + " AND Tifa.konto!='" + mPKonto + "'";
             tIfa.Da.Fill(tIfa.Table);
             Ifa = new DataView(tIfa.Table);
             // Ifa stays sorted on sifra so Find can look up an invoice number; the search loop
