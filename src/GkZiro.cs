@@ -207,22 +207,22 @@ namespace Altetro
                 // Rows without an invoice number are plain postings and close nothing.
                 if (brojif == Ime.Blank) continue;
                 //evidentiraj
-                int kd = Convert.ToInt16(zRow["kupdob"]);
+                int kupdob = Convert.ToInt16(zRow["kupdob"]);
                 // An invoice is found by number and date together; the first match is taken.
-                string fil = "Sifra= '" + brojif + "' AND Datum= #" + Convert.ToDateTime(zRow["datum"]).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "#";
+                string filter = "Sifra= '" + brojif + "' AND Datum= #" + Convert.ToDateTime(zRow["datum"]).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "#";
                 DataRowView rowN = null;
-                if (kd == 0)
+                if (kupdob == 0)
                 {
-                    Ura.RowFilter = fil;
+                    Ura.RowFilter = filter;
                     rowN = Ura[0];
                 }
-                if (kd == 1)
+                if (kupdob == 1)
                 {
-                    Ifa.RowFilter = fil;
+                    Ifa.RowFilter = filter;
                     rowN = Ifa[0];
                 }
-                double d = Convert.ToDouble(zRow["iznosd"]) + Convert.ToDouble(zRow["iznos"]);
-                Data.ZatRac(rowN, d, User.Datum);
+                double iznos = Convert.ToDouble(zRow["iznosd"]) + Convert.ToDouble(zRow["iznos"]);
+                Data.ZatRac(rowN, iznos, User.Datum);
             }
             // Both invoice tables are written once after the loop, not per row.
             tUra.Da.Update(tUra.Table);
