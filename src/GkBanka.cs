@@ -43,9 +43,9 @@ namespace Altetro
 			if (Odobrenje.Length < 3)
 				return;
 
-			string Modul = Odobrenje.Substring(0, 2);
+			string Model = Odobrenje.Substring(0, 2);
 			string Pvalue = Odobrenje.Substring(2);
-			if (Modul == "05")
+			if (Model == "05")
 				mKonto = DeModel05 (Pvalue);
 			else
 				mKonto = Pvalue;

@@ -465,12 +465,12 @@ public class GkBlagIzvest : Form
     private void printBtn1_Click(object sender, EventArgs e)
     {
       // Mod 1 previews and any other value prints. The PDF is archived in both cases.
-      GkBlagIzvesRep glbir = new GkBlagIzvesRep(this);
+      GkBlagIzvesRep rep = new GkBlagIzvesRep(this);
       if (printBtn1.Mod == 1)
-        glbir.Preview();
+        rep.Preview();
       else
-        glbir.Print();
-      glbir.CreatePdfFile();
+        rep.Print();
+      rep.CreatePdfFile();
     }
   }
 }
