@@ -488,7 +488,7 @@ namespace Altetro
 		{
 			DbParameter p=cmd.CreateParameter();
 			p.ParameterName=name;
-			p.Value=value ?? (object)DBNull.Value;
+			p.Value=value ?? DBNull.Value;
 			cmd.Parameters.Add(p);
 		}
 
