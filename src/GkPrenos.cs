@@ -397,26 +397,26 @@ Columns = new string[] {"Sifra","Ms1","Povrset","Iznos"};
 
 public class GkGodMenu : ToolStripMenuItem
 {
-private ToolStripMenuItem m1,m2,m3,m4;
+private ToolStripMenuItem mOtvaranje,mZatvaranje,mKartice,mDnevnik;
 private bool _ReadOnly;
 // ---------------------------------------------------------------------
 public GkGodMenu()
 {
-m1 = new ToolStripMenuItem();
-m2 = new ToolStripMenuItem();
-m3 = new ToolStripMenuItem();
-m4 = new ToolStripMenuItem();
-this.DropDownItems.AddRange(new ToolStripItem[] { m1,m2,m3,m4 });
+mOtvaranje = new ToolStripMenuItem();
+mZatvaranje = new ToolStripMenuItem();
+mKartice = new ToolStripMenuItem();
+mDnevnik = new ToolStripMenuItem();
+this.DropDownItems.AddRange(new ToolStripItem[] { mOtvaranje,mZatvaranje,mKartice,mDnevnik });
 
 Text       = "Godišnja obrada";
-m1.Text    = "Otvaranje proknjižavanja templjnica za novu godinu";
-m1.Click  += new EventHandler(Otvaranje_Click);
-m2.Text    = "Obrada zatvaranja troškova i prihoda i rashoda i temeljnice prenosa dobiti i gubitka";
-m2.Click  += new EventHandler(GkZK_Click);
-m3.Text    = "Stanje kartica glavne knjige";
-m3.Click  += new EventHandler(GkStKar_Click);
-m4.Text    = "Dnevnik prethodnih godina";
-m4.Click  += new EventHandler(GkArhiva_Click);
+mOtvaranje.Text = "Otvaranje proknjižavanja templjnica za novu godinu";
+mOtvaranje.Click += new EventHandler(Otvaranje_Click);
+mZatvaranje.Text = "Obrada zatvaranja troškova i prihoda i rashoda i temeljnice prenosa dobiti i gubitka";
+mZatvaranje.Click += new EventHandler(GkZK_Click);
+mKartice.Text = "Stanje kartica glavne knjige";
+mKartice.Click += new EventHandler(GkStKar_Click);
+mDnevnik.Text = "Dnevnik prethodnih godina";
+mDnevnik.Click += new EventHandler(GkArhiva_Click);
 return;
 }
 // ---------------------------------------------------------------------
@@ -428,8 +428,8 @@ set
    _ReadOnly   = value;
    // Read-only mode disables only the two items that write data; the two viewing items stay
    // available.
-   m1.Enabled  = !_ReadOnly;
-   m2.Enabled  = !_ReadOnly;
+   mOtvaranje.Enabled = !_ReadOnly;
+   mZatvaranje.Enabled = !_ReadOnly;
    return;
    }
 }
