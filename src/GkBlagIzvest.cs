@@ -418,11 +418,11 @@ public class GkBlagIzvest : Form
       Donos = 0;
       foreach (DataRowView r in Gk)
       {
-        double pomocni = Convert.ToDouble(r["Avans"]);
+        double iznos = Convert.ToDouble(r["Avans"]);
         if (r["Zaduzuje"].ToString().Trim() == bKonto)
-          Donos += pomocni;
+          Donos += iznos;
         if (r["Duguje"].ToString().Trim() == bKonto)
-          Donos -= pomocni;
+          Donos -= iznos;
       }
 
       // Only rows from PoDat on are shown and totalled.
@@ -431,19 +431,19 @@ public class GkBlagIzvest : Form
       double ukIzdatak = 0;
       foreach (DataRowView r in Gk)
       {
-        double pomocni = Convert.ToDouble(r["Avans"]);
+        double iznos = Convert.ToDouble(r["Avans"]);
         r.BeginEdit();
 
         if (r["Zaduzuje"].ToString().TrimEnd() == bKonto)
         {
-          r["Primitak"] = pomocni;
-          ukPrimitak += pomocni;
+          r["Primitak"] = iznos;
+          ukPrimitak += iznos;
         }
 
         if (r["Duguje"].ToString().TrimEnd() == bKonto)
         {
-          r["Izdatak"] = pomocni;
-          ukIzdatak += pomocni;
+          r["Izdatak"] = iznos;
+          ukIzdatak += iznos;
         }
         r["Stanje"] = Donos + ukPrimitak - ukIzdatak;
 
