@@ -323,8 +323,8 @@ public class GkBlagIzvest : Form
     [STAThread]
     public static DialogResult Run()
     {
-      GkBlagIzvest gla = new GkBlagIzvest();
-      return gla.ShowDialog();
+      GkBlagIzvest form = new GkBlagIzvest();
+      return form.ShowDialog();
     }
 
     private void GkBlagIzvest_Click(object sender, EventArgs e)
@@ -418,11 +418,11 @@ public class GkBlagIzvest : Form
       Donos = 0;
       foreach (DataRowView r in Gk)
       {
-        double pomocni = Convert.ToDouble(r["Avans"]);
+        double iznos = Convert.ToDouble(r["Avans"]);
         if (r["Zaduzuje"].ToString().Trim() == bKonto)
-          Donos += pomocni;
+          Donos += iznos;
         if (r["Duguje"].ToString().Trim() == bKonto)
-          Donos -= pomocni;
+          Donos -= iznos;
       }
 
       // Only rows from PoDat on are shown and totalled.
@@ -431,19 +431,19 @@ public class GkBlagIzvest : Form
       double ukIzdatak = 0;
       foreach (DataRowView r in Gk)
       {
-        double pomocni = Convert.ToDouble(r["Avans"]);
+        double iznos = Convert.ToDouble(r["Avans"]);
         r.BeginEdit();
 
         if (r["Zaduzuje"].ToString().TrimEnd() == bKonto)
         {
-          r["Primitak"] = pomocni;
-          ukPrimitak += pomocni;
+          r["Primitak"] = iznos;
+          ukPrimitak += iznos;
         }
 
         if (r["Duguje"].ToString().TrimEnd() == bKonto)
         {
-          r["Izdatak"] = pomocni;
-          ukIzdatak += pomocni;
+          r["Izdatak"] = iznos;
+          ukIzdatak += iznos;
         }
         r["Stanje"] = Donos + ukPrimitak - ukIzdatak;
 
@@ -465,12 +465,12 @@ public class GkBlagIzvest : Form
     private void printBtn1_Click(object sender, EventArgs e)
     {
       // Mod 1 previews and any other value prints. The PDF is archived in both cases.
-      GkBlagIzvesRep glbir = new GkBlagIzvesRep(this);
+      GkBlagIzvesRep rep = new GkBlagIzvesRep(this);
       if (printBtn1.Mod == 1)
-        glbir.Preview();
+        rep.Preview();
       else
-        glbir.Print();
-      glbir.CreatePdfFile();
+        rep.Print();
+      rep.CreatePdfFile();
     }
   }
 }

@@ -12,7 +12,7 @@ namespace Altetro
   /// </summary>
   public class GkKarticeRep : StandardReport 
   {
-    GkKartice frm; ReportBand hMjesto; bool ttlPage; ReportBand ttlBand;
+    GkKartice frm; ReportBand hKonto; bool ttlPage; ReportBand ttlBand;
     public GkKarticeRep(GkKartice frm)
     {
       this.frm = frm;
@@ -23,13 +23,13 @@ namespace Altetro
       //Defaults for PageHeader
       PageHeader.Height = 55; PageHeader.DrawBotton = true;
       this.Naslov.Text = Const.kartice + frm.lGodina.Text; this.Naslov.Top = 20;
-      pNaslov.Text = Const.rbk; pNaslov.Alignment =2; pNaslov.IsData =1;
+      pNaslov.Text = Const.headerKonto; pNaslov.Alignment =2; pNaslov.IsData =1;
       pNaslov.Top=0; //kljuc
       // Index 4 must still be the date label of the standard header; removing it shifts all later
       // labels.
       PageHeader.Labels.RemoveAt (4); //Nema "Datum"a
       
-      ttlBand = NaslovRep.Naslovnica(Const.titleKarticaGK, Const.schoolYearEconomy + frm.lGodina.Text, Landscape);// Form the title page band
+      ttlBand = NaslovRep.Naslovnica(Const.titleKarticaGK, Const.titlePoslovnaGodina + frm.lGodina.Text, Landscape);// Form the title page band
 
       Columns = new String[] {"Datum@ŠK.GOD", "N1@NAZIV OPĆINE", "DAT@POLAZAK","SvotaUkupno@POLOŠKOLOVANJE", "SvotaUkupnoProslo@ZAVRŠETAK", "Članak@ČLANAK", "PRK@OSTALO"};
       
@@ -40,11 +40,11 @@ namespace Altetro
 
       //Separator Label Band
       //--------------------------------------------------------------------
-      hMjesto = new ReportBand(); hMjesto.Height = 40;  hMjesto.DrawBotton = true;
-      hMjesto.Font = font12b;
+      hKonto = new ReportBand(); hKonto.Height = 40;  hKonto.DrawBotton = true;
+      hKonto.Font = font12b;
       int[]  vX1 = new int[] {100, 15, 100, 20, 0,40, 300};
       String[] vs1 = new String[]{Const.upUKUPNO, "\""};
-      hMjesto.LabelsBlok(vs1, vX1, null,null );
+      hKonto.LabelsBlok(vs1, vX1, null,null );
      //--------------------------------------------------------------------
      }//GkKarticeRep
 
@@ -66,21 +66,21 @@ namespace Altetro
     bandY = ev.MarginBounds.Top; int pgBrMax = ev.MarginBounds.Bottom;
     DrawBand(PageHeader,    ev); 
     DrawBand(ColumnHeader,  ev); 
-    DrawBand(hMjesto,       ev);
+    DrawBand(hKonto,        ev);
   
-    string IdPolaznikId = dataView[rowsProcessed][Const.rbk].ToString ();//rbr knjizna
+    string sifraKonta = dataView[rowsProcessed][Const.headerKonto].ToString ();//rbr knjizna
      for (int i = rowsProcessed; i <= rowsCount; i++) {
         rowPos = i; 
-        if (IdPolaznikId != dataView[rowPos][Const.rbk].ToString ())
+        if (sifraKonta != dataView[rowPos][Const.headerKonto].ToString ())
           { if (pgBrMax - bandY <= this.PageFooter.Height) break; 
             // Steps back so the footer reads the totals from the last row of the card that just
             // ended.
             rowPos = rowPos - 1; 
             DrawBand (this.PageFooter, ev);
             rowPos = rowPos + 1; 
-            if (pgBrMax - bandY <= this.hMjesto.Height + DetailBand.Height) break; 
-            DrawBand(hMjesto, ev);
-            IdPolaznikId = dataView[rowPos][Const.rbk].ToString ();
+            if (pgBrMax - bandY <= this.hKonto.Height + DetailBand.Height) break; 
+            DrawBand(hKonto, ev);
+            sifraKonta = dataView[rowPos][Const.headerKonto].ToString ();
           }
            
         if (pgBrMax - bandY <=   DetailBand.Height) break; 
