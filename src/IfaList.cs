@@ -4,18 +4,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Text;
-using MojModul;
-using MojPrint;
-using Data = MojModul.Data;
-using Funkcije = MojModul.Funkcije;
-using myReport = MojReport.myReport;
-using myGridView = MojReport.myGridView;
-using NaslovRep = MojReport.NaslovRep;
-using BookReport = MojReport.BookReport;
-using ReportLabel = MojReport.ReportLabel;
-using Javi = MojModul.Message;
-using GT = MojModul.GlobTxt;
-using static MojModul.Security;
 
 namespace Altetro
 {
@@ -104,18 +92,18 @@ namespace Altetro
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.Grid = new MojReport.myGridView();
+            this.Grid = new Altetro.myGridView();
             this.Uvjet = new System.Windows.Forms.Panel();
-            this.ZaDat = new MojModul.DateEdit();
-            this.PoDat = new MojModul.DateEdit();
+            this.ZaDat = new Altetro.DateEdit();
+            this.PoDat = new Altetro.DateEdit();
             this.label2 = new System.Windows.Forms.Label();
             this.lb1 = new System.Windows.Forms.Label();
             this.cBox = new System.Windows.Forms.ComboBox();
             this.helpProvider1 = new System.Windows.Forms.HelpProvider();
-            this.ToolTip1 = new MojModul.MyToolTip(this.components);
+            this.ToolTip1 = new Altetro.MyToolTip(this.components);
             this.sumaPanel = new System.Windows.Forms.Panel();
-            this.cmdIspis = new MojPrint.PrintBtn();
-            this.cmdOdstampa = new MojPrint.ExitBtn();
+            this.cmdIspis = new Altetro.PrintBtn();
+            this.cmdOdstampa = new Altetro.ExitBtn();
             ((System.ComponentModel.ISupportInitialize)(this.Grid)).BeginInit();
             this.Uvjet.SuspendLayout();
             this.SuspendLayout();

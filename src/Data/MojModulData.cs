@@ -1,7 +1,0 @@
-// IfaList.cs reaches Altetro.Data; this name only satisfies its using alias (using Data = MojModul.Data).
-namespace MojModul
-{
-	public static class Data
-	{
-	}
-}
