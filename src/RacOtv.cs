@@ -432,17 +432,17 @@ namespace Altetro
 		{
 			CBox.Items.Clear();
 			
-			string s1 = svi;
+			string prethodni = svi;
 			CBox.Items.Add(svi);
 			// Skipping a name equal to the previous one yields distinct partners only because rows
 			// arrive sorted by OPIS.
 			foreach(DataRowView row in Racuni)
 			{
-				string s2 = row["OPIS"].ToString();
-				if(s2 != s1)
+				string naziv = row["OPIS"].ToString();
+				if(naziv != prethodni)
 				{
-					s1 = s2;
-					CBox.Items.Add(s1);
+					prethodni = naziv;
+					CBox.Items.Add(prethodni);
 				}
 			}
 			// Setting the index fires CBox_SelectedIndexChanged, which applies the filter and
@@ -473,15 +473,15 @@ namespace Altetro
 			// With no rows the three total boxes are cleared, so no earlier sums stay shown.
 			if(Racuni.Count == 0) { TotIZNOS.Value = TotPLACENO.Value = TotRAZLIKA.Value = 0; return; }
 			
-			double t1 = 0.0;
-			double t2 = 0.0;
-			double t3 = 0.0;
-			double s1 = 0.0;
-			double s2 = 0.0;
-			double s3 = 0.0;
+			double totIznos = 0.0;
+			double totPlaceno = 0.0;
+			double totSaldo = 0.0;
+			double sumIznos = 0.0;
+			double sumPlaceno = 0.0;
+			double sumSaldo = 0.0;
 			// Per-partner running sums rely on the view being ordered by OPIS, as both queries do;
 			// rows of one partner must be contiguous or a partner's sums restart midway.
-			string sifra = Racuni[0]["OPIS"].ToString();
+			string partner = Racuni[0]["OPIS"].ToString();
 			foreach(DataRowView row in Racuni)
 			{
 				double Iznos   = Convert.ToDouble(row["IZNOS"]);
@@ -500,34 +500,34 @@ namespace Altetro
 				
 				// A new OPIS value starts a new partner group, so the running sums restart at
 				// zero.
-				if(row["OPIS"].ToString() != sifra)
+				if(row["OPIS"].ToString() != partner)
 				{
-					s1 = 0.0;
-					s2 = 0.0;
-					s3 = 0.0;
+					sumIznos = 0.0;
+					sumPlaceno = 0.0;
+					sumSaldo = 0.0;
 					
-					sifra = row["OPIS"].ToString();
+					partner = row["OPIS"].ToString();
 				}
 				
-				s1 += Iznos;
-				s2 += Placeno;
-				s3 += Saldo;
+				sumIznos += Iznos;
+				sumPlaceno += Placeno;
+				sumSaldo += Saldo;
 				
-				t1 += Iznos;
-				t2 += Placeno;
-				t3 += Saldo;
+				totIznos += Iznos;
+				totPlaceno += Placeno;
+				totSaldo += Saldo;
 				
 				// The SUM columns hold running totals within the group, so only a group's last row
 				// carries the partner total. For IZNOS rows 100 and 50 of one partner, SUMIZNOS is
 				// 100 and then 150.
-				row["SUMIZNOS"]     = s1;
-				row["SUMPLACENO"]   = s2;
-				row["SUMSALDO"]     = s3;
+				row["SUMIZNOS"]     = sumIznos;
+				row["SUMPLACENO"]   = sumPlaceno;
+				row["SUMSALDO"]     = sumSaldo;
 
 			}
-			TotIZNOS.Value   = t1;
-			TotPLACENO.Value = t2;
-			TotRAZLIKA.Value   = t3;
+			TotIZNOS.Value   = totIznos;
+			TotPLACENO.Value = totPlaceno;
+			TotRAZLIKA.Value   = totSaldo;
 		}
 		
 		private void Grid_DoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -552,23 +552,23 @@ namespace Altetro
 			double placeno = Convert.ToDouble(row["PLACENO"]);
 			placeno += iznos;
 			
-			int red = 0;
+			int zatvoren = 0;
 			// A remainder of 0.01 or less counts as fully paid. For IZNOS 100 and PLACENO 60, a
 			// payment of 39.99 leaves 0.01 and closes the invoice.
 			if(Convert.ToDouble(row["IZNOS"]) - placeno <= 0.01) 
-				red = 1;
+				zatvoren = 1;
 			
-			string s = Convert.ToDateTime(row["DATUM"]).ToString("dd.MM.yyyy");
+			string datumRac = Convert.ToDateTime(row["DATUM"]).ToString("dd.MM.yyyy");
 			
 			// Under a culture with a decimal comma, the comma is turned into a point so the number
 			// parses in SQL.
-			string placeno2 = placeno.ToString().Replace(",",".");
+			string placenoTxt = placeno.ToString().Replace(",",".");
 			// The invoice is matched by document number and invoice date together.
-			Data.ExecuteCommand("UPDATE "+tabla+" SET PLACENO = "+placeno2+", DATPLA = '"+datum.Replace("'", "''")+"', ZATVOREN = "+red+" WHERE BRDOK = '"+row["BRDOK"].ToString().Replace("'", "''")+"' AND DATUM = '"+s+"'");
+			Data.ExecuteCommand("UPDATE "+tabla+" SET PLACENO = "+placenoTxt+", DATPLA = '"+datum.Replace("'", "''")+"', ZATVOREN = "+zatvoren+" WHERE BRDOK = '"+row["BRDOK"].ToString().Replace("'", "''")+"' AND DATUM = '"+datumRac+"'");
 			
 			// A closed invoice leaves the open list at once; a partial payment only updates the
 			// paid amount in the view.
-			if(red > 0) 
+			if(zatvoren > 0) 
 				row.Delete();
 			else
 			{
@@ -598,16 +598,16 @@ namespace Altetro
       Vrsta = "URA";
       Help.HelpNamespace = User.WebHelp + "Otvorenestavkeprema...p.htm";
       tmpUra = new TUra();
-      string[] s = new string[]{"TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO"};
-      Data.AddTableColumns(tmpUra.Table,s);
+      string[] stupci = new string[]{"TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO"};
+      Data.AddTableColumns(tmpUra.Table,stupci);
       Racuni = new DataView(tmpUra.Table);
     }
     
     [STAThread]
     public static DialogResult Run()
     {
-      UraOtv ob = new UraOtv();
-      return ob.ShowDialog();
+      UraOtv forma = new UraOtv();
+      return forma.ShowDialog();
     }
     
     protected override void Datum_Validated(object sender, EventArgs e)
@@ -644,16 +644,16 @@ namespace Altetro
     {
       Vrsta = "IFA";      
       tmpIFA = new TIfa();
-      string[] s = new string[]{"TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO"};
-      Data.AddTableColumns(tmpIFA.Table,s);
+      string[] stupci = new string[]{"TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO"};
+      Data.AddTableColumns(tmpIFA.Table,stupci);
       Racuni = new DataView(tmpIFA.Table);
     }
     
     [STAThread]
     public static DialogResult Run()
     {
-      IfaOtv ob = new IfaOtv();
-      return ob.ShowDialog();
+      IfaOtv forma = new IfaOtv();
+      return forma.ShowDialog();
     }
     
     protected override void Datum_Validated(object sender, EventArgs e)

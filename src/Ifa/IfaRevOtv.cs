@@ -18,16 +18,16 @@ namespace Altetro
 			Vrsta = "IFA";
 			this.Text = "Ulazni i izlazni računi na dan " + User.Naziv;
 			tmpIFA = new TIfa();
-			string[] s = new string[] { "TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO" };
-			Data.AddTableColumns(tmpIFA.Table, s);
+			string[] stupci = new string[] { "TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO" };
+			Data.AddTableColumns(tmpIFA.Table, stupci);
 			Racuni = new DataView(tmpIFA.Table);
 		}
 
 		[STAThread]
 		public static DialogResult Run()
 		{
-			IfaRevOtv ob = new IfaRevOtv();
-			return ob.ShowDialog();
+			IfaRevOtv forma = new IfaRevOtv();
+			return forma.ShowDialog();
 		}
 
 		protected override void Datum_Validated(object sender, EventArgs e)
