@@ -454,10 +454,9 @@ namespace Altetro
 		{
 			if(CBox.SelectedIndex > 0)
 			{
-				string s = CBox.Items[CBox.SelectedIndex].ToString();
 				// Single quotes are doubled so a partner name containing an apostrophe keeps the
 				// filter expression valid.
-				Racuni.RowFilter = "OPIS = '"+s.Replace("'", "''")+"'";
+				Racuni.RowFilter = "OPIS = '"+CBox.Items[CBox.SelectedIndex].ToString().Replace("'", "''")+"'";
 			}else
 			{
 				// Index 0 is the "all" entry; this filter still hides rows whose OPIS is empty.
