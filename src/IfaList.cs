@@ -35,9 +35,9 @@ namespace Altetro
 		{
             tIfa = new TIfa();
             Ifa = new DataView(tIfa.Table);
-            string[] w = { "IRBR", "_TIP", "DVvrsta", "DVbroj", "DVdat", "KPnaziv", "KPadresa", "KPbrojTel", "KPbrojFax", "KPbroj", "_IDVRD", "KIBVP", "KIPOR", "(KIBVP-KIPOR)AS KIOSN ", "KIPRIHOD", "KIOSLO", "KIUKUPNO", "KIUKUPNO-(KIBVP-KIPOR)AS PPPDV", 
+            string[] stupci = { "IRBR", "_TIP", "DVvrsta", "DVbroj", "DVdat", "KPnaziv", "KPadresa", "KPbrojTel", "KPbrojFax", "KPbroj", "_IDVRD", "KIBVP", "KIPOR", "(KIBVP-KIPOR)AS KIOSN ", "KIPRIHOD", "KIOSLO", "KIUKUPNO", "KIUKUPNO-(KIBVP-KIPOR)AS PPPDV", 
             "DVbroj2", "DVpdat", "KPzi", "BRISANO", "DVBL7", "DVBL8", "DVBL9", "DVBL10", "DVBL11", "PPRIHOD", "PPRASHOD", "PPOSN" }; 
-            Data.AddTableColumns(tIfa.Table, w);
+            Data.AddTableColumns(tIfa.Table, stupci);
 			InitializeComponent();
             this.Text = GT.Module + User.Naziv + GT.Edit;
             helpProvider1.HelpNamespace = User.WebHelp + "dokumenti/klik.html";
@@ -357,12 +357,12 @@ namespace Altetro
                     string pole = "DVBL" + (Convert.ToInt16(rowView["_IDVRD"]) + 7);
                     rowView[pole] = rowView["DVBL"];
                 }
-                double a1 = Convert.ToDouble(rowView["KIBVP"]);
-                double a2 = Convert.ToDouble(rowView["KIPOR"]);
-                double a3 = Convert.ToDouble(rowView["KIOSN"]);
-                rowView["PPRIHOD"] = Math.Round((a1 / 0.05), 2);
-                rowView["PPRASHOD"] = Math.Round((a2 / 0.13), 2);
-                rowView["PPOSN"] = Math.Round((a3 / 0.25), 2);
+                double bruto = Convert.ToDouble(rowView["KIBVP"]);
+                double porez = Convert.ToDouble(rowView["KIPOR"]);
+                double osnovica = Convert.ToDouble(rowView["KIOSN"]);
+                rowView["PPRIHOD"] = Math.Round((bruto / 0.05), 2);
+                rowView["PPRASHOD"] = Math.Round((porez / 0.13), 2);
+                rowView["PPOSN"] = Math.Round((osnovica / 0.25), 2);
             }
             this.Grid.SumaryFieldFill(Ifa);
             Grid.Columns.Clear();
@@ -467,14 +467,14 @@ namespace Altetro
         protected override void DrawRasterLine(PrintPageEventArgs ev)
         {
             strFormat.Alignment = StringAlignment.Far;
-            int hlp = ev.MarginBounds.Left;
-            int hlp1 = bandY;
-            int hlp2 = lineY;
-            int hlp3 = hlp1 - PageFooter.Height;
+            int x = ev.MarginBounds.Left;
+            int dno = bandY;
+            int y1 = lineY;
+            int y2 = dno - PageFooter.Height;
             int w = 13 + 3, w1 = 15 + 3;
-            ev.Graphics.DrawLine(pen, hlp, hlp1, hlp + bandW, hlp1);
+            ev.Graphics.DrawLine(pen, x, dno, x + bandW, dno);
             Font ft = new Font("Microsoft Sans Serif", 7F, FontStyle.Italic);
-            DrawLabel(System.DateTime.Now.ToString("dd.MM.yyyy"), hlp, hlp1 + PageFooter.Height - 10, 50, 10, ft, ev);
+            DrawLabel(System.DateTime.Now.ToString("dd.MM.yyyy"), x, dno + PageFooter.Height - 10, 50, 10, ft, ev);
 
             int l = 0;
 
@@ -483,18 +483,18 @@ namespace Altetro
                 l++;
                 switch (l)
                 {
-                    case 1: hlp3 = hlp1 + PageFooter.Height; break;
-                    case 2: hlp3 = hlp1; break;
-                    case 3: hlp2 += w; break;
-                    case 6: hlp3 = hlp1 + PageFooter.Height; break;
-                    case 17: hlp2 += w1; break;
+                    case 1: y2 = dno + PageFooter.Height; break;
+                    case 2: y2 = dno; break;
+                    case 3: y1 += w; break;
+                    case 6: y2 = dno + PageFooter.Height; break;
+                    case 17: y1 += w1; break;
                     case 4: break;
                     case 5: break;
                 }
-                ev.Graphics.DrawLine(pen, hlp, hlp2, hlp, hlp3);
-                hlp += lb.Width;
+                ev.Graphics.DrawLine(pen, x, y1, x, y2);
+                x += lb.Width;
             }
-            ev.Graphics.DrawLine(pen, hlp, lineY, hlp, hlp3);
+            ev.Graphics.DrawLine(pen, x, lineY, x, y2);
         }
 
     }
