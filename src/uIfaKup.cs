@@ -31,8 +31,8 @@ namespace Altetro
         public IfaKup()
         {
             tIfa = new TIfa();
-            string[] c1 = new string[] { a.m.꽞꼵(), a.m.꽞꼱(), a.m.꽞꼫(), a.m.꽞꽢(), a.m.꽞꽣(), a.m.꽞꽆() };
-            Data.AddTableColumns(tIfa.Table, c1);
+            string[] stupci = new string[] { a.m.꽞꼵(), a.m.꽞꼱(), a.m.꽞꼫(), a.m.꽞꽢(), a.m.꽞꽣(), a.m.꽞꽆() };
+            Data.AddTableColumns(tIfa.Table, stupci);
 
             Ifa = new DataView(tIfa.Table);
             Ifa.Sort = a.m.꽞꼸();
@@ -278,10 +278,10 @@ namespace Altetro
                 return DialogResult.Cancel;
         }
 
-        private void IfaKup_Shown(object P1, EventArgs P2)
+        private void IfaKup_Shown(object sender, EventArgs e)
         {
             // Loads the selected year once the window is visible, giving the first fill and sums.
-            Godina_SelectedIndexChanged(this, P2);
+            Godina_SelectedIndexChanged(this, e);
         }
 
         private void SumComboBox()
@@ -304,11 +304,11 @@ namespace Altetro
 
                 dugovanje = iznos - placeno;
 
-                DateTime t = Convert.ToDateTime(r[a.m.꾂()]);
+                DateTime datum = Convert.ToDateTime(r[a.m.꾂()]);
                 // Days overdue are written only for past dates, so rows not yet due keep whatever
                 // value they were filled with.
-                if (DateTime.Now > t)
-                    r[a.m.꽉()] = (DateTime.Now - t).Days;
+                if (DateTime.Now > datum)
+                    r[a.m.꽉()] = (DateTime.Now - datum).Days;
 
                 // The running company subtotals only come out right if the view's sort keeps each
                 // company's rows together, since a reset happens on every change of company value.
@@ -343,7 +343,7 @@ namespace Altetro
             SumRAZLIKA.Value = ukupnaRazlika;
         }
 
-        private void Godina_SelectedIndexChanged(object P1, EventArgs P2)
+        private void Godina_SelectedIndexChanged(object sender, EventArgs e)
         {
             StringBuilder s = new StringBuilder(a.m.꽞꽰());
             s.Append(a.m.꽞꼿());
@@ -369,7 +369,7 @@ namespace Altetro
             loading = false;
         }
 
-        private void cBox_SelectedIndexChanged(object P1, EventArgs P2)
+        private void cBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Index 0 is the item added at design time and clears the filter, showing every
             // company.
@@ -387,14 +387,14 @@ namespace Altetro
                 SumComboBox();
         }
 
-        private void printBtn_Click(object P1, EventArgs P2)
+        private void printBtn_Click(object sender, EventArgs e)
         {
-            IfaKupRep R = new IfaKupRep(this);
+            IfaKupRep rep = new IfaKupRep(this);
             // Mod 1 means preview; any other value prints directly.
             if (printBtn.Mod == 1)
-                R.Preview();
+                rep.Preview();
             else
-                R.Print();
+                rep.Print();
         }
     }
 
