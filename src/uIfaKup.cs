@@ -375,8 +375,7 @@ namespace Altetro
             // company.
             if (cBox.SelectedIndex > 0)
             {
-                string s = cBox.SelectedItem.ToString();
-                Ifa.RowFilter = a.m.꽒() + s + a.m.꽂();
+                Ifa.RowFilter = a.m.꽒() + cBox.SelectedItem.ToString() + a.m.꽂();
                 // Moves the current cell to the last visible row of the filtered view, if it has
                 // one.
                 if (Ifa.Count > 0) Grid.CurrentCell = Grid[0, Ifa.Count - 1];
