@@ -270,13 +270,13 @@ namespace Altetro
 				Close();
 				IfaFak.Run();
 			}
-			string sada ;  // kraj prethodnog mjeseca
+			string krajMjeseca ;  // kraj prethodnog mjeseca
 			DateTime dt=System.DateTime.Now;
 			dt=dt.AddMonths(-1);
 			// The default is the last day of the previous month, shown as month/year.
-			sada = Udf.KrajMjeseca(dt.ToString("dd/MM/yyyy"));
-			mDatum = Convert.ToDateTime(sada);
-			tBox.Text=sada.Substring(3);// izbacimo da 01/ na pocetku i dal na kraju
+			krajMjeseca = Udf.KrajMjeseca(dt.ToString("dd/MM/yyyy"));
+			mDatum = Convert.ToDateTime(krajMjeseca);
+			tBox.Text=krajMjeseca.Substring(3);// izbacimo da 01/ na pocetku i dal na kraju
 			lOO.Text="Odaberite kupce za koje zelite kreirati UI za mjesec "+tBox.Text;
 			cBox.Checked=true;
 		}
@@ -294,17 +294,17 @@ namespace Altetro
 				tBox.Focus();
 				return ;
 			}
-			string sada = Udf.KrajMjeseca(dt.ToString("dd/MM/yyyy"));
-			mDatum = Convert.ToDateTime(sada);
+			string krajMjeseca = Udf.KrajMjeseca(dt.ToString("dd/MM/yyyy"));
+			mDatum = Convert.ToDateTime(krajMjeseca);
 			lOO.Text="Odaberite kupce za koje zelite kreirati UI za mjesec "+tBox.Text;
 		}
 		private void cBox_CheckedChanged(object sender, System.EventArgs e)
 		{	// select all
 			// Select all writes Zbroji on every row currently visible in the view.
-			foreach(DataRowView myUgk in dataView)
+			foreach(DataRowView redak in dataView)
 			{
-				myUgk["Zbroji"]= cBox.Checked;
-				myUgk.EndEdit() ;
+				redak["Zbroji"]= cBox.Checked;
+				redak.EndEdit() ;
 			}
 		}
 
