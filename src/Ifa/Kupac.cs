@@ -234,13 +234,13 @@ namespace Altetro
 		/// </summary>
 		public static string AddNew(TKupci refTKupci, string mKupac)
 		{
-			string s = Ime.Blank;
+			string sifra = Ime.Blank;
 			Kupac f = new Kupac();
 			f.tKupci = refTKupci;
 			f.Kupci = new DataView(f.tKupci.Table);
 			f.tbxSifra.Text = mKupac;
-			if (f.ShowDialog() == DialogResult.OK) s = f.tbxSifra.Text;
-			return s;
+			if (f.ShowDialog() == DialogResult.OK) sifra = f.tbxSifra.Text;
+			return sifra;
 		}
 
 		/// <summary>
