@@ -5,7 +5,7 @@ namespace Altetro
 {
 	public class OstaloMenu : ToolStripMenuItem
 	{
-		private DiMenu custMsgMenu = new DiMenu();
+		private DiMenu diMenu = new DiMenu();
 		public OstaloMenu()
 		{
 			pkqmi = new ToolStripMenuItem();
@@ -20,11 +20,11 @@ namespace Altetro
 			natjppdfmi = new ToolStripMenuItem();
 			pkm = new ToolStripSeparator();
 			spm = new ToolStripMenuItem();
-			custSep = new ToolStripSeparator();
-			// custMsgItem is the same instance as custMsgMenu, so ReadOnly reaches the submenu
+			diSep = new ToolStripSeparator();
+			// diItem is the same instance as diMenu, so ReadOnly reaches the submenu
 			// shown in the drop-down.
-			custMsgItem = custMsgMenu;
-			DropDownItems.AddRange(new ToolStripItem[] { pkqmi, pkdmi, kalmi, razmi, topm, primkalmi, excdmi, natjpromi, ptmi, natjppdfmi, pkm, spm, custSep, custMsgItem });
+			diItem = diMenu;
+			DropDownItems.AddRange(new ToolStripItem[] { pkqmi, pkdmi, kalmi, razmi, topm, primkalmi, excdmi, natjpromi, ptmi, natjppdfmi, pkm, spm, diSep, diItem });
 			Text = Cmn.Ostalo;
 
 			pkqmi.Text = Cmn.Prijavni;
@@ -64,8 +64,8 @@ namespace Altetro
 				pkdmi.Enabled = !_readOnly;
 				spm.Enabled = !_readOnly;
 				kalmi.Enabled = !_readOnly;
-				// The custom-message submenu receives the flag itself and manages its own items.
-				custMsgMenu.ReadOnly = _readOnly;
+				// The fixed-assets submenu receives the flag itself and manages its own items.
+				diMenu.ReadOnly = _readOnly;
 			}
 			get { return _readOnly; }
 		}
@@ -129,7 +129,7 @@ namespace Altetro
 		private ToolStripMenuItem excdmi;
 		private ToolStripSeparator pkm;
 		private ToolStripMenuItem spm;
-		private ToolStripSeparator custSep;
-		private ToolStripMenuItem custMsgItem;
+		private ToolStripSeparator diSep;
+		private ToolStripMenuItem diItem;
 	}
 }
