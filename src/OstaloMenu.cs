@@ -8,8 +8,8 @@ namespace Altetro
 		private DiMenu diMenu = new DiMenu();
 		public OstaloMenu()
 		{
-			pkqmi = new ToolStripMenuItem();
-			pkdmi = new ToolStripMenuItem();
+			prijavnimi = new ToolStripMenuItem();
+			periodnimi = new ToolStripMenuItem();
 			kalmi = new ToolStripMenuItem();
 			razmi = new ToolStripMenuItem();
 			topm = new ToolStripSeparator();
@@ -18,19 +18,19 @@ namespace Altetro
 			natjpromi = new ToolStripMenuItem();
 			ptmi = new ToolStripMenuItem();
 			natjppdfmi = new ToolStripMenuItem();
-			pkm = new ToolStripSeparator();
+			spSep = new ToolStripSeparator();
 			spm = new ToolStripMenuItem();
 			diSep = new ToolStripSeparator();
 			// diItem is the same instance as diMenu, so ReadOnly reaches the submenu
 			// shown in the drop-down.
 			diItem = diMenu;
-			DropDownItems.AddRange(new ToolStripItem[] { pkqmi, pkdmi, kalmi, razmi, topm, primkalmi, excdmi, natjpromi, ptmi, natjppdfmi, pkm, spm, diSep, diItem });
+			DropDownItems.AddRange(new ToolStripItem[] { prijavnimi, periodnimi, kalmi, razmi, topm, primkalmi, excdmi, natjpromi, ptmi, natjppdfmi, spSep, spm, diSep, diItem });
 			Text = Cmn.Ostalo;
 
-			pkqmi.Text = Cmn.Prijavni;
-			pkqmi.Click += new EventHandler(pkqmi_Click);
-			pkdmi.Text = Cmn.Periodni;
-			pkdmi.Click += new EventHandler(pkdmi_Click);
+			prijavnimi.Text = Cmn.Prijavni;
+			prijavnimi.Click += new EventHandler(prijavnimi_Click);
+			periodnimi.Text = Cmn.Periodni;
+			periodnimi.Click += new EventHandler(periodnimi_Click);
 			kalmi.Text = Cmn.AutoSimple2;
 			kalmi.Click += new EventHandler(kalmi_Click);
 			razmi.Text = Cmn.ObracunRazlike;
@@ -60,8 +60,8 @@ namespace Altetro
 
 				// Only these four items follow the flag. The calendar, data browsers, tenders,
 				// print and documents items stay enabled.
-				pkqmi.Enabled = !_readOnly;
-				pkdmi.Enabled = !_readOnly;
+				prijavnimi.Enabled = !_readOnly;
+				periodnimi.Enabled = !_readOnly;
 				spm.Enabled = !_readOnly;
 				kalmi.Enabled = !_readOnly;
 				// The fixed-assets submenu receives the flag itself and manages its own items.
@@ -71,12 +71,12 @@ namespace Altetro
 		}
 
 		#region MenusClick
-		private void pkqmi_Click(object sender, EventArgs e)
+		private void prijavnimi_Click(object sender, EventArgs e)
 		{
 			HubVir.Run();
 		}
 
-		private void pkdmi_Click(object sender, EventArgs e)
+		private void periodnimi_Click(object sender, EventArgs e)
 		{
 			HubPeriodic.Run();
 		}
@@ -117,8 +117,8 @@ namespace Altetro
 		}
 		#endregion MenusClick
 
-		private ToolStripMenuItem pkqmi;
-		private ToolStripMenuItem pkdmi;
+		private ToolStripMenuItem prijavnimi;
+		private ToolStripMenuItem periodnimi;
 		private ToolStripMenuItem kalmi;
 		private ToolStripMenuItem razmi;
 		private ToolStripSeparator topm;
@@ -127,7 +127,7 @@ namespace Altetro
 		private ToolStripMenuItem natjppdfmi;
 		private ToolStripMenuItem ptmi;
 		private ToolStripMenuItem excdmi;
-		private ToolStripSeparator pkm;
+		private ToolStripSeparator spSep;
 		private ToolStripMenuItem spm;
 		private ToolStripSeparator diSep;
 		private ToolStripMenuItem diItem;
