@@ -31,7 +31,7 @@ namespace Altetro
 			prijavnimi.Click += new EventHandler(prijavnimi_Click);
 			periodnimi.Text = Cmn.Periodni;
 			periodnimi.Click += new EventHandler(periodnimi_Click);
-			kalmi.Text = Cmn.AutoSimple2;
+			kalmi.Text = Cmn.JednostavnaKamata;
 			kalmi.Click += new EventHandler(kalmi_Click);
 			razmi.Text = Cmn.ObracunRazlike;
 			razmi.Click += new EventHandler(razmi_Click);

@@ -8,7 +8,7 @@ namespace Altetro
 		public static string Ostalo = "Ostalo";
 		public static string Prijavni = "Prijavni";
 		public static string Periodni = "Periodni";
-		public static string AutoSimple2 = "Jednostavna kamata";
+		public static string JednostavnaKamata = "Jednostavna kamata";
 		public static string ObracunRazlike = "Obračun razlike";
 		public static string PrimjerKalendar = "Primjer kalendara";
 		public static string ExcelData = "Excel podaci";
