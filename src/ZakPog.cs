@@ -27,8 +27,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			using (ZakPog zbno = new ZakPog())
-				return zbno.ShowDialog();
+			using (ZakPog forma = new ZakPog())
+				return forma.ShowDialog();
 		}
 
 	}
