@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Altetro
 {
 	/// <summary>
-	/// Zaklju?ak o de?avaju
+	/// Zaključak o dešavaju
 	/// </summary>
 
 	public class ZakPog : UfkUpis
