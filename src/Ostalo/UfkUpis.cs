@@ -157,7 +157,7 @@ namespace Altetro
 		/// </summary>
 		public string BrojDok()
 		{
-			return mVr + "-" + mDok + Convert.ToInt32(Broj.Value).ToString("00000");
+			return mVr + "-" + mDok + Broj.Value.ToString("00000");
 		}
 
 		private void Spremi_Click(object sender, EventArgs e)
