@@ -163,8 +163,8 @@ namespace Altetro
 				}
 			}
 			((Dokument)printDoc).Kraj(pe);
-			Rectangle str = Stranica();
-			PdfZapis(put, slike, str.Width * Dpi / 100, str.Height * Dpi / 100, str.Width * 72 / 100, str.Height * 72 / 100);
+			Rectangle papir = Stranica();
+			PdfZapis(put, slike, papir.Width * Dpi / 100, papir.Height * Dpi / 100, papir.Width * 72 / 100, papir.Height * 72 / 100);
 			return put;
 		}
 
@@ -173,17 +173,17 @@ namespace Altetro
 		/// </summary>
 		Bitmap Slika(out bool dalje)
 		{
-			Rectangle str = Stranica();
+			Rectangle papir = Stranica();
 			Margins m = PrintMargins;
-			Bitmap bmp = new Bitmap(str.Width * Dpi / 100, str.Height * Dpi / 100);
+			Bitmap bmp = new Bitmap(papir.Width * Dpi / 100, papir.Height * Dpi / 100);
 			using (Graphics g = Graphics.FromImage(bmp))
 			{
 				g.Clear(Color.White);
 				// Jedinica 1/100 inča, kao kod pisača.
 				g.PageUnit = GraphicsUnit.Pixel;
 				g.ScaleTransform(Dpi / 100f, Dpi / 100f);
-				Rectangle margine = new Rectangle(m.Left, m.Top, str.Width - m.Left - m.Right, str.Height - m.Top - m.Bottom);
-				PrintPageEventArgs e = new PrintPageEventArgs(g, margine, str, printDoc.DefaultPageSettings);
+				Rectangle margine = new Rectangle(m.Left, m.Top, papir.Width - m.Left - m.Right, papir.Height - m.Top - m.Bottom);
+				PrintPageEventArgs e = new PrintPageEventArgs(g, margine, papir, printDoc.DefaultPageSettings);
 				((Dokument)printDoc).Stranica(e);
 				dalje = e.HasMorePages;
 			}
