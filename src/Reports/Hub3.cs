@@ -12,7 +12,7 @@ namespace Altetro
 		public static void Run(TVir vir, DataView dv, int mod)
 		{
 			Hub3 rep = new Hub3(dv);
-			if (mod == 1) rep.Preview();
+			if (mod == PrinterModEnum.Preview) rep.Preview();
 			else rep.Print();
 			rep.CreatePdfFile();
 			vir.Da.Update(vir.Table);

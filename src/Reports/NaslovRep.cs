@@ -12,15 +12,15 @@ namespace Altetro
 			int y = landscape ? 220 : 380;
 			ReportBand b = new ReportBand();
 			b.Height = y + 120;
-			ReportLabel l = new ReportLabel(User.Naziv, 2);
+			ReportLabel l = new ReportLabel(User.Naziv, (int)ContentAlignment.TopCenter);
 			l.Font = new Font("Microsoft Sans Serif", 12, FontStyle.Bold);
 			b.Labels.Add(l);
-			l = new ReportLabel(naslov, 2);
+			l = new ReportLabel(naslov, (int)ContentAlignment.TopCenter);
 			l.Top = y;
 			l.Height = 40;
 			l.Font = new Font("Microsoft Sans Serif", 20, FontStyle.Bold);
 			b.Labels.Add(l);
-			l = new ReportLabel(podnaslov, 2);
+			l = new ReportLabel(podnaslov, (int)ContentAlignment.TopCenter);
 			l.Top = y + 50;
 			l.Font = new Font("Microsoft Sans Serif", 14);
 			b.Labels.Add(l);
