@@ -1,6 +1,6 @@
-// The members of Microsoft Excel's interop assembly that VkExcel calls, for a build without Excel.
-// Opening a workbook fails with a message that Excel is not available, so the forms that use Excel
-// open but cannot give their result.
+// Stand-in for Microsoft Excel's interop assembly: Excel is a host program that can't be had here;
+// this holds only the members VkExcel calls. Opening a workbook fails with a message saying so,
+// so the forms that use Excel open but cannot give their result.
 namespace Microsoft.Office.Interop.Excel
 {
 	public class Application
