@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Altetro
 {
 	/// <summary>
-	/// Zaklju?ak o de?avaju
+	/// Zaključak o dešavaju
 	/// </summary>
 
 	public class ZakPog : UfkUpis
@@ -27,8 +27,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			using (ZakPog zbno = new ZakPog())
-				return zbno.ShowDialog();
+			using (ZakPog forma = new ZakPog())
+				return forma.ShowDialog();
 		}
 
 	}
