@@ -737,7 +737,7 @@ namespace Altetro
 
                     case 3:
                         str4 = "Mreža prirez " + str;
-                        index = 0x12;
+                        index = 18;
                         str2 = "Zaposlenik " + this.Sdc;
                         str3 = "HR1610000011984403849";
                         str6 = "HR4710000051286941372";
@@ -745,7 +745,7 @@ namespace Altetro
                         break;
 
                     case 4:
-                        index = 0x13;
+                        index = 19;
                         str4 = "Mreža dopr za zdravstv " + str;
                         str2 = "PRIH OD ZDRAV STED U KORIST REP " + this.Sdc;
                         str3 = "HR86780010011927138";
@@ -778,7 +778,7 @@ namespace Altetro
                         {
                             // With no net-pay rows num3 stays 0, so no order is written.
                             if (this.TempTabPod12.Rows.Count == 0) break;
-                            index = 0x10;
+                            index = 16;
                             str4 = "Mreža neto plaća " + str;
                             string str7 = this.TempTabPod12.Rows[num2]["Gkod"].ToString().Trim();
                             str2 = "Zaposlenik svr:" + str7 + "    Razdoblje:" + this.Sdc;
@@ -799,8 +799,8 @@ namespace Altetro
                     view2["Model"] = "99";
                     view2["Pnb1"] = User.Kpl[index];
                     view2["Naz1"] = "Firma";
-                    // The description is cut to 0x24 (36) characters.
-                    view2["Osvr"] = Udf.MaxLength(str2, 0x24);
+                    // The description is cut to 36 characters.
+                    view2["Osvr"] = Udf.MaxLength(str2, 36);
                     view2["Iznos"] = num3;
                     view2["Gkod"] = str3;
                     view2["Ziro"] = str5;
@@ -863,7 +863,7 @@ namespace Altetro
             // date used for the orders.
             DateTime time = Convert.ToDateTime(this.PladefDV[0]["Datum"]);
             int num = 0;
-            int num2 = 0x19;
+            int num2 = 25;
             int num3 = 8;
             double num4 = 0.0;
             string str = "";
@@ -903,26 +903,26 @@ namespace Altetro
                         str = "PRIH IZ ST OD IZMET NA PLAĆU " + this.Sdc;
                         num2 = 13;
                         num4 = this.SPOREZ.Value;
-                        num3 = 0x10;
+                        num3 = 16;
                         break;
 
                     case 6:
                         str = "PRIH OD PRIREZA ST SREDSTAVA " + this.Sdc;
-                        num2 = 0x11;
+                        num2 = 17;
                         num4 = this.SZDRA2.Value;
-                        num3 = 0x12;
+                        num3 = 18;
                         break;
 
                     case 7:
                         str = "PRIH OD ZDRAV STED U KORIST REP " + this.Sdc;
-                        num2 = 0x1b;
+                        num2 = 27;
                         num4 = this.SZDRADOP.Value;
-                        num3 = 0x13;
+                        num3 = 19;
                         break;
 
                     case 8:
                         str = "PRIH IZ ST OD ZAP DOPRINOS " + this.Sdc;
-                        num2 = 0x1a;
+                        num2 = 26;
                         num4 = this.SZAPO2.Value;
                         num3 = 20;
                         break;
@@ -931,23 +931,23 @@ namespace Altetro
                     // separate rows rather than one combined row.
                     case 9:
                         str = "PRIH IZ ST OD ZAP DOPRINOS " + this.Sdc;
-                        num2 = 0x1a;
+                        num2 = 26;
                         num4 = this.SZAPOINV.Value;
                         num3 = 20;
                         break;
 
                     case 10:
                         str = "NAKNADA TROŠKOVA PREVOZA I DNEVNIH (SLUŽBENIH) PUTOVANJA " + this.Sdc;
-                        num2 = 0x15;
+                        num2 = 21;
                         num4 = this.SPRIJEVOZ.Value;
-                        num3 = 0x16;
+                        num3 = 22;
                         break;
 
                     case 11:
                         str = "NAKNADA ZA IZGUBLJENI DOHODAK " + this.Sdc;
-                        num2 = 0x17;
+                        num2 = 23;
                         num4 = this.SREFUND.Value;
-                        num3 = 0x18;
+                        num3 = 24;
                         break;
                 }
                 // Rbk counts only the rows actually added, so skipped zero totals leave no gaps,
