@@ -650,8 +650,7 @@ namespace Altetro
                 this.SBRUTO.Value += Convert.ToDouble(view["ObrPl"]);
                 this.SMIO1.Value += Convert.ToDouble(view["MIO"]);
                 this.SSTUP2.Value += Convert.ToDouble(view["MIO2"]);
-                double num = Convert.ToDouble(view["Iznos"]) + Convert.ToDouble(view["ZOST2"]);
-                this.SPOREZ.Value += num;
+                this.SPOREZ.Value += Convert.ToDouble(view["Iznos"]) + Convert.ToDouble(view["ZOST2"]);
                 this.SZDRA2.Value += Convert.ToDouble(view["ZDRA"]);
                 this.SZDRADOP.Value += Convert.ToDouble(view["Zapb1"]);
                 this.SZAPO2.Value += Convert.ToDouble(view["ZAPO"]);
