@@ -698,116 +698,116 @@ namespace Altetro
         /// </summary>
         private void Save_7_4a()
         {
-            string str;
+            string pozivNaBroj;
             TVir vir = new TVir();
             DataView view = new DataView(vir.Table);
-            int num2 = 0;
+            int redNeto = 0;
             for (int i = 1; i <= 7; i++)
             {
-                double num3 = 0.0;
-                string str2 = "";
-                string str3 = "";
-                string str4 = "";
-                string str5 = "HR4710000051286941372";
-                string str6 = "HR4710000051286941372";
+                double iznos = 0.0;
+                string opis = "";
+                string gkod = "";
+                string pnb2 = "";
+                string ziro = "HR4710000051286941372";
+                string przNaz1 = "HR4710000051286941372";
                 // The payment date comes from the month's definition row. It is used as the order
                 // date as well.
-                DateTime time = Convert.ToDateTime(this.PladefDV[0]["ISPLATA"]);
-                str = User.Oib + "00" + time.ToString("yy") + time.DayOfYear.ToString("000");
+                DateTime datumIsplate = Convert.ToDateTime(this.PladefDV[0]["ISPLATA"]);
+                pozivNaBroj = User.Oib + "00" + datumIsplate.ToString("yy") + datumIsplate.DayOfYear.ToString("000");
                 int index = 14;
                 switch (i)
                 {
                     case 1:
-                        str2 = "Zaposlenik " + this.Sdc;
-                        str4 = "Mreža " + str;
-                        str3 = "HR68120010011906392";
-                        str6 = "HR4710000051286941372";
-                        num3 = this.SMIO1.Value;
+                        opis = "Zaposlenik " + this.Sdc;
+                        pnb2 = "Mreža " + pozivNaBroj;
+                        gkod = "HR68120010011906392";
+                        przNaz1 = "HR4710000051286941372";
+                        iznos = this.SMIO1.Value;
                         break;
 
                     case 2:
-                        str2 = "Zaposlenik " + this.Sdc;
-                        str4 = "Mreža mirovinsko III " + str;
+                        opis = "Zaposlenik " + this.Sdc;
+                        pnb2 = "Mreža mirovinsko III " + pozivNaBroj;
                         index = 15;
-                        str3 = "HR52767010011921188";
-                        str6 = "HR4710000051286941372";
-                        num3 = this.SSTUP2.Value;
+                        gkod = "HR52767010011921188";
+                        przNaz1 = "HR4710000051286941372";
+                        iznos = this.SSTUP2.Value;
                         break;
 
                     case 3:
-                        str4 = "Mreža prirez " + str;
+                        pnb2 = "Mreža prirez " + pozivNaBroj;
                         index = 18;
-                        str2 = "Zaposlenik " + this.Sdc;
-                        str3 = "HR1610000011984403849";
-                        str6 = "HR4710000051286941372";
-                        num3 = this.SZDRA2.Value;
+                        opis = "Zaposlenik " + this.Sdc;
+                        gkod = "HR1610000011984403849";
+                        przNaz1 = "HR4710000051286941372";
+                        iznos = this.SZDRA2.Value;
                         break;
 
                     case 4:
                         index = 19;
-                        str4 = "Mreža dopr za zdravstv " + str;
-                        str2 = "PRIH OD ZDRAV STED U KORIST REP " + this.Sdc;
-                        str3 = "HR86780010011927138";
-                        str6 = "HR4710000051286941372";
-                        num3 = this.SZDRADOP.Value;
+                        pnb2 = "Mreža dopr za zdravstv " + pozivNaBroj;
+                        opis = "PRIH OD ZDRAV STED U KORIST REP " + this.Sdc;
+                        gkod = "HR86780010011927138";
+                        przNaz1 = "HR4710000051286941372";
+                        iznos = this.SZDRADOP.Value;
                         break;
 
                     case 5:
                         index = 20;
-                        str4 = "Mreža doz prij za zap " + str;
-                        str2 = "Zaposlenik " + this.Sdc;
-                        str3 = "HR68120010011906392";
-                        str6 = "HR4710000051286941372";
-                        num3 = this.SZAPO2.Value;
+                        pnb2 = "Mreža doz prij za zap " + pozivNaBroj;
+                        opis = "Zaposlenik " + this.Sdc;
+                        gkod = "HR68120010011906392";
+                        przNaz1 = "HR4710000051286941372";
+                        iznos = this.SZAPO2.Value;
                         break;
 
                     case 6:
                         index = 20;
-                        str4 = "Mreža  INVDOZ za zap   " + str;
-                        str2 = "Zaposlenik " + this.Sdc;
-                        str3 = "HR68120010011906392";
-                        str6 = "HR4710000051286941372";
-                        num3 = this.SZAPOINV.Value;
+                        pnb2 = "Mreža  INVDOZ za zap   " + pozivNaBroj;
+                        opis = "Zaposlenik " + this.Sdc;
+                        gkod = "HR68120010011906392";
+                        przNaz1 = "HR4710000051286941372";
+                        iznos = this.SZAPOINV.Value;
                         break;
 
-                    // Case 7 reads TempTabPod12 row num2. The payee account is derived from that
+                    // Case 7 reads TempTabPod12 row redNeto. The payee account is derived from that
                     // row's Gkod, and the payer and payee roles are swapped relative to cases 1 to
                     // 6.
                     case 7:
                         {
-                            // With no net-pay rows num3 stays 0, so no order is written.
+                            // With no net-pay rows iznos stays 0, so no order is written.
                             if (this.TempTabPod12.Rows.Count == 0) break;
                             index = 16;
-                            str4 = "Mreža neto plaća " + str;
-                            string str7 = this.TempTabPod12.Rows[num2]["Gkod"].ToString().Trim();
-                            str2 = "Zaposlenik svr:" + str7 + "    Razdoblje:" + this.Sdc;
-                            string str8 = Udf.Model11("00000" + this.TempTabPod12.Rows[num2]["Gkod"].ToString() + "0000000");
-                            str6 = Udf.IbanFromZiro("2407000" + str8);
-                            str3 = "HR4710000051286941372";
-                            str5 = str7;
-                            num3 = Convert.ToDouble(this.TempTabPod12.Rows[num2]["Iznos"]);
+                            pnb2 = "Mreža neto plaća " + pozivNaBroj;
+                            string gkodRadnika = this.TempTabPod12.Rows[redNeto]["Gkod"].ToString().Trim();
+                            opis = "Zaposlenik svr:" + gkodRadnika + "    Razdoblje:" + this.Sdc;
+                            string partija = Udf.Model11("00000" + this.TempTabPod12.Rows[redNeto]["Gkod"].ToString() + "0000000");
+                            przNaz1 = Udf.IbanFromZiro("2407000" + partija);
+                            gkod = "HR4710000051286941372";
+                            ziro = gkodRadnika;
+                            iznos = Convert.ToDouble(this.TempTabPod12.Rows[redNeto]["Iznos"]);
                             break;
                         }
                 }
                 // Zero amounts produce no order.
-                if (num3 != 0.0)
+                if (iznos != 0.0)
                 {
-                    DataRowView view2 = view.AddNew();
-                    view2.BeginEdit();
-                    view2["Datum"] = Convert.ToDateTime(this.PladefDV[0]["ISPLATA"]);
-                    view2["Model"] = "99";
-                    view2["Pnb1"] = User.Kpl[index];
-                    view2["Naz1"] = "Firma";
+                    DataRowView nalog = view.AddNew();
+                    nalog.BeginEdit();
+                    nalog["Datum"] = Convert.ToDateTime(this.PladefDV[0]["ISPLATA"]);
+                    nalog["Model"] = "99";
+                    nalog["Pnb1"] = User.Kpl[index];
+                    nalog["Naz1"] = "Firma";
                     // The description is cut to 36 characters.
-                    view2["Osvr"] = Udf.MaxLength(str2, 36);
-                    view2["Iznos"] = num3;
-                    view2["Gkod"] = str3;
-                    view2["Ziro"] = str5;
-                    view2["PrzNaz1"] = str6;
-                    view2["Firva"] = "00";
-                    view2["Pnb2"] = str4;
-                    view2["IDPlac"] = 0;
-                    view2.EndEdit();
+                    nalog["Osvr"] = Udf.MaxLength(opis, 36);
+                    nalog["Iznos"] = iznos;
+                    nalog["Gkod"] = gkod;
+                    nalog["Ziro"] = ziro;
+                    nalog["PrzNaz1"] = przNaz1;
+                    nalog["Firva"] = "00";
+                    nalog["Pnb2"] = pnb2;
+                    nalog["IDPlac"] = 0;
+                    nalog.EndEdit();
                     // Each order is saved as soon as it is added, so orders written before a
                     // failure stay stored.
                     vir.Da.Update(vir.Table);
@@ -816,8 +816,8 @@ namespace Altetro
                 // loop ends after the last row.
                 if (i == 7)
                 {
-                    num2++;
-                    if (num2 < this.TempTabPod12.Rows.Count)
+                    redNeto++;
+                    if (redNeto < this.TempTabPod12.Rows.Count)
                     {
                         i--;
                     }
@@ -860,110 +860,110 @@ namespace Altetro
         {
             // The posting date is the Datum of the chosen month's definition row, not the payment
             // date used for the orders.
-            DateTime time = Convert.ToDateTime(this.PladefDV[0]["Datum"]);
-            int num = 0;
-            int num2 = 25;
-            int num3 = 8;
-            double num4 = 0.0;
-            string str = "";
+            DateTime datumKnjizenja = Convert.ToDateTime(this.PladefDV[0]["Datum"]);
+            int rbk = 0;
+            int kplPnb = 25;
+            int kplPrz = 8;
+            double iznos = 0.0;
+            string opis = "";
             for (int i = 1; i <= 11; i++)
             {
                 switch (i)
                 {
                     case 1:
-                        str = "NETO PLAĆA " + this.Sdc;
-                        num2 = 10;
-                        num4 = this.NETO.Value;
-                        num3 = 11;
+                        opis = "NETO PLAĆA " + this.Sdc;
+                        kplPnb = 10;
+                        iznos = this.NETO.Value;
+                        kplPrz = 11;
                         break;
 
                     case 2:
-                        str = "NAKNADE OSIGURANIKU PLAĆE U SLJCU BOLOVANJA  " + this.Sdc;
-                        num2 = 11;
-                        num4 = this.SPOREZN.Value;
-                        num3 = 12;
+                        opis = "NAKNADE OSIGURANIKU PLAĆE U SLJCU BOLOVANJA  " + this.Sdc;
+                        kplPnb = 11;
+                        iznos = this.SPOREZN.Value;
+                        kplPrz = 12;
                         break;
 
                     case 3:
-                        str = "PRIH IZ ST OD IZMET NA PLAĆU " + this.Sdc;
-                        num2 = 13;
-                        num4 = this.SMIO1.Value;
-                        num3 = 14;
+                        opis = "PRIH IZ ST OD IZMET NA PLAĆU " + this.Sdc;
+                        kplPnb = 13;
+                        iznos = this.SMIO1.Value;
+                        kplPrz = 14;
                         break;
 
                     case 4:
-                        str = "PRIH IZ ST OD IZMET NA PLAĆU " + this.Sdc;
-                        num2 = 13;
-                        num4 = this.SSTUP2.Value;
-                        num3 = 15;
+                        opis = "PRIH IZ ST OD IZMET NA PLAĆU " + this.Sdc;
+                        kplPnb = 13;
+                        iznos = this.SSTUP2.Value;
+                        kplPrz = 15;
                         break;
 
                     case 5:
-                        str = "PRIH IZ ST OD IZMET NA PLAĆU " + this.Sdc;
-                        num2 = 13;
-                        num4 = this.SPOREZ.Value;
-                        num3 = 16;
+                        opis = "PRIH IZ ST OD IZMET NA PLAĆU " + this.Sdc;
+                        kplPnb = 13;
+                        iznos = this.SPOREZ.Value;
+                        kplPrz = 16;
                         break;
 
                     case 6:
-                        str = "PRIH OD PRIREZA ST SREDSTAVA " + this.Sdc;
-                        num2 = 17;
-                        num4 = this.SZDRA2.Value;
-                        num3 = 18;
+                        opis = "PRIH OD PRIREZA ST SREDSTAVA " + this.Sdc;
+                        kplPnb = 17;
+                        iznos = this.SZDRA2.Value;
+                        kplPrz = 18;
                         break;
 
                     case 7:
-                        str = "PRIH OD ZDRAV STED U KORIST REP " + this.Sdc;
-                        num2 = 27;
-                        num4 = this.SZDRADOP.Value;
-                        num3 = 19;
+                        opis = "PRIH OD ZDRAV STED U KORIST REP " + this.Sdc;
+                        kplPnb = 27;
+                        iznos = this.SZDRADOP.Value;
+                        kplPrz = 19;
                         break;
 
                     case 8:
-                        str = "PRIH IZ ST OD ZAP DOPRINOS " + this.Sdc;
-                        num2 = 26;
-                        num4 = this.SZAPO2.Value;
-                        num3 = 20;
+                        opis = "PRIH IZ ST OD ZAP DOPRINOS " + this.Sdc;
+                        kplPnb = 26;
+                        iznos = this.SZAPO2.Value;
+                        kplPrz = 20;
                         break;
 
                     // Cases 8 and 9 use the same description and accounts, so they produce two
                     // separate rows rather than one combined row.
                     case 9:
-                        str = "PRIH IZ ST OD ZAP DOPRINOS " + this.Sdc;
-                        num2 = 26;
-                        num4 = this.SZAPOINV.Value;
-                        num3 = 20;
+                        opis = "PRIH IZ ST OD ZAP DOPRINOS " + this.Sdc;
+                        kplPnb = 26;
+                        iznos = this.SZAPOINV.Value;
+                        kplPrz = 20;
                         break;
 
                     case 10:
-                        str = "NAKNADA TROŠKOVA PREVOZA I DNEVNIH (SLUŽBENIH) PUTOVANJA " + this.Sdc;
-                        num2 = 21;
-                        num4 = this.SPRIJEVOZ.Value;
-                        num3 = 22;
+                        opis = "NAKNADA TROŠKOVA PREVOZA I DNEVNIH (SLUŽBENIH) PUTOVANJA " + this.Sdc;
+                        kplPnb = 21;
+                        iznos = this.SPRIJEVOZ.Value;
+                        kplPrz = 22;
                         break;
 
                     case 11:
-                        str = "NAKNADA ZA IZGUBLJENI DOHODAK " + this.Sdc;
-                        num2 = 23;
-                        num4 = this.SREFUND.Value;
-                        num3 = 24;
+                        opis = "NAKNADA ZA IZGUBLJENI DOHODAK " + this.Sdc;
+                        kplPnb = 23;
+                        iznos = this.SREFUND.Value;
+                        kplPrz = 24;
                         break;
                 }
                 // Rbk counts only the rows actually added, so skipped zero totals leave no gaps,
                 // e.g. if only totals 1 and 3 are non-zero they get Rbk 1 and 2.
-                if (num4 != 0.0)
+                if (iznos != 0.0)
                 {
-                    num++;
+                    rbk++;
                     DataRowView view = MyDataView.AddNew();
                     view.BeginEdit();
-                    view["Rbk"] = num;
+                    view["Rbk"] = rbk;
                     view["Vir"] = "0000";
                     view["Rb"] = RB;
-                    view["Datum"] = time;
-                    view["Osvr"] = str;
-                    view["Pnb"] = User.Kpl[num2];
-                    view["Iznos"] = num4;
-                    view["Prz"] = User.Kpl[num3];
+                    view["Datum"] = datumKnjizenja;
+                    view["Osvr"] = opis;
+                    view["Pnb"] = User.Kpl[kplPnb];
+                    view["Iznos"] = iznos;
+                    view["Prz"] = User.Kpl[kplPrz];
                     view["Svr"] = "";
                     view["OBS"] = User.Op;
                     view.EndEdit();
