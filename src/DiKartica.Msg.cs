@@ -3,18 +3,18 @@ namespace Altetro
 	public partial class DiKartica
 	{
 		// stupci tablica IMOVINA i OTPIS; uz datum zadnjeg otpisa prikazuje se sadašnja vrijednost
-		const string msgIIdImovine = "SIFRAOS";
+		const string msgSifraOs = "SIFRAOS";
 		const string msgNaziv = "NAZIV";
 		const string msgDatumOtpisa = "DATOTPISA";
-		const string msgBrojDok = "POCETNI";
+		const string msgPocetni = "POCETNI";
 		const string msgUkljuceno = "POKRENUT = 1";
-		const string msgIdImovine = "SIFRAOS = ''";
-		const string msgFilterId = "SIFRAOS = '";
-		const string msgUklZagrada = "'";
-		const string msgVII = "DATOD";
-		const string msgPIdImovine = "DATDO";
-		const string msgNI = "OTPIS";
-		const string msgUI = "OSTATAK";
+		const string msgSifraOsPrazna = "SIFRAOS = ''";
+		const string msgFilterSifraOs = "SIFRAOS = '";
+		const string msgApostrof = "'";
+		const string msgDatOd = "DATOD";
+		const string msgDatDo = "DATDO";
+		const string msgOtpis = "OTPIS";
+		const string msgOstatak = "OSTATAK";
 
 		const string msgDIOtpis = "Dugotrajna imovina - ";
 		const string msgKartica = " - kartica";
@@ -25,14 +25,14 @@ namespace Altetro
 		const string msgDbGrid = "dbGrid";
 		const string msgBPrint = "bPrint";
 		const string msgPreview = "Pregled";
-		const string msgOptPreview = "Ispis";
+		const string msgPrint = "Ispis";
 		const string msgBExit = "bExit";
 		const string msgExit = "Izlaz";
 		const string msgPFilter = "pFilter";
 		const string msgPFilterText = "";
 		const string msgVBrDok = "vBrDok";
 		const string msgLMp2 = "lMp2";
-		const string msgBrDok = "Sadašnja vrij.";
+		const string msgLMp2Text = "Sadašnja vrij.";
 		const string msgVNaziv = "vNaziv";
 		const string msgLNaziv = "lNaziv";
 		const string msgLNazivText = "Imovina";
@@ -42,6 +42,6 @@ namespace Altetro
 		const string msgVDatum = "vDatum";
 		const string msgLBrDok = "lBrDok";
 		const string msgLBrDokText = "Otpisano";
-		const string msgShowStanje2 = "DiKartica";
+		const string msgFormName = "DiKartica";
 	}
 }

@@ -38,7 +38,7 @@ namespace Altetro
 			dbImovina = new TImovina();
 			
 			Imovina = new System.Data.DataView(dbImovina.Table);
-			Imovina.Sort = msgIIdImovine;
+			Imovina.Sort = msgSifraOs;
 			Imovina.RowFilter = msgUkljuceno;
 			// The view's sort and filter are set before Fill, so the rows are already ordered and
 			// narrowed as they load.
@@ -46,7 +46,7 @@ namespace Altetro
 
 			dbOtpis = new TOtpis();
 			Otpis = new System.Data.DataView(dbOtpis.Table);
-			Otpis.RowFilter = msgIdImovine;
+			Otpis.RowFilter = msgSifraOsPrazna;
 			dbOtpis.Da.Fill(dbOtpis.Table);
 
 			InitializeComponent();
@@ -65,7 +65,7 @@ namespace Altetro
 		{
 			Data.Bind(ref vNaziv, Imovina, msgNaziv);
 			vDatum.DataBindings.Add(new System.Windows.Forms.Binding("Text", Imovina, msgDatumOtpisa));
-			vBrDok.DataBindings.Add(new System.Windows.Forms.Binding("Text", Imovina, msgBrojDok));
+			vBrDok.DataBindings.Add(new System.Windows.Forms.Binding("Text", Imovina, msgPocetni));
 		}
 
 		/// <summary>
@@ -131,7 +131,7 @@ namespace Altetro
 			this.bPrint.Mod = 1;
 			this.bPrint.Name = msgBPrint;
 			this.bPrint.PreviewText = msgPreview;
-			this.bPrint.PrintText = msgOptPreview;
+			this.bPrint.PrintText = msgPrint;
 			this.bPrint.Simplex = false;
 			this.bPrint.Size = new System.Drawing.Size(120, 30);
 			this.bPrint.TabIndex = 1;
@@ -190,7 +190,7 @@ namespace Altetro
 			this.lMp2.Name = msgLMp2;
 			this.lMp2.Size = new System.Drawing.Size(136, 22);
 			this.lMp2.TabIndex = 7;
-			this.lMp2.Text = msgBrDok;
+			this.lMp2.Text = msgLMp2Text;
 			this.lMp2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 			//
 			// vNaziv
@@ -267,7 +267,7 @@ namespace Altetro
 			this.Controls.Add(this.bExit);
 			this.Controls.Add(this.pFilter);
 			this.Font = new System.Drawing.Font("Arial", 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
-			this.Name = msgShowStanje2;
+			this.Name = msgFormName;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Load += new System.EventHandler(DiOtpisLoad);
 			((System.ComponentModel.ISupportInitialize)(this.dbGrid)).EndInit();
@@ -291,7 +291,7 @@ namespace Altetro
 		private void DiOtpisLoad(object sender, EventArgs e)
 		{
 			dbGrid.DataSource = Otpis;
-			Columns = new string [] {msgVII, msgPIdImovine, msgNI, msgUI};
+			Columns = new string [] {msgDatOd, msgDatDo, msgOtpis, msgOstatak};
 			dbGrid.ColArray = Columns;
 		}
 
@@ -311,8 +311,8 @@ namespace Altetro
 		/// </summary>
 		private void VArtiklLeave(object sender, EventArgs e)
 		{
-				Imovina.RowFilter = msgFilterId + vArtikl.Text.Replace("'", "''") + msgUklZagrada;
-				Otpis.RowFilter = msgFilterId + vArtikl.Text.Replace("'", "''") + msgUklZagrada;
+				Imovina.RowFilter = msgFilterSifraOs + vArtikl.Text.Replace("'", "''") + msgApostrof;
+				Otpis.RowFilter = msgFilterSifraOs + vArtikl.Text.Replace("'", "''") + msgApostrof;
 		}
 
 

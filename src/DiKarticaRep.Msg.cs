@@ -3,7 +3,7 @@ namespace Altetro
 	public partial class DiKarticaRep
 	{
 		const string msgKartica = "KarticaImovine.pdf";
-		const string msgIosPdf = "Imovina";
+		const string msgArhivaImovina = "Imovina";
 		const string msgNaziv = "NAZIV";
 	}
 }

@@ -15,7 +15,7 @@ namespace Altetro
 		{
 			parentFrm = frm;
 			string pdfFileName = msgKartica;
-			this.PdfFilePath = Udf.GetArhivaDir(msgIosPdf) + pdfFileName;
+			this.PdfFilePath = Udf.GetArhivaDir(msgArhivaImovina) + pdfFileName;
 			this.dataView = parentFrm.Otpis;
 			this.PrintMargins = new Margins(130, 130, 60, 40);
 			this.PageHeader.Height = 105;
