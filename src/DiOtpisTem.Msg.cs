@@ -3,16 +3,16 @@ namespace Altetro
 	public partial class DiOtpisTem
 	{
 		// zbroj otpisa godine po imovini (tablice IMOVINA i OTPIS)
-		const string msgSelectedId = "SELECT I.SIFRAOS, I.NAZIV, I.KONTO, SUM(O.OTPIS) AS SIZNOTP";
+		const string msgSelect = "SELECT I.SIFRAOS, I.NAZIV, I.KONTO, SUM(O.OTPIS) AS SIZNOTP";
 		const string msgFrom = " FROM OTPIS O";
-		const string msgFrom2 = " JOIN IMOVINA I ON I.SIFRAOS = O.SIFRAOS";
+		const string msgJoinImovina = " JOIN IMOVINA I ON I.SIFRAOS = O.SIFRAOS";
 		const string msgWhere = " WHERE EXTRACT(YEAR FROM O.DATDO) = ";
-		const string msgForUkljuceno = " AND I.POKRENUT = 1 AND EXTRACT(YEAR FROM I.DATUM) <= ";
-		const string msgForZgrade = "";
-		const string msgAnd = " AND O.OTPIS <> 0";
-		const string msgIdUdruga = " GROUP BY I.SIFRAOS, I.NAZIV, I.KONTO";
+		const string msgAndPokrenut = " AND I.POKRENUT = 1 AND EXTRACT(YEAR FROM I.DATUM) <= ";
+		const string msgWhereKraj = "";
+		const string msgAndOtpis = " AND O.OTPIS <> 0";
+		const string msgGroupBy = " GROUP BY I.SIFRAOS, I.NAZIV, I.KONTO";
 		const string msgId = "ID";
-		const string msgSchemaKey = "KLJUC";
+		const string msgKljuc = "KLJUC";
 		const string msgNaziv = "NAZIV";
 		const string msgKonto = "KONTO";
 		const string msgSiznOtp = "SIZNOTP";
@@ -24,23 +24,23 @@ namespace Altetro
 		const string msgBrojKnjizenja = "BROJ";
 		const string msgDatum = "DATUM";
 		const string msgDokument = "BROJIF";
-		const string msgPdv = "TIPDOK";
-		const string msgIosPdf = "SIFRAD";
-		const string msgD = "IZNOS";
-		const string msgPrioritet2 = "KOMENTAR";
-		const string msgBrojUdruga = "OP";
+		const string msgTipDok = "TIPDOK";
+		const string msgSifraD = "SIFRAD";
+		const string msgIznos = "IZNOS";
+		const string msgKomentar = "KOMENTAR";
+		const string msgOp = "OP";
 		const string msgColRedBr = "RBR";
 		const string msgColBrojKnjizenja = "BROJ";
-		const string msgColD = "IZNOS";
+		const string msgColIznos = "IZNOS";
 		const string msgColDatum = "DATUM";
 		const string msgColOpis = "OPIS";
-		const string msgColPdv = "TIPDOK";
+		const string msgColTipDok = "TIPDOK";
 
 		const string msgTemeljnica = "Temeljnica";
-		const string msgOtpisImovineIzUdz = "Otpis imovine";
-		const string msgJosJedan01 = "01.01.";
+		const string msgBrojacOtpisa = "Otpis imovine";
+		const string msgPrviSijecnja = "01.01.";
 		const string msgOTP = "Otpis imovine";
-		const string msgRefD = "Amortizacija ";
+		const string msgAmortizacija = "Amortizacija ";
 		const string msgA = "A";
 
 		const string msgDIOtpis = "Dugotrajna imovina - ";
@@ -53,13 +53,13 @@ namespace Altetro
 		const string msgPFilter = "pFilter";
 		const string msgPFilterText = "";
 		const string msgGodina = "Godina";
-		const string msgQ = "";
+		const string msgGodinaText = "";
 		const string msgLRR = "lRR";
 		const string msgOTPIS = "OTPIS IMOVINE";
 		const string msgLGodina = "lGodina";
 		const string msgNalogaZa = "za";
 		const string msgBPrint = "bPrint";
 		const string msgPrint = "Ispis";
-		const string msgShowStanje2 = "DiOtpisTem";
+		const string msgFormName = "DiOtpisTem";
 	}
 }

@@ -35,7 +35,7 @@ namespace Altetro
 		public DiOtpisTem()
 		{
 			dbOtpis = new TOtpis();
-			string[] columns = {msgId, msgSchemaKey};
+			string[] columns = {msgId, msgKljuc};
 			Data.AddTableColumns(dbOtpis.Table, columns);
 			Otpis = new System.Data.DataView(dbOtpis.Table);
 
@@ -142,7 +142,7 @@ namespace Altetro
 			this.Godina.Name = msgGodina;
 			this.Godina.Size = new System.Drawing.Size(64, 29);
 			this.Godina.TabIndex = 2;
-			this.Godina.Text = msgQ;
+			this.Godina.Text = msgGodinaText;
 			this.Godina.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 			//
 			// lRR
@@ -188,7 +188,7 @@ namespace Altetro
 			this.Controls.Add(this.bExit);
 			this.Controls.Add(this.pFilter);
 			this.Font = new System.Drawing.Font("Arial", 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
-			this.Name = msgShowStanje2;
+			this.Name = msgFormName;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Load += new System.EventHandler(DiOtpisTem_Load);
 			((System.ComponentModel.ISupportInitialize)(this.dbGrid)).EndInit();
@@ -213,7 +213,7 @@ namespace Altetro
 		{
 			dbGrid.ReadOnly = false;
 			dbGrid.DataSource = viewGk;
-			dbGrid.ColArray = new string[] {msgColRedBr, msgColBrojKnjizenja, msgColD, msgColDatum, msgColOpis, msgColPdv};
+			dbGrid.ColArray = new string[] {msgColRedBr, msgColBrojKnjizenja, msgColIznos, msgColDatum, msgColOpis, msgColTipDok};
 			dbGrid.DataSource = null;
 		}
 
@@ -229,12 +229,12 @@ namespace Altetro
 			int.TryParse(Godina.Text, out godina);
 
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
-			sb.Append(msgSelectedId);
+			sb.Append(msgSelect);
 			sb.Append(msgFrom);
-			sb.Append(msgFrom2);
-			sb.Append(msgWhere + godina.ToString() + msgForUkljuceno + godina.ToString() + msgForZgrade);
-			sb.Append(msgAnd);
-			sb.Append(msgIdUdruga);
+			sb.Append(msgJoinImovina);
+			sb.Append(msgWhere + godina.ToString() + msgAndPokrenut + godina.ToString() + msgWhereKraj);
+			sb.Append(msgAndOtpis);
+			sb.Append(msgGroupBy);
 			dbOtpis.Da.SelectCommand.CommandText = sb.ToString();
 			// Old rows are cleared first so a second pass does not add the same write-offs again.
 			if (dbOtpis.Table.Rows.Count > 0) dbOtpis.Table.Clear();
@@ -257,12 +257,12 @@ namespace Altetro
 			// journal not yet saved keeps its number, so building it again takes no new one.
 			if (brislog == null)
 			{
-				int brkt = Data.Rb(msgTemeljnica, msgOtpisImovineIzUdz);
+				int brkt = Data.Rb(msgTemeljnica, msgBrojacOtpisa);
 				brislog = Udf.LeadSpace(brkt.ToString(), 5);
 			}
 			// The date is built from fixed text plus the year text, so it fails if the year is not
 			// a number.
-			datdok = Convert.ToDateTime(msgJosJedan01 + Godina.Text);
+			datdok = Convert.ToDateTime(msgPrviSijecnja + Godina.Text);
 
 			int i=1;
 			foreach (DataRowView row in Otpis)
@@ -273,12 +273,12 @@ namespace Altetro
 				drGk[msgOpis] = msgOTP;
 				drGk[msgBrojKnjizenja] = brislog;
 				drGk[msgDatum] = datdok;
-				drGk[msgDokument] = Udf.MaxLength(msgRefD + row[msgNaziv].ToString(), 30);
-				drGk[msgPdv] = msgA;
-				drGk[msgIosPdf] = row[msgKonto];
-				drGk[msgD] = row[msgSiznOtp];
-				drGk[msgPrioritet2] = msgEmpty;
-				drGk[msgBrojUdruga] = User.Op;
+				drGk[msgDokument] = Udf.MaxLength(msgAmortizacija + row[msgNaziv].ToString(), 30);
+				drGk[msgTipDok] = msgA;
+				drGk[msgSifraD] = row[msgKonto];
+				drGk[msgIznos] = row[msgSiznOtp];
+				drGk[msgKomentar] = msgEmpty;
+				drGk[msgOp] = User.Op;
 				drGk.EndEdit();
 			}
 		}
@@ -297,7 +297,7 @@ namespace Altetro
 				drGk[msgOpis] = msgOTP;
 				drGk[msgBrojKnjizenja] = brislog;
 				drGk[msgDatum] = datdok;
-				drGk[msgBrojUdruga] = User.Op;
+				drGk[msgOp] = User.Op;
 			}
 		}
 
