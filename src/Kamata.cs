@@ -265,8 +265,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			using (Kamata autoSimple2Form = new Kamata())
-				return autoSimple2Form.ShowDialog();
+			using (Kamata frm = new Kamata())
+				return frm.ShowDialog();
 		}
 
 		private void Kamata_Load(object sender, EventArgs e)

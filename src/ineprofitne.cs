@@ -268,8 +268,8 @@ namespace Altetro {
 
         [STAThread]
         public static DialogResult Run() {
-            Ineprofitne obj = new Ineprofitne();
-            return obj.ShowDialog();
+            Ineprofitne frm = new Ineprofitne();
+            return frm.ShowDialog();
         }
 
         private void UkGodinaBL(object sender, EventArgs e) {
