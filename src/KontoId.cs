@@ -155,14 +155,14 @@ namespace Altetro
         [STAThread]
         public static DialogResult Run()
         {
-            KontoId MainClass = new KontoId();
+            KontoId form = new KontoId();
             // Fills the chart and preselects account 777 if it exists.
-            MainClass.tKonto.Da.Fill(MainClass.tKonto.Table);
-            MainClass.Konto = new DataView(MainClass.tKonto.Table);
-            MainClass.Konto.Sort = "konto";
-            MainClass.Konto.RowFilter = "konto='777'";
-            if (MainClass.Konto.Count > 0) MainClass.tbxSifra.Text = MainClass.Konto[0]["konto"].ToString();
-            return MainClass.ShowDialog();
+            form.tKonto.Da.Fill(form.tKonto.Table);
+            form.Konto = new DataView(form.tKonto.Table);
+            form.Konto.Sort = "konto";
+            form.Konto.RowFilter = "konto='777'";
+            if (form.Konto.Count > 0) form.tbxSifra.Text = form.Konto[0]["konto"].ToString();
+            return form.ShowDialog();
         }
 
         /// <summary>

@@ -26,10 +26,10 @@ namespace Altetro
 
     public static string Run()
     { 
-      NoviKontoTrazi ksf = new NoviKontoTrazi();
-      ksf.Novi=false;   // kako se ne bi pojavila poruka da je šifra prazna 
-      ksf.ShowDialog();
-      return ksf.RetValue;
+      NoviKontoTrazi form = new NoviKontoTrazi();
+      form.Novi=false;   // kako se ne bi pojavila poruka da je šifra prazna 
+      form.ShowDialog();
+      return form.RetValue;
     }
 
     protected override void BaseTrazi_Closed(object sender, EventArgs e)  // prenos dijela šifre

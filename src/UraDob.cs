@@ -326,11 +326,11 @@ namespace Altetro
 
 		public static DialogResult Run()
 		{
-			using (UraDob dlg1 = new UraDob())
+			using (UraDob form = new UraDob())
 			{
 				// With no business year in the list, the form is not shown and Cancel is returned.
-				if (dlg1.Godina.Items.Count > 0)
-					return dlg1.ShowDialog();
+				if (form.Godina.Items.Count > 0)
+					return form.ShowDialog();
 				return DialogResult.Cancel;
 			}
 		}

@@ -280,8 +280,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			using (UraList Show = new UraList())
-				return Show.ShowDialog();		
+			using (UraList form = new UraList())
+				return form.ShowDialog();		
 		}
 //============================================================================================
 		void Replace(object sender, EventArgs e)

@@ -27,8 +27,8 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			UraRevOtv ob = new UraRevOtv();
-			return ob.ShowDialog();
+			UraRevOtv form = new UraRevOtv();
+			return form.ShowDialog();
 		}
 
 		protected override void Datum_Validated(object sender, EventArgs e)
