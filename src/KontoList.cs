@@ -93,7 +93,7 @@ namespace Altetro
       this.printBtn.Size = new System.Drawing.Size(120, 30);
       this.printBtn.TabIndex = 3;
       this.printBtn.Text = "Ispis";
-      this.printBtn.Click += new System.EventHandler(this.Button1_Click);
+      this.printBtn.Click += new System.EventHandler(this.printBtn_Click);
       // 
       // existBtn
       // 
@@ -139,14 +139,14 @@ namespace Altetro
       return kl.ShowDialog();
     }
     /// <summary>
-    /// ColArray set here also fixes the report columns, because Button1_Click reuses it. Changing
+    /// ColArray set here also fixes the report columns, because printBtn_Click reuses it. Changing
     /// the grid columns changes the printout.
     /// </summary>
     private void KontoList_Load(object sender, System.EventArgs e) {
        myGridView1.DataSource = tView;
        myGridView1.ColArray=new string[] {"ID_D","NAZIV"};
     }
-    private void Button1_Click(object sender, EventArgs e)
+    private void printBtn_Click(object sender, EventArgs e)
     {
       StandardReport  sr = new StandardReport();
       sr.dataView = tView;

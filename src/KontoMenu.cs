@@ -28,7 +28,7 @@ namespace Altetro
       KontoMenuItem1.Click += new System.EventHandler(this.KontoId_Click);
 
       KontoMenuItem2.Text = "Pregled";
-      KontoMenuItem2.Click += new System.EventHandler(this.MenuItem3_Click);
+      KontoMenuItem2.Click += new System.EventHandler(this.KontoList_Click);
         
       KontoMenuItem3.Text = "Prekontiranje"; 
       KontoMenuItem3.Image = Udf.GetImageFromResx("zamjena");
@@ -52,7 +52,7 @@ namespace Altetro
     {
       KontoId.Run();       
     }
-    private void MenuItem3_Click(object sender, EventArgs e)
+    private void KontoList_Click(object sender, EventArgs e)
     {
       KontoList.Run();
     }

@@ -151,7 +151,7 @@ namespace Altetro
 			this.cBox.Name = "cBox";
 			this.cBox.Size = new System.Drawing.Size(364, 30);
 			this.cBox.TabIndex = 0;
-			this.cBox.SelectedIndexChanged += new System.EventHandler(this.Combo1_SelectedIndexChanged);
+			this.cBox.SelectedIndexChanged += new System.EventHandler(this.cBox_SelectedIndexChanged);
 			// 
 			// Godina
 			// 
@@ -429,7 +429,7 @@ namespace Altetro
 
 
 		// combo change
-		private void Combo1_SelectedIndexChanged(object sender, EventArgs e)
+		private void cBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Index 0 means no partner filter.
 			if (cBox.SelectedIndex > 0)

@@ -270,7 +270,7 @@ namespace Altetro
 			this.Name = "UraList";
 			this.helpProvider.SetShowHelp(this, true);
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Load += new System.EventHandler(this.Replace);
+			this.Load += new System.EventHandler(this.UraList_Load);
 			((System.ComponentModel.ISupportInitialize)(this.Grid)).EndInit();
 			this.podloga.ResumeLayout(false);
 			this.podloga.PerformLayout();
@@ -284,7 +284,7 @@ namespace Altetro
 				return form.ShowDialog();		
 		}
 //============================================================================================
-		void Replace(object sender, EventArgs e)
+		void UraList_Load(object sender, EventArgs e)
 		{
             // Runs on Load: the grid is bound with an empty view only long enough for SumEditBox
             // to build the totals strip in trak, then unbound until a query fills the table.

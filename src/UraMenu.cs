@@ -81,7 +81,7 @@ namespace Altetro
 			mDob.Click += new EventHandler(this.Otvori);
 
 			mRev.Text = "Re&vizor - obavljeno";
-			mRev.Click += new EventHandler(this.OpenClick1);
+			mRev.Click += new EventHandler(this.RevizorClick);
 
 			mDokRB.Text = "&Izvještaj";
 			mDokRB.Click += new EventHandler(this.DokRadBenClick);
@@ -144,7 +144,7 @@ namespace Altetro
 			UraDob.Run();
 		}
 			 			
-		void OpenClick1(object sender, EventArgs e)
+		void RevizorClick(object sender, EventArgs e)
 		{
 			UraRevOtv.Run();
 		}			
