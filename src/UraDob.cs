@@ -461,17 +461,17 @@ namespace Altetro
 		private void Print_Click(object sender, EventArgs e)
 		{
 
-			UraDobRep general = new UraDobRep(this);
+			UraDobRep rep = new UraDobRep(this);
 			if (Print.Mod == 1)
 			{
-				general.Preview();
+				rep.Preview();
 			}
 			else
 			{
-				general.Print();
+				rep.Print();
 			}
 			// The PDF is written after either preview or print.
-			general.CreatePdfFile();
+			rep.CreatePdfFile();
 		}
 	}
 

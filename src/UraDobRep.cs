@@ -15,7 +15,7 @@ namespace Altetro
 		/// Form referenca
 		/// </summary>
 
-		private UraDob mSview;
+		private UraDob mForm;
 
 		/// <summary>
 		/// Konstruktor
@@ -23,7 +23,7 @@ namespace Altetro
 
 		public UraDobRep(UraDob Rform)
 		{
-			this.mSview = Rform;
+			this.mForm = Rform;
 
 			string fn = "PregledDogadaja.pdf";
 			PdfFilePath = Udf.GetArhivaDir("ARHIVA") + fn;
@@ -33,17 +33,17 @@ namespace Altetro
 			// Naslov
 			// 
 			Naslov.Text = "Pregled doga?aja";
-			pNaslov.Text = "za godinu " + this.mSview.Godina.Text + ".";
+			pNaslov.Text = "za godinu " + this.mForm.Godina.Text + ".";
 			// Index 0 stands for all partners, and Svi records whether the report covers everyone.
-			if (this.mSview.cBox.SelectedIndex > 0)
+			if (this.mForm.cBox.SelectedIndex > 0)
 			{
-				pNaslov.Text = "za partnera " + this.mSview.cBox.SelectedItem.ToString().Trim() + " i godinu " + this.mSview.Godina.Text + ".";
+				pNaslov.Text = "za partnera " + this.mForm.cBox.SelectedItem.ToString().Trim() + " i godinu " + this.mForm.Godina.Text + ".";
 				Svi = false;
 			}
 			else
 				Svi = true;
 			// dataView
-			dataView = mSview.Ura;
+			dataView = mForm.Ura;
 			// columns
 			Columns = new string[] {
 									   "CJELINA", "JOPPD", "NAZIV",
@@ -56,9 +56,9 @@ namespace Altetro
 			SumaryBand.Labels[0].Alignment = ContentAlignment.TopCenter;
 			// The summary copies the formatted totals from the form, so Calc must have run before
 			// the report is built.
-			SumaryBand.Labels[1].Text = mSview.SumIZNOS.Text;
+			SumaryBand.Labels[1].Text = mForm.SumIZNOS.Text;
 			SumaryBand.Labels[1].IsData = 0;
-			SumaryBand.Labels[2].Text = mSview.SumPLACENO.Text;
+			SumaryBand.Labels[2].Text = mForm.SumPLACENO.Text;
 			SumaryBand.Labels[2].IsData = 0;
 		}
 	}

@@ -363,11 +363,11 @@ namespace Altetro
         }
 //==============================================================================
 		void PrintClick(object sender, EventArgs e)
-		{ 	BookReport Print = new UraListRep(this);
+		{ 	BookReport rep = new UraListRep(this);
 			// Mod 1 previews, any other value prints directly; the PDF is written in both cases.
-			if (printBtn.Mod == 1) Print.Preview();
-			else Print.Print();
-            Print.CreatePdfFile();			
+			if (printBtn.Mod == 1) rep.Preview();
+			else rep.Print();
+            rep.CreatePdfFile();			
 		}
 	}
 }
