@@ -14,7 +14,7 @@ public UraUpis()
             Uvod = false;
 			InitializeComponent();
 			Text = Naz.Tisk() + User.Naziv + Sif.Tisk();
-            chr.HelpNamespace = User.WebHelp + @"#glavna/ura_upis.htm";
+            helpProvider.HelpNamespace = User.WebHelp + @"#glavna/ura_upis.htm";
             Ppo.Visible = true;
         }
 
@@ -39,9 +39,9 @@ public UraUpis()
             this.ClientSize = new System.Drawing.Size(792, 616);
             this.Font = new System.Drawing.Font("Century Schoolbook", 12F, System.Drawing.FontStyle.Regular,
                 System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.chr.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
+            this.helpProvider.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
             this.Name = ">c";
-            this.chr.SetShowHelp(this, true);
+            this.helpProvider.SetShowHelp(this, true);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Altetro, prijam namirnica, zadnji unos";
             this.Load += new System.EventHandler(this.UraUpis_Load);

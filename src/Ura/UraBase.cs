@@ -40,7 +40,7 @@ namespace Altetro
 		protected string mDok = "URA";
 		protected string mDob = "";
 
-		protected HelpProvider chr;
+		protected HelpProvider helpProvider;
 		protected Panel PnKonto;
 		protected CheckBox Ppo;
 		protected CheckBox Zatvorit;
@@ -108,7 +108,7 @@ namespace Altetro
 
 		private void InitializeComponent()
 		{
-			this.chr = new HelpProvider();
+			this.helpProvider = new HelpProvider();
 			this.PnKonto = new Panel();
 			this.Ppo = new CheckBox();
 			this.Zatvorit = new CheckBox();
