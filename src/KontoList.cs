@@ -18,7 +18,7 @@ namespace Altetro
     private Label lblNaslov;
     private myGridView myGridView1;
     private Altetro.PrintBtn printBtn;
-    private Altetro.ExitBtn existBtn; 
+    private Altetro.ExitBtn exitBtn; 
     private TextBox txtGodina;
     private TKonto tk;
     private DataView tView;
@@ -52,7 +52,7 @@ namespace Altetro
       lblNaslov = new System.Windows.Forms.Label();
       myGridView1 = new Altetro.myGridView();
       printBtn = new Altetro.PrintBtn();
-      existBtn  = new Altetro.ExitBtn();
+      exitBtn  = new Altetro.ExitBtn();
       txtGodina = new System.Windows.Forms.TextBox();
       helpProvider = new System.Windows.Forms.HelpProvider();
       ((System.ComponentModel.ISupportInitialize)(this.myGridView1)).BeginInit();
@@ -95,15 +95,15 @@ namespace Altetro
       this.printBtn.Text = "Ispis";
       this.printBtn.Click += new System.EventHandler(this.printBtn_Click);
       // 
-      // existBtn
+      // exitBtn
       // 
-      this.existBtn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-      this.existBtn.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
-      this.existBtn.Location = new System.Drawing.Point(328, 531);
-      this.existBtn.Name = "exitBtn";
-      this.existBtn.Size = new System.Drawing.Size(120, 30);
-      this.existBtn.TabIndex = 4;
-      this.existBtn.Text = "Izlaz";
+      this.exitBtn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+      this.exitBtn.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
+      this.exitBtn.Location = new System.Drawing.Point(328, 531);
+      this.exitBtn.Name = "exitBtn";
+      this.exitBtn.Size = new System.Drawing.Size(120, 30);
+      this.exitBtn.TabIndex = 4;
+      this.exitBtn.Text = "Izlaz";
       // 
       // txtGodina
       // 
@@ -119,7 +119,7 @@ namespace Altetro
       this.ClientSize = new System.Drawing.Size(551, 573);
       this.Controls.Add(this.myGridView1);
       this.Controls.Add(this.printBtn);
-      this.Controls.Add(this.existBtn);
+      this.Controls.Add(this.exitBtn);
       this.Controls.Add(this.txtGodina);
       this.Controls.Add(this.lblNaslov);
       this.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
