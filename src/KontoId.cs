@@ -30,7 +30,7 @@ namespace Altetro
         private DataView Konto;	       //Dataview
         private DataRowView Row;
         private MyToolTip toolTip;
-        private string mTerecena;
+        private string mOpis;
 
         #endregion
 
@@ -194,7 +194,7 @@ namespace Altetro
                 string[] mAop = NoviKontoTrazi.Run().Split(':');
                 if (mAop.Length < 2) return;
                 tbxSifra.Text = mAop[0].Trim();
-                mTerecena = Udf.MaxLength(mAop[1], 40);
+                mOpis = Udf.MaxLength(mAop[1], 40);
             }
         }
 
@@ -219,7 +219,7 @@ namespace Altetro
             // A new row gets the description from F3; an existing row shows its own.
             if (Row.IsNew)
             {
-                tbxOpis.Text = mTerecena;
+                tbxOpis.Text = mOpis;
             }
             else tbxOpis.Text = Row["opis"].ToString();
         }

@@ -362,15 +362,15 @@ namespace Altetro
 				double pla = Convert.ToDouble(r["PLACENO"]);
 				double dif = iz - pla;
 				// number ofdays
-				DateTime tm1 = Convert.ToDateTime(r["ROKPLACANJA"]);
-				DateTime tm2 = Convert.ToDateTime(r["DATUM"]);
+				DateTime rok = Convert.ToDateTime(r["ROKPLACANJA"]);
+				DateTime datum = Convert.ToDateTime(r["DATUM"]);
 				// Days overdue are counted up to DATUM but never past today. For example, due on 1
 				// March with DATUM on 11 March gives 10. If that date is not after the due date,
 				// DANACEK keeps the 0 from the query.
-				if (tm2 > DateTime.Now)
-					tm2 = DateTime.Now;
-				if (tm2 > tm1)
-					r["DANACEK"] = (tm2 - tm1).Days;
+				if (datum > DateTime.Now)
+					datum = DateTime.Now;
+				if (datum > rok)
+					r["DANACEK"] = (datum - rok).Days;
 
 				// A new group starts the running subtotals again from zero.
 				if (r["CJELINA"].ToString() != razdvoji)
@@ -434,10 +434,10 @@ namespace Altetro
 			// Index 0 means no partner filter.
 			if (cBox.SelectedIndex > 0)
 			{
-				string pt = cBox.SelectedItem.ToString();
+				string partner = cBox.SelectedItem.ToString();
 				// Doubled quotes keep names containing an apostrophe valid in the filter
 				// expression.
-				Ura.RowFilter = "NAZIV='" + pt.Replace("'", "''") + "'";
+				Ura.RowFilter = "NAZIV='" + partner.Replace("'", "''") + "'";
 				try
 				{
 					// When no row matches, the index is -1, and the empty catch ignores the

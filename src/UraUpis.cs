@@ -155,11 +155,11 @@ public UraUpis()
 		{
 			TGk Gk = new TGk();
             DataView dv = new DataView(Gk.Table);
-            int porez = 2;
+            int kplDob = 2;
             // Suppliers whose TKOEVI is "2" book against Kpl[2]; all others, including an empty
             // value, book against Kpl[9]. The counter-account is that prefix plus the supplier id.
-            if (Dobav[0]["TKOEVI"].ToString() != "2") porez = 9;
-                string dob = User.Kpl[porez] + Dobav[0]["DobId"];
+            if (Dobav[0]["TKOEVI"].ToString() != "2") kplDob = 9;
+                string dob = User.Kpl[kplDob] + Dobav[0]["DobId"];
 			DataRowView r = dv.AddNew();
 			r.BeginEdit();
             r["DOK"] = mDok;
@@ -176,7 +176,7 @@ public UraUpis()
 			// because Upisat_Click zeroes PdPorez first.
 			if (PdPorez.Value != 0)
 			{
-                string sk = r["konto1"].ToString();				
+                string kontoTroska = r["konto1"].ToString();				
 				r = dv.AddNew();
 				r.BeginEdit();
                 r["DOK"] = mDok;
@@ -184,7 +184,7 @@ public UraUpis()
                 r["Datum"] = Datum.Value;
                 r["Opis"] = "Porez " + Broj.Text.TrimStart(new char[] { });
                 r["konto1"] = User.Kpl[35];
-                r["PROTUSTR"] = sk;
+                r["PROTUSTR"] = kontoTroska;
 				// Tax rate index 2 books between Kpl[32] and Kpl[33] instead of Kpl[35] against
 				// the cost account.
 				if (cBox.SelectedIndex == 2)
@@ -217,14 +217,14 @@ public UraUpis()
 			// 1000.00 at 50 gives 500.00, rounded to two decimals.
 			if (Vrsta.SelectedIndex == 2 | Vrsta.SelectedIndex == 3)
 			{
-				double pom = Math.Round((Iznos.Value * Postotak.Value / 100),2);
+				double udio = Math.Round((Iznos.Value * Postotak.Value / 100),2);
 				r = dv.AddNew();
 				r.BeginEdit();
                 r["DOK"] = mDok;
                 r["Broj"] = Broj.Text;
                 r["Datum"] = Datum.Value;
                 r["Opis"] = "PU - " + Broj.Text.TrimStart(new char[] { });
-                r["iznos"] = pom;
+                r["iznos"] = udio;
                 r["konto1"] = Konto2.Text;
                 r["PROTUSTR"] = Konto1.Text;
                 r["KUPAC"] = DobId.Text;

@@ -19,8 +19,8 @@ namespace Altetro
 			this.Text = "Plaćeni ulazni računi na dan " + User.Naziv;
 			Help.HelpNamespace = User.WebHelp + "Otvorenestavkeprema...p.htm";
 			tmpUra = new TUra();
-			string[] s = new string[] { "TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO" };
-			Data.AddTableColumns(tmpUra.Table, s);
+			string[] kolone = new string[] { "TJDANA", "OSOBA", "BRDOK", "OPIS", "DATUM", "PREDUZETNIK", "SALDO", "SUMIZNOS", "SUMPLACENO", "SUMSALDO" };
+			Data.AddTableColumns(tmpUra.Table, kolone);
 			Racuni = new DataView(tmpUra.Table);
 		}
 
