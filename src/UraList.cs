@@ -57,9 +57,7 @@ namespace Altetro
 			// The register kinds come from the "Cls" column's QueryArray property; the selected
 			// index is later sent as the @Vrsta filter, so the list order must match the stored
 			// kind ids.
-			string[] strings = (string[])(tUra.Table.Columns["Cls"]).ExtendedProperties["QueryArray"];
-			
-			cBox.Items.AddRange(strings);
+			cBox.Items.AddRange((string[])tUra.Table.Columns["Cls"].ExtendedProperties["QueryArray"]);
             cBox.SelectedIndex = 0;
 		}
 		protected override void Dispose( bool disposing )
@@ -338,7 +336,7 @@ namespace Altetro
 			
 			for (int i=0;i< Ura.Count;i++)
 			{
-				DataRowView row =(DataRowView) Ura[i];
+				DataRowView row = Ura[i];
 				// The displayed row number follows view order, starting at 1.
 				row["_S_redBroj"] = i+1;
 

@@ -109,7 +109,7 @@ public UraUpis()
 				// When Porez is zero this runs after the switch, so it overwrites any BEZODBITKE5
 				// value set above for rate 1.
 				if (Porez == 0)
-                    row["BEZODBITKE5"] = 02;
+                    row["BEZODBITKE5"] = 2;
 			}
             row["iznos"] = Iznos.Value;
             if (Zatvorit.Checked) {
