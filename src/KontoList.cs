@@ -156,7 +156,7 @@ namespace Altetro
       sr.pNaslov.Text = "Plan aktivnosti za godinu :  " + txtGodina.Text + ". ";
       sr.Columns = myGridView1.ColArray;
       // Mod 1 means preview, and any other value prints directly.
-      if(printBtn.Mod==1) sr.Preview();
+      if(printBtn.Mod==PrinterModEnum.Preview) sr.Preview();
       else sr.Print();
     }
   }  // End KontoList class

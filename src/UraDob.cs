@@ -462,7 +462,7 @@ namespace Altetro
 		{
 
 			UraDobRep rep = new UraDobRep(this);
-			if (Print.Mod == 1)
+			if (Print.Mod == PrinterModEnum.Preview)
 			{
 				rep.Preview();
 			}

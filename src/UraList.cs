@@ -363,7 +363,7 @@ namespace Altetro
 		void PrintClick(object sender, EventArgs e)
 		{ 	BookReport rep = new UraListRep(this);
 			// Mod 1 previews, any other value prints directly; the PDF is written in both cases.
-			if (printBtn.Mod == 1) rep.Preview();
+			if (printBtn.Mod == PrinterModEnum.Preview) rep.Preview();
 			else rep.Print();
             rep.CreatePdfFile();			
 		}
