@@ -55,11 +55,11 @@ namespace Altetro
             ColumnHeader.Font = new Font("Lucida Console", 6, FontStyle.Regular);
 			int start =0;
             int pstart = start;
-			int a = 0;
-			int pa = 0;
+			int subStart = 0;
+			int top = 0;
 					
 			// start holds the running x of the current column; pstart marks where a top-row group
-			// begins and a where a second-row group begins, and pa is the top offset of the
+			// begins and subStart where a second-row group begins, and top is the top offset of the
 			// current column's caption: 0, 16 or 32.
 			for(int i=0;i<16;i++)				
 			{
@@ -70,30 +70,30 @@ namespace Altetro
 				{
 					case 1:
 						pstart = start;		
-						pa =16;		
+						top =16;		
 						break;
 					case 3:
 					{
 						ReportLabel rLabel = new ReportLabel(" Knjigovodstveni dokument", 1);
 						// Group labels are drawn when the loop reaches the column after the group,
 						// so start - pstart is the width of the columns already passed.
-						rLabel.Frame = new Rectangle(pstart, 0, start - pstart, pa);
+						rLabel.Frame = new Rectangle(pstart, 0, start - pstart, top);
 						rLabel.DrawFrame = true;	
 						ColumnHeader.Labels.Add(rLabel);	
 						pstart = start;
 						break;
 					}						
 					case 5:
-						pa = 32;	
-						a=start;
+						top = 32;	
+						subStart=start;
 						break;
 					case 8:
 					{
 						ReportLabel rLabel = new ReportLabel(" URBROJ", 1);                       
-						rLabel.Frame = new Rectangle(a, 16, start - a, 16);	
+						rLabel.Frame = new Rectangle(subStart, 16, start - subStart, 16);	
 						rLabel.DrawFrame = true;	
 						ColumnHeader.Labels.Add(rLabel);	
-						pa = 16;
+						top = 16;
 						break;
 					}
 					case 9:
@@ -103,29 +103,29 @@ namespace Altetro
 						rLabel.DrawFrame = true;
 						ColumnHeader.Labels.Add(rLabel);	
 						pstart = start;
-						pa = 16;
+						top = 16;
 						break;
 					}
 					case 10:					
-						a = start;
-						pa = 32;
+						subStart = start;
+						top = 32;
 						break;
 					case 12:
 					{
 						ReportLabel rLabel = new ReportLabel("Datum", 1);
-						rLabel.Frame = new Rectangle(a, 16, start - a, 16);		
+						rLabel.Frame = new Rectangle(subStart, 16, start - subStart, 16);		
 						rLabel.DrawFrame = true;	
 						ColumnHeader.Labels.Add(rLabel);
-						a = start;
+						subStart = start;
 						break;
 					}
 					case 14:
 					{
 						ReportLabel rLabel = new ReportLabel("Broj", 1);
-						rLabel.Frame = new Rectangle(a, 16, start - a, 16);	
+						rLabel.Frame = new Rectangle(subStart, 16, start - subStart, 16);	
 						rLabel.DrawFrame = true;
 						ColumnHeader.Labels.Add(rLabel);
-						a = start;						
+						subStart = start;						
 						break;
 					}
 					case 15:
@@ -133,7 +133,7 @@ namespace Altetro
 						ReportLabel rLabel = new ReportLabel("Iznos", 1);
 						// The last groups run to the band edge (bandW) instead of ending at a
 						// column boundary.
-						rLabel.Frame = new Rectangle(a, 16, bandW-a, 16);
+						rLabel.Frame = new Rectangle(subStart, 16, bandW-subStart, 16);
 						rLabel.DrawFrame = true;
 						ColumnHeader.Labels.Add(rLabel);	
 						
@@ -144,10 +144,10 @@ namespace Altetro
 						break;
 					}					
 				}
-				// Captions under a group are pushed down by pa and made shorter by the same amount
+				// Captions under a group are pushed down by top and made shorter by the same amount
 				// so their bottoms line up.
-				ReL.Top = pa;
-				ReL.Height = ColumnHeader.Height - pa;	
+				ReL.Top = top;
+				ReL.Height = ColumnHeader.Height - top;	
 				
 				start = start + ReL.Width;				
 			}
