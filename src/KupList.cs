@@ -138,9 +138,8 @@ namespace Altetro {
 		public KupListRep(KupList refForm) {
 			this.refForm = refForm;
 
-			string fname = "Kupci.pdf";
 			// Fixed file name, so each archive overwrites the previous customer list.
-			this.PdfFilePath = Udf.GetArhivaDir("Arhiva Reporta") +fname;
+			this.PdfFilePath = Udf.GetArhivaDir("Arhiva Reporta") + "Kupci.pdf";
 			// Shares the form's view, so the report follows the grid's rows and sort.
 			this.dataView = refForm.Kupci;
 

@@ -25,8 +25,7 @@ namespace Altetro
 		{
 			this.mForm = Rform;
 
-			string fn = "PregledDogadaja.pdf";
-			PdfFilePath = Udf.GetArhivaDir("ARHIVA") + fn;
+			PdfFilePath = Udf.GetArhivaDir("ARHIVA") + "PregledDogadaja.pdf";
 			PrintMargins = new Margins(50, 50, 20, 40);
 
 			// 

@@ -138,9 +138,8 @@ namespace Altetro {
 		public DobListRep(DobList refForm) {
 			this.refForm = refForm;
 
-			string fname = "Dobavljaci.pdf";
 			// Fixed file name, so each archive overwrites the previous supplier list.
-			this.PdfFilePath = Udf.GetArhivaDir("Arhiva Reporta") +fname;
+			this.PdfFilePath = Udf.GetArhivaDir("Arhiva Reporta") + "Dobavljaci.pdf";
 			// Shares the form's view, so the report follows the grid's rows and sort.
 			this.dataView = refForm.Dobav;
 
