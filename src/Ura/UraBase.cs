@@ -97,7 +97,7 @@ namespace Altetro
 			return (o == DBNull.Value ? 0 : Convert.ToInt32(o)) + 1;
 		}
 
-		private Label Natpis1(string tekst, int x, int y, int w)
+		private Label NoviNatpis(string tekst, int x, int y, int w)
 		{
 			Label l = new Label();
 			l.Location = new Point(x, y);
@@ -308,10 +308,10 @@ namespace Altetro
 			this.Postotak.Name = "Postotak";
 			this.Postotak.Size = new Size(80, 26);
 			this.Postotak.TabIndex = 3;
-			this.PnKonto.Controls.AddRange(new Control[] { Natpis1("Knjiženje", 10, 12, 170), this.Vrsta,
-				Natpis1("Konto troška", 10, 52, 170), this.Konto1,
-				Natpis1("Konto raspodjele", 10, 92, 170), this.Konto2,
-				Natpis1("Postotak", 400, 92, 90), this.Postotak });
+			this.PnKonto.Controls.AddRange(new Control[] { NoviNatpis("Knjiženje", 10, 12, 170), this.Vrsta,
+				NoviNatpis("Konto troška", 10, 52, 170), this.Konto1,
+				NoviNatpis("Konto raspodjele", 10, 92, 170), this.Konto2,
+				NoviNatpis("Postotak", 400, 92, 90), this.Postotak });
 			//
 			// Upisat
 			//
@@ -335,18 +335,18 @@ namespace Altetro
 			//
 			// UraBase
 			//
-			this.Controls.AddRange(new Control[] { Natpis1("Broj", 10, 17, 180), this.Broj,
-				Natpis1("Datum", 400, 17, 90), this.Datum,
-				Natpis1("Dobavljač (F2)", 10, 52, 180), this.DobId, this.DobNaziv,
-				Natpis1("Broj računa dobavljača", 10, 87, 180), this.ExBroj,
-				Natpis1("Valuta", 400, 87, 90), this.Valuta,
-				Natpis1("Opis", 10, 122, 180), this.Opis,
-				Natpis1("Stopa PDV", 10, 162, 180), this.cBox,
-				Natpis1("Vrsta", 400, 162, 90), this.VrstaEU,
-				Natpis1("Osnovica 5/13/25 %", 10, 202, 180), this.OSNOVA5, this.OSNOVA13, this.OSNOVA,
-				Natpis1("PDV bez odbitka", 10, 242, 180), this.BezOdbit,
-				Natpis1("PDV", 340, 242, 55), this.PdPorez,
-				Natpis1("Iznos", 540, 242, 75), this.Iznos,
+			this.Controls.AddRange(new Control[] { NoviNatpis("Broj", 10, 17, 180), this.Broj,
+				NoviNatpis("Datum", 400, 17, 90), this.Datum,
+				NoviNatpis("Dobavljač (F2)", 10, 52, 180), this.DobId, this.DobNaziv,
+				NoviNatpis("Broj računa dobavljača", 10, 87, 180), this.ExBroj,
+				NoviNatpis("Valuta", 400, 87, 90), this.Valuta,
+				NoviNatpis("Opis", 10, 122, 180), this.Opis,
+				NoviNatpis("Stopa PDV", 10, 162, 180), this.cBox,
+				NoviNatpis("Vrsta", 400, 162, 90), this.VrstaEU,
+				NoviNatpis("Osnovica 5/13/25 %", 10, 202, 180), this.OSNOVA5, this.OSNOVA13, this.OSNOVA,
+				NoviNatpis("PDV bez odbitka", 10, 242, 180), this.BezOdbit,
+				NoviNatpis("PDV", 340, 242, 55), this.PdPorez,
+				NoviNatpis("Iznos", 540, 242, 75), this.Iznos,
 				this.Ppo, this.Zatvorit, this.DatPla, this.PnKonto, this.Upisat, this.Izlaz });
 			this.Name = "UraBase";
 			this.PnKonto.ResumeLayout(false);
