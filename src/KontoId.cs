@@ -30,7 +30,7 @@ namespace Altetro
         private DataView Konto;	       //Dataview
         private DataRowView Row;
         private MyToolTip toolTip;
-        private string mTerecena;
+        private string mOpis;
 
         #endregion
 
@@ -155,14 +155,14 @@ namespace Altetro
         [STAThread]
         public static DialogResult Run()
         {
-            KontoId MainClass = new KontoId();
+            KontoId form = new KontoId();
             // Fills the chart and preselects account 777 if it exists.
-            MainClass.tKonto.Da.Fill(MainClass.tKonto.Table);
-            MainClass.Konto = new DataView(MainClass.tKonto.Table);
-            MainClass.Konto.Sort = "konto";
-            MainClass.Konto.RowFilter = "konto='777'";
-            if (MainClass.Konto.Count > 0) MainClass.tbxSifra.Text = MainClass.Konto[0]["konto"].ToString();
-            return MainClass.ShowDialog();
+            form.tKonto.Da.Fill(form.tKonto.Table);
+            form.Konto = new DataView(form.tKonto.Table);
+            form.Konto.Sort = "konto";
+            form.Konto.RowFilter = "konto='777'";
+            if (form.Konto.Count > 0) form.tbxSifra.Text = form.Konto[0]["konto"].ToString();
+            return form.ShowDialog();
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace Altetro
                 string[] mAop = NoviKontoTrazi.Run().Split(':');
                 if (mAop.Length < 2) return;
                 tbxSifra.Text = mAop[0].Trim();
-                mTerecena = Udf.MaxLength(mAop[1], 40);
+                mOpis = Udf.MaxLength(mAop[1], 40);
             }
         }
 
@@ -219,7 +219,7 @@ namespace Altetro
             // A new row gets the description from F3; an existing row shows its own.
             if (Row.IsNew)
             {
-                tbxOpis.Text = mTerecena;
+                tbxOpis.Text = mOpis;
             }
             else tbxOpis.Text = Row["opis"].ToString();
         }

@@ -151,7 +151,7 @@ namespace Altetro
 			this.cBox.Name = "cBox";
 			this.cBox.Size = new System.Drawing.Size(364, 30);
 			this.cBox.TabIndex = 0;
-			this.cBox.SelectedIndexChanged += new System.EventHandler(this.Combo1_SelectedIndexChanged);
+			this.cBox.SelectedIndexChanged += new System.EventHandler(this.cBox_SelectedIndexChanged);
 			// 
 			// Godina
 			// 
@@ -326,11 +326,11 @@ namespace Altetro
 
 		public static DialogResult Run()
 		{
-			using (UraDob dlg1 = new UraDob())
+			using (UraDob form = new UraDob())
 			{
 				// With no business year in the list, the form is not shown and Cancel is returned.
-				if (dlg1.Godina.Items.Count > 0)
-					return dlg1.ShowDialog();
+				if (form.Godina.Items.Count > 0)
+					return form.ShowDialog();
 				return DialogResult.Cancel;
 			}
 		}
@@ -362,15 +362,15 @@ namespace Altetro
 				double pla = Convert.ToDouble(r["PLACENO"]);
 				double dif = iz - pla;
 				// number ofdays
-				DateTime tm1 = Convert.ToDateTime(r["ROKPLACANJA"]);
-				DateTime tm2 = Convert.ToDateTime(r["DATUM"]);
+				DateTime rok = Convert.ToDateTime(r["ROKPLACANJA"]);
+				DateTime datum = Convert.ToDateTime(r["DATUM"]);
 				// Days overdue are counted up to DATUM but never past today. For example, due on 1
 				// March with DATUM on 11 March gives 10. If that date is not after the due date,
 				// DANACEK keeps the 0 from the query.
-				if (tm2 > DateTime.Now)
-					tm2 = DateTime.Now;
-				if (tm2 > tm1)
-					r["DANACEK"] = (tm2 - tm1).Days;
+				if (datum > DateTime.Now)
+					datum = DateTime.Now;
+				if (datum > rok)
+					r["DANACEK"] = (datum - rok).Days;
 
 				// A new group starts the running subtotals again from zero.
 				if (r["CJELINA"].ToString() != razdvoji)
@@ -429,15 +429,15 @@ namespace Altetro
 
 
 		// combo change
-		private void Combo1_SelectedIndexChanged(object sender, EventArgs e)
+		private void cBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Index 0 means no partner filter.
 			if (cBox.SelectedIndex > 0)
 			{
-				string pt = cBox.SelectedItem.ToString();
+				string partner = cBox.SelectedItem.ToString();
 				// Doubled quotes keep names containing an apostrophe valid in the filter
 				// expression.
-				Ura.RowFilter = "NAZIV='" + pt.Replace("'", "''") + "'";
+				Ura.RowFilter = "NAZIV='" + partner.Replace("'", "''") + "'";
 				try
 				{
 					// When no row matches, the index is -1, and the empty catch ignores the
@@ -461,17 +461,17 @@ namespace Altetro
 		private void Print_Click(object sender, EventArgs e)
 		{
 
-			UraDobRep general = new UraDobRep(this);
-			if (Print.Mod == 1)
+			UraDobRep rep = new UraDobRep(this);
+			if (Print.Mod == PrinterModEnum.Preview)
 			{
-				general.Preview();
+				rep.Preview();
 			}
 			else
 			{
-				general.Print();
+				rep.Print();
 			}
 			// The PDF is written after either preview or print.
-			general.CreatePdfFile();
+			rep.CreatePdfFile();
 		}
 	}
 

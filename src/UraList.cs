@@ -57,9 +57,7 @@ namespace Altetro
 			// The register kinds come from the "Cls" column's QueryArray property; the selected
 			// index is later sent as the @Vrsta filter, so the list order must match the stored
 			// kind ids.
-			string[] strings = (string[])(tUra.Table.Columns["Cls"]).ExtendedProperties["QueryArray"];
-			
-			cBox.Items.AddRange(strings);
+			cBox.Items.AddRange((string[])tUra.Table.Columns["Cls"].ExtendedProperties["QueryArray"]);
             cBox.SelectedIndex = 0;
 		}
 		protected override void Dispose( bool disposing )
@@ -270,7 +268,7 @@ namespace Altetro
 			this.Name = "UraList";
 			this.helpProvider.SetShowHelp(this, true);
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Load += new System.EventHandler(this.Replace);
+			this.Load += new System.EventHandler(this.UraList_Load);
 			((System.ComponentModel.ISupportInitialize)(this.Grid)).EndInit();
 			this.podloga.ResumeLayout(false);
 			this.podloga.PerformLayout();
@@ -280,11 +278,11 @@ namespace Altetro
 		[STAThread]
 		public static DialogResult Run()
 		{
-			using (UraList Show = new UraList())
-				return Show.ShowDialog();		
+			using (UraList form = new UraList())
+				return form.ShowDialog();		
 		}
 //============================================================================================
-		void Replace(object sender, EventArgs e)
+		void UraList_Load(object sender, EventArgs e)
 		{
             // Runs on Load: the grid is bound with an empty view only long enough for SumEditBox
             // to build the totals strip in trak, then unbound until a query fills the table.
@@ -338,7 +336,7 @@ namespace Altetro
 			
 			for (int i=0;i< Ura.Count;i++)
 			{
-				DataRowView row =(DataRowView) Ura[i];
+				DataRowView row = Ura[i];
 				// The displayed row number follows view order, starting at 1.
 				row["_S_redBroj"] = i+1;
 
@@ -363,11 +361,11 @@ namespace Altetro
         }
 //==============================================================================
 		void PrintClick(object sender, EventArgs e)
-		{ 	BookReport Print = new UraListRep(this);
+		{ 	BookReport rep = new UraListRep(this);
 			// Mod 1 previews, any other value prints directly; the PDF is written in both cases.
-			if (printBtn.Mod == 1) Print.Preview();
-			else Print.Print();
-            Print.CreatePdfFile();			
+			if (printBtn.Mod == PrinterModEnum.Preview) rep.Preview();
+			else rep.Print();
+            rep.CreatePdfFile();			
 		}
 	}
 }
