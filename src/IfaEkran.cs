@@ -58,11 +58,11 @@ namespace Altetro
 		private TKupci tKupci;
 		public System.Data.DataView Kupci;
 		public XRac xRac;
-		private VRacline LjVRacline1;
+		private VRacline vRacline;
 		public System.Data.DataView Racline;
-		private VPorez LjVPorez1;
+		private VPorez vPorez;
 		public System.Data.DataView Porez;
-		private bool LjStorno;
+		private bool storno;
 
 		public IfaEkran()
 		{
@@ -76,11 +76,11 @@ namespace Altetro
 
 			xRac = new XRac();
 
-			LjVRacline1 = new VRacline();
-			Racline = new System.Data.DataView(LjVRacline1.Table);
+			vRacline = new VRacline();
+			Racline = new System.Data.DataView(vRacline.Table);
 
-			LjVPorez1 = new VPorez();
-			Porez = new System.Data.DataView(LjVPorez1.Table);
+			vPorez = new VPorez();
+			Porez = new System.Data.DataView(vPorez.Table);
 
 			InitializeComponent();
 			
@@ -114,11 +114,11 @@ namespace Altetro
 		/// </summary>
 		public bool Storno
 		{
-			get {return LjStorno;}
+			get {return storno;}
 			set
 			{
-				LjStorno = value;
-				if (LjStorno)
+				storno = value;
+				if (storno)
 				{
 					Odustat.Left = 566;
 				}
@@ -765,7 +765,7 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			// position. Only taxed invoices show Panel1.
 			if(Convert.ToDouble(drv["Porez"])==0)
 			{
-				LjStorno=true;
+				storno=true;
 			}
 			else
 			{
@@ -803,8 +803,8 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 		{			
 			// A fresh view replaces the one made in the constructor, so values from an earlier
 			// call do not carry over.
-			LjVPorez1 = new VPorez();
-			Porez = new System.Data.DataView(LjVPorez1.Table);
+			vPorez = new VPorez();
+			Porez = new System.Data.DataView(vPorez.Table);
 			
 			System.Data.DataRowView drvOsn;
 			// Rows 0 to 2 of the VPorez view must exist. Row 0 is read even when no higher tax is
