@@ -48,10 +48,10 @@ namespace Altetro
 		private System.Windows.Forms.Label Label11;
 		public System.Windows.Forms.TextBox Pob;
 		protected internal System.Windows.Forms.Panel Panel1;
-		private NumEdit LjNumEdit1;
+		private NumEdit Uplata;
 		private System.Windows.Forms.Label Label1;
 		private System.Windows.Forms.Label Label2;
-		private DateEdit LjDateEdit1;
+		private DateEdit Pdv;
 		public TIfa tIfa;
 		public System.Data.DataView Ifa;
 		public System.Data.DataRowView drv;
@@ -141,7 +141,7 @@ namespace Altetro
 			DATUM.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "DATUM"));
 			VALUTA.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "VALUTA"));
 			OPIS.DataBindings.Add(new System.Windows.Forms.Binding("Text",drv, "OPIS"));
-			LjDateEdit1.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "Pdv"));
+			Pdv.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "Pdv"));
 			IZNOS.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "IZNOS"));
 
 		}
@@ -200,8 +200,8 @@ namespace Altetro
 			this.BROJ = new BrojEdit();
 			this.Knjizit = new SaveBtn();
 			this.Odustat = new ExitBtn();
-			this.LjNumEdit1 = new NumEdit();
-			this.LjDateEdit1 = new DateEdit();
+			this.Uplata = new NumEdit();
+			this.Pdv = new DateEdit();
 			this.IZNOS = new NumEdit();
 			this.Grid = new myGridView();
 			this.ToolTip1 = new MyToolTip(this.components);
@@ -470,10 +470,10 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			// Panel1
 			// 
 			this.Panel1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.Panel1.Controls.Add(this.LjNumEdit1);
+			this.Panel1.Controls.Add(this.Uplata);
 			this.Panel1.Controls.Add(this.Label1);
 			this.Panel1.Controls.Add(this.Label2);
-			this.Panel1.Controls.Add(this.LjDateEdit1);
+			this.Panel1.Controls.Add(this.Pdv);
 			this.Panel1.Location = new System.Drawing.Point(-2, -2);
 			this.Panel1.Name = "Panel1";
 			this.Panel1.Size = new System.Drawing.Size(406, 74);
@@ -621,36 +621,36 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			this.Odustat.TabIndex = 2;
 			this.Odustat.Text = "Odustani";
 			// 
-			// LjNumEdit1
+			// Uplata
 			// 
-			this.LjNumEdit1.DisplayMask = "n";
-			this.LjNumEdit1.Location = new System.Drawing.Point(222, 39);
-			this.LjNumEdit1.MaxLength = 15;
-			this.LjNumEdit1.Name = "LjNumEdit1";
-			this.LjNumEdit1.Size = new System.Drawing.Size(93, 26);
-			this.LjNumEdit1.TabIndex = 3;
-			this.LjNumEdit1.TabStop = false;
-			this.LjNumEdit1.Text = "0.00";
-			this.LjNumEdit1.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			this.LjNumEdit1.Value = 0;
+			this.Uplata.DisplayMask = "n";
+			this.Uplata.Location = new System.Drawing.Point(222, 39);
+			this.Uplata.MaxLength = 15;
+			this.Uplata.Name = "LjNumEdit1";
+			this.Uplata.Size = new System.Drawing.Size(93, 26);
+			this.Uplata.TabIndex = 3;
+			this.Uplata.TabStop = false;
+			this.Uplata.Text = "0.00";
+			this.Uplata.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.Uplata.Value = 0;
 			// 
-			// LjDateEdit1
+			// Pdv
 			// 
-			this.LjDateEdit1.Day = 1;
-			this.LjDateEdit1.Flags = 65536;
-			this.LjDateEdit1.Location = new System.Drawing.Point(182, 7);
-			this.LjDateEdit1.MaxLength = 10;
-			this.LjDateEdit1.Month = 1;
-			this.LjDateEdit1.Name = "Pdv";
-			this.LjDateEdit1.RangeMax = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
-			this.LjDateEdit1.RangeMin = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
-			this.LjDateEdit1.Size = new System.Drawing.Size(100, 26);
-			this.LjDateEdit1.TabIndex = 2;
-			this.LjDateEdit1.TabStop = false;
-			this.LjDateEdit1.Text = "1/1/2000";
-			this.LjDateEdit1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-			this.LjDateEdit1.Value = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
-			this.LjDateEdit1.Year = 2000;
+			this.Pdv.Day = 1;
+			this.Pdv.Flags = 65536;
+			this.Pdv.Location = new System.Drawing.Point(182, 7);
+			this.Pdv.MaxLength = 10;
+			this.Pdv.Month = 1;
+			this.Pdv.Name = "Pdv";
+			this.Pdv.RangeMax = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
+			this.Pdv.RangeMin = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
+			this.Pdv.Size = new System.Drawing.Size(100, 26);
+			this.Pdv.TabIndex = 2;
+			this.Pdv.TabStop = false;
+			this.Pdv.Text = "1/1/2000";
+			this.Pdv.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+			this.Pdv.Value = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
+			this.Pdv.Year = 2000;
 			// 
 			// IZNOS
 			// 
@@ -775,7 +775,7 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			Pob.Text = KUP.Text + "-" + drv["BROJ"].ToString().Trim();
 			// For example, IZNOS 1000 with Porez 200 gives 800.
 			double Neoporezivo = Convert.ToDouble(drv["IZNOS"])-Convert.ToDouble(drv["Porez"]);
-			LjNumEdit1.Value=Neoporezivo;
+			Uplata.Value=Neoporezivo;
 
 			// This calls the parameterless overload, which adds the untaxed-remainder line to
 			// Racline. It is not the button handler of the same name, which opens the PDF.
