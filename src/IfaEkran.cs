@@ -93,7 +93,7 @@ namespace Altetro
 			String[] vrste = (String[])tIfa.Table.Columns["Vrsta"].ExtendedProperties["Vrij"];
 			cBox.Items.AddRange(vrste);
 
-			String[] colBinding   = (String[])tIfa.Table.Columns["Koment"].ExtendedProperties["Vrij"];
+			String[] komentari   = (String[])tIfa.Table.Columns["Koment"].ExtendedProperties["Vrij"];
 			Grid.DataSource = Racline;
 			Grid.ColArray = new string [] {"Ssifra", "Naz", "Kol", "Cijena", "Porez", "Uk" };
 			Grid.ReadOnly = false;
@@ -777,15 +777,14 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			double Neoporezivo = Convert.ToDouble(drv["IZNOS"])-Convert.ToDouble(drv["Porez"]);
 			Uplata.Value=Neoporezivo;
 
-			// This calls the parameterless overload, which adds the untaxed-remainder line to
-			// Racline. It is not the button handler of the same name, which opens the PDF.
-			Original_Click();
+			// Adds the untaxed-remainder line to Racline.
+			DodajOstaleTroskove();
 			GridPoreza();
 			Koment.SelectedIndex=0;
 			Odustat.Focus();
 		}
 
-		private void Original_Click()
+		private void DodajOstaleTroskove()
 		{
 			// The remainder is the total minus all three tax amounts. For example, 1000 - 150 - 0
 			// - 50 = 800.
