@@ -839,8 +839,7 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			Odustat.Focus();
 			// The file name is built from the selected type index and the trimmed number. For
 			// example, index 2 and number 15 give "ifa2_15".
-			string Sifra = "ifa"+cBox.SelectedIndex+"_"+BROJ.TrimText;
-			string slikaPDF = Udf.GetArhivaDir("MojiRacuni\\")+Sifra+".pdf";
+			string slikaPDF = Udf.GetArhivaDir("MojiRacuni\\")+"ifa"+cBox.SelectedIndex+"_"+BROJ.TrimText+".pdf";
 			if(!System.IO.File.Exists(slikaPDF))
 			{
 				DialogResult Result = Javi.Poruka(3, "Ne nalazim datoteku "+slikaPDF+"\nŽelite li je potražiti?");
