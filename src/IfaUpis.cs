@@ -93,10 +93,10 @@ namespace Altetro {
 			Text = "Upis ulaznih faktura - " + User.Naziv;
       Help.HelpNamespace = User.WebHelp + "racuni/ifa/ifaupis.html";
       Knjizit.Enabled = User.Valid;
-			string[] tableMods = (string[])tIfa.Table.Columns["TipRacuna"].ExtendedProperties["Formati"];
-			cBox.Items.AddRange(tableMods);
+			string[] formati = (string[])tIfa.Table.Columns["TipRacuna"].ExtendedProperties["Formati"];
+			cBox.Items.AddRange(formati);
 
-			tableMods = (string[])tIfa.Table.Columns["Racun"].ExtendedProperties["Formati"];
+			formati = (string[])tIfa.Table.Columns["Racun"].ExtendedProperties["Formati"];
 
       PnKonto.Visible = true;
 			Grid.DataSource = Racline;
@@ -888,7 +888,7 @@ namespace Altetro {
         OPIS.Text = OpisIfa + Broj.TrimText;
       drv["Opis"] = OPIS.Text;
       }
-		private void currencyManager_PositionChanged(object obj, EventArgs ev) {
+		private void currencyManager_PositionChanged(object sender, EventArgs e) {
 			if (currencyManager.Position<0) return;
 			drvRacline = Racline[currencyManager.Position];
 			if (drvRacline.IsNew) {
@@ -928,9 +928,9 @@ namespace Altetro {
 		private void Grid_ColKeyDown(object c, System.Windows.Forms.KeyEventArgs e) {
 			if (e.KeyCode == Keys.F2 & Grid.CurrentCell.ColumnIndex == 1) {
 				drvRacline.EndEdit();
-				TextBox col = (TextBox)Grid.EditingControl;
+				TextBox celija = (TextBox)Grid.EditingControl;
 				InputOpis.Visible = true;
-				InputOpis.Text = col.Text;
+				InputOpis.Text = celija.Text;
 				InputOpis.Focus();
 				}
 			}
@@ -1013,21 +1013,21 @@ namespace Altetro {
 			porez.DataSource = Porez;
       drv.BeginEdit();
       foreach (DataRowView rv in Porez) {
-				string porezole = rv["PorezOznaka"].ToString();
+				string oznaka = rv["PorezOznaka"].ToString();
         // Codes starting with "PDV" are column names of the invoice row. Codes starting with "Cp"
         // carry a number after the prefix; "Cp3" stores Racun 2 and selects comment 3 when that
         // item exists. Every code must be at least three characters long, or Substring throws.
-        if (porezole.Substring(0, 3) == "PDV") drv[porezole] = rv["PorezIznos"];
-        else if (porezole.Substring(0, 2) == "Cp") {
-					int pos = Convert.ToInt16(porezole.Substring(2));
+        if (oznaka.Substring(0, 3) == "PDV") drv[oznaka] = rv["PorezIznos"];
+        else if (oznaka.Substring(0, 2) == "Cp") {
+					int pos = Convert.ToInt16(oznaka.Substring(2));
           drv["Racun"] = pos-1;
           drv["OsnBezPoreza"] = rv["PorezOsn"];
           if (Koment.Items.Count > pos) Koment.SelectedIndex = pos;
           else Koment.SelectedIndex = 0;
           }
 				else {
-          var nazivPoreza = VPorez.NazivPoreza[porezole];
-          drv[porezole] = rv["PorezIznos"];
+          var nazivPoreza = VPorez.NazivPoreza[oznaka];
+          drv[oznaka] = rv["PorezIznos"];
 					}
 				}
 			xRac.Osnovica = lnIznosbezP.ToString("#,##0.00");
@@ -1128,7 +1128,7 @@ namespace Altetro {
 		protected void UpisUGk() {
 			TGk tGk = new TGk();
 			DataView Gk = new DataView(tGk.Table);
-			string lsIznosPrijenosa = BrojKonta.Text;
+			string lsPrijenosKonto = BrojKonta.Text;
 			DataRowView rw = Gk.AddNew();
 			rw.BeginEdit();
 
@@ -1141,7 +1141,7 @@ namespace Altetro {
       else
         rw["GkKonto"] = User.Kpl[1] + Kup.Text;
 			rw["Iznos"] = drv["Iznos"];
-			rw["PrijenosKonto"] = lsIznosPrijenosa;
+			rw["PrijenosKonto"] = lsPrijenosKonto;
 			rw["GkPart"] = Kup.Text;
 			rw.EndEdit();
       if (SavPorez != 0) {
@@ -1152,7 +1152,7 @@ namespace Altetro {
         rw["Datum"] = DATUM.Value;
 
         rw["Opis"] = "Porez-Ifa broj " + drv["Broj"];
-        rw["GkKonto"] = lsIznosPrijenosa;
+        rw["GkKonto"] = lsPrijenosKonto;
         rw["Iznos"] = SavPorez;
         rw["PrijenosKonto"] = User.Kpl[34];
         rw["GkPart"] = Kup.Text;
