@@ -80,7 +80,7 @@ namespace Altetro {
 			xRac = new XRac();
 			vRacline = new VRacline();
 			Racline = new DataView(vRacline.Table);
-			currencyManager = (BindingManagerBase)BindingContext[Racline];
+			currencyManager = BindingContext[Racline];
 			currencyManager.PositionChanged += new System.EventHandler(currencyManager_PositionChanged);
 			vPorez = new VPorez();
 			Porez = new DataView(vPorez.Table);
@@ -938,7 +938,7 @@ namespace Altetro {
       // A description longer than two lines makes the form taller so the wrapped grid row stays
       // visible.
       if (InputOpis.Lines.Length > 2) Height = 650;
-			Grid.Rows[Grid.CurrentCell.RowIndex].Cells["Opis"].Value = InputOpis.Text.ToString();
+			Grid.Rows[Grid.CurrentCell.RowIndex].Cells["Opis"].Value = InputOpis.Text;
 			Grid.Focus();
 			InputOpis.Visible = false;
 			}
