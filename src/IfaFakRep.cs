@@ -14,7 +14,7 @@ namespace Altetro
     public class IfaFakRep : StandardReport
     {
         private IfaUpis fIfa;
-        DataRowView upisi;
+        DataRowView racun;
 
         public IfaFakRep(IfaUpis frm)
             : base()
@@ -30,7 +30,7 @@ namespace Altetro
             SaveMod = 1;
             dataView = fIfa.Racline;
             // Only the first header row of the form is used.
-            upisi = fIfa.Ifa[0];
+            racun = fIfa.Ifa[0];
             rowPos = 0;
             PageHeader.Labels.Clear();
             PageHeader.Height = 360;
@@ -89,10 +89,10 @@ namespace Altetro
             {
                 rowPos = i;
                 String rowText = dataView[rowPos]["OPIS"].ToString();
-                int ds = DetailBand.Height;
+                int visinaReda = DetailBand.Height;
                 string[] textArray = rowText.Split('\n');;
-                ReportLabel f = DetailBand.Labels[1];
-                SizeF sf = new SizeF(f.Width, f.Height);
+                ReportLabel opisLabel = DetailBand.Labels[1];
+                SizeF sf = new SizeF(opisLabel.Width, opisLabel.Height);
                 // The height is rebuilt from zero as the sum of measured heights of each
                 // newline-separated part of OPIS. Example: two parts, one wrapping to 2 lines of
                 // 19 and one of 1 line, give 19*2 + 19 = 57.
@@ -104,9 +104,9 @@ namespace Altetro
                         ev.Graphics.MeasureString(textArray[j], DetailBand.Font, sf, mjera,
                                                out charactersFitted, out linesFilled);// koliko redova zauzimaju
                     // Single-line height times wrapped line count gives each part's height.
-                    int br = (int)ev.Graphics.MeasureString(textArray[j], DetailBand.Font).Height;
-                    br *= linesFilled;
-                    DetailBand.Height += br;
+                    int visina = (int)ev.Graphics.MeasureString(textArray[j], DetailBand.Font).Height;
+                    visina *= linesFilled;
+                    DetailBand.Height += visina;
                 }
 
                 // Every label in the row is stretched to the same height so cell borders line up.
@@ -115,7 +115,7 @@ namespace Altetro
 
                 DrawBand(DetailBand, ev);
                 // The designed height is restored so the next row is measured from a clean state.
-                DetailBand.Height = ds;  //vrati nazad normalnu visinu
+                DetailBand.Height = visinaReda;  //vrati nazad normalnu visinu
 
                 rowsProcessed++;
                 // When the last row is drawn the loop ends; a summary that doesn't fit below it
