@@ -38,7 +38,7 @@ namespace Altetro
 		private MyToolTip ToolTip1;
 		protected System.Windows.Forms.HelpProvider Help;
 		public System.Windows.Forms.ComboBox Koment;
-		private System.Windows.Forms.Label LjLabel3;
+		private System.Windows.Forms.Label Label3;
 		public myGridView Grid;
 		private myGridView Grid1;
 		protected ProcesBtn Original;
@@ -185,7 +185,7 @@ namespace Altetro
 			this.OIB = new System.Windows.Forms.TextBox(); // Buyers OIB
 			this.PnIznos = new System.Windows.Forms.Panel();
 			this.Koment = new System.Windows.Forms.ComboBox(); // Comment
-			this.LjLabel3 = new System.Windows.Forms.Label(); //Comment label
+			this.Label3 = new System.Windows.Forms.Label(); //Comment label
 			this.Label12 = new System.Windows.Forms.Label(); //Txt Amount
 			this.Panel5 = new System.Windows.Forms.Panel();
 			this.OPIS = new System.Windows.Forms.TextBox(); //Opis
@@ -404,7 +404,7 @@ namespace Altetro
 			this.PnIznos.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.PnIznos.Controls.Add(this.Panel1);
 			this.PnIznos.Controls.Add(this.Koment);
-			this.PnIznos.Controls.Add(this.LjLabel3);
+			this.PnIznos.Controls.Add(this.Label3);
 			this.PnIznos.Controls.Add(this.Label12);
 			this.PnIznos.Controls.Add(this.IZNOS);
 			this.PnIznos.Controls.Add(this.Panel5);
@@ -432,15 +432,15 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			this.Koment.TabIndex = 4;
 			this.Koment.TabStop = false;
 			// 
-			// LjLabel3
+			// Label3
 			// 
-			this.LjLabel3.AutoSize = true;
-			this.LjLabel3.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
-			this.LjLabel3.Location = new System.Drawing.Point(10, 75);
-			this.LjLabel3.Name = "LjLabel3";
-			this.LjLabel3.Size = new System.Drawing.Size(67, 15);
-			this.LjLabel3.TabIndex = 3;
-			this.LjLabel3.Text = "Komentar:";
+			this.Label3.AutoSize = true;
+			this.Label3.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
+			this.Label3.Location = new System.Drawing.Point(10, 75);
+			this.Label3.Name = "LjLabel3";
+			this.Label3.Size = new System.Drawing.Size(67, 15);
+			this.Label3.TabIndex = 3;
+			this.Label3.Text = "Komentar:";
 			// 
 			// Label12
 			// 
