@@ -38,7 +38,7 @@ namespace Altetro
 		private MyToolTip ToolTip1;
 		protected System.Windows.Forms.HelpProvider Help;
 		public System.Windows.Forms.ComboBox Koment;
-		private System.Windows.Forms.Label LjLabel3;
+		private System.Windows.Forms.Label Label3;
 		public myGridView Grid;
 		private myGridView Grid1;
 		protected ProcesBtn Original;
@@ -48,21 +48,21 @@ namespace Altetro
 		private System.Windows.Forms.Label Label11;
 		public System.Windows.Forms.TextBox Pob;
 		protected internal System.Windows.Forms.Panel Panel1;
-		private NumEdit LjNumEdit1;
+		private NumEdit Uplata;
 		private System.Windows.Forms.Label Label1;
 		private System.Windows.Forms.Label Label2;
-		private DateEdit LjDateEdit1;
+		private DateEdit Pdv;
 		public TIfa tIfa;
 		public System.Data.DataView Ifa;
 		public System.Data.DataRowView drv;
 		private TKupci tKupci;
 		public System.Data.DataView Kupci;
 		public XRac xRac;
-		private VRacline LjVRacline1;
+		private VRacline vRacline;
 		public System.Data.DataView Racline;
-		private VPorez LjVPorez1;
+		private VPorez vPorez;
 		public System.Data.DataView Porez;
-		private bool LjStorno;
+		private bool storno;
 
 		public IfaEkran()
 		{
@@ -76,11 +76,11 @@ namespace Altetro
 
 			xRac = new XRac();
 
-			LjVRacline1 = new VRacline();
-			Racline = new System.Data.DataView(LjVRacline1.Table);
+			vRacline = new VRacline();
+			Racline = new System.Data.DataView(vRacline.Table);
 
-			LjVPorez1 = new VPorez();
-			Porez = new System.Data.DataView(LjVPorez1.Table);
+			vPorez = new VPorez();
+			Porez = new System.Data.DataView(vPorez.Table);
 
 			InitializeComponent();
 			
@@ -93,7 +93,7 @@ namespace Altetro
 			String[] vrste = (String[])tIfa.Table.Columns["Vrsta"].ExtendedProperties["Vrij"];
 			cBox.Items.AddRange(vrste);
 
-			String[] colBinding   = (String[])tIfa.Table.Columns["Koment"].ExtendedProperties["Vrij"];
+			String[] komentari   = (String[])tIfa.Table.Columns["Koment"].ExtendedProperties["Vrij"];
 			Grid.DataSource = Racline;
 			Grid.ColArray = new string [] {"Ssifra", "Naz", "Kol", "Cijena", "Porez", "Uk" };
 			Grid.ReadOnly = false;
@@ -114,11 +114,11 @@ namespace Altetro
 		/// </summary>
 		public bool Storno
 		{
-			get {return LjStorno;}
+			get {return storno;}
 			set
 			{
-				LjStorno = value;
-				if (LjStorno)
+				storno = value;
+				if (storno)
 				{
 					Odustat.Left = 566;
 				}
@@ -141,7 +141,7 @@ namespace Altetro
 			DATUM.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "DATUM"));
 			VALUTA.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "VALUTA"));
 			OPIS.DataBindings.Add(new System.Windows.Forms.Binding("Text",drv, "OPIS"));
-			LjDateEdit1.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "Pdv"));
+			Pdv.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "Pdv"));
 			IZNOS.DataBindings.Add(new System.Windows.Forms.Binding("Value", drv, "IZNOS"));
 
 		}
@@ -185,7 +185,7 @@ namespace Altetro
 			this.OIB = new System.Windows.Forms.TextBox(); // Buyers OIB
 			this.PnIznos = new System.Windows.Forms.Panel();
 			this.Koment = new System.Windows.Forms.ComboBox(); // Comment
-			this.LjLabel3 = new System.Windows.Forms.Label(); //Comment label
+			this.Label3 = new System.Windows.Forms.Label(); //Comment label
 			this.Label12 = new System.Windows.Forms.Label(); //Txt Amount
 			this.Panel5 = new System.Windows.Forms.Panel();
 			this.OPIS = new System.Windows.Forms.TextBox(); //Opis
@@ -200,8 +200,8 @@ namespace Altetro
 			this.BROJ = new BrojEdit();
 			this.Knjizit = new SaveBtn();
 			this.Odustat = new ExitBtn();
-			this.LjNumEdit1 = new NumEdit();
-			this.LjDateEdit1 = new DateEdit();
+			this.Uplata = new NumEdit();
+			this.Pdv = new DateEdit();
 			this.IZNOS = new NumEdit();
 			this.Grid = new myGridView();
 			this.ToolTip1 = new MyToolTip(this.components);
@@ -404,7 +404,7 @@ namespace Altetro
 			this.PnIznos.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.PnIznos.Controls.Add(this.Panel1);
 			this.PnIznos.Controls.Add(this.Koment);
-			this.PnIznos.Controls.Add(this.LjLabel3);
+			this.PnIznos.Controls.Add(this.Label3);
 			this.PnIznos.Controls.Add(this.Label12);
 			this.PnIznos.Controls.Add(this.IZNOS);
 			this.PnIznos.Controls.Add(this.Panel5);
@@ -432,15 +432,15 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			this.Koment.TabIndex = 4;
 			this.Koment.TabStop = false;
 			// 
-			// LjLabel3
+			// Label3
 			// 
-			this.LjLabel3.AutoSize = true;
-			this.LjLabel3.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
-			this.LjLabel3.Location = new System.Drawing.Point(10, 75);
-			this.LjLabel3.Name = "LjLabel3";
-			this.LjLabel3.Size = new System.Drawing.Size(67, 15);
-			this.LjLabel3.TabIndex = 3;
-			this.LjLabel3.Text = "Komentar:";
+			this.Label3.AutoSize = true;
+			this.Label3.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(238)));
+			this.Label3.Location = new System.Drawing.Point(10, 75);
+			this.Label3.Name = "LjLabel3";
+			this.Label3.Size = new System.Drawing.Size(67, 15);
+			this.Label3.TabIndex = 3;
+			this.Label3.Text = "Komentar:";
 			// 
 			// Label12
 			// 
@@ -470,10 +470,10 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			// Panel1
 			// 
 			this.Panel1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.Panel1.Controls.Add(this.LjNumEdit1);
+			this.Panel1.Controls.Add(this.Uplata);
 			this.Panel1.Controls.Add(this.Label1);
 			this.Panel1.Controls.Add(this.Label2);
-			this.Panel1.Controls.Add(this.LjDateEdit1);
+			this.Panel1.Controls.Add(this.Pdv);
 			this.Panel1.Location = new System.Drawing.Point(-2, -2);
 			this.Panel1.Name = "Panel1";
 			this.Panel1.Size = new System.Drawing.Size(406, 74);
@@ -621,36 +621,36 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			this.Odustat.TabIndex = 2;
 			this.Odustat.Text = "Odustani";
 			// 
-			// LjNumEdit1
+			// Uplata
 			// 
-			this.LjNumEdit1.DisplayMask = "n";
-			this.LjNumEdit1.Location = new System.Drawing.Point(222, 39);
-			this.LjNumEdit1.MaxLength = 15;
-			this.LjNumEdit1.Name = "LjNumEdit1";
-			this.LjNumEdit1.Size = new System.Drawing.Size(93, 26);
-			this.LjNumEdit1.TabIndex = 3;
-			this.LjNumEdit1.TabStop = false;
-			this.LjNumEdit1.Text = "0.00";
-			this.LjNumEdit1.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-			this.LjNumEdit1.Value = 0;
+			this.Uplata.DisplayMask = "n";
+			this.Uplata.Location = new System.Drawing.Point(222, 39);
+			this.Uplata.MaxLength = 15;
+			this.Uplata.Name = "LjNumEdit1";
+			this.Uplata.Size = new System.Drawing.Size(93, 26);
+			this.Uplata.TabIndex = 3;
+			this.Uplata.TabStop = false;
+			this.Uplata.Text = "0.00";
+			this.Uplata.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.Uplata.Value = 0;
 			// 
-			// LjDateEdit1
+			// Pdv
 			// 
-			this.LjDateEdit1.Day = 1;
-			this.LjDateEdit1.Flags = 65536;
-			this.LjDateEdit1.Location = new System.Drawing.Point(182, 7);
-			this.LjDateEdit1.MaxLength = 10;
-			this.LjDateEdit1.Month = 1;
-			this.LjDateEdit1.Name = "Pdv";
-			this.LjDateEdit1.RangeMax = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
-			this.LjDateEdit1.RangeMin = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
-			this.LjDateEdit1.Size = new System.Drawing.Size(100, 26);
-			this.LjDateEdit1.TabIndex = 2;
-			this.LjDateEdit1.TabStop = false;
-			this.LjDateEdit1.Text = "1/1/2000";
-			this.LjDateEdit1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-			this.LjDateEdit1.Value = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
-			this.LjDateEdit1.Year = 2000;
+			this.Pdv.Day = 1;
+			this.Pdv.Flags = 65536;
+			this.Pdv.Location = new System.Drawing.Point(182, 7);
+			this.Pdv.MaxLength = 10;
+			this.Pdv.Month = 1;
+			this.Pdv.Name = "Pdv";
+			this.Pdv.RangeMax = new System.DateTime(9998, 12, 31, 0, 0, 0, 0);
+			this.Pdv.RangeMin = new System.DateTime(1900, 1, 1, 0, 0, 0, 0);
+			this.Pdv.Size = new System.Drawing.Size(100, 26);
+			this.Pdv.TabIndex = 2;
+			this.Pdv.TabStop = false;
+			this.Pdv.Text = "1/1/2000";
+			this.Pdv.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+			this.Pdv.Value = new System.DateTime(2000, 1, 1, 0, 0, 0, 0);
+			this.Pdv.Year = 2000;
 			// 
 			// IZNOS
 			// 
@@ -765,7 +765,7 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			// position. Only taxed invoices show Panel1.
 			if(Convert.ToDouble(drv["Porez"])==0)
 			{
-				LjStorno=true;
+				storno=true;
 			}
 			else
 			{
@@ -775,17 +775,16 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			Pob.Text = KUP.Text + "-" + drv["BROJ"].ToString().Trim();
 			// For example, IZNOS 1000 with Porez 200 gives 800.
 			double Neoporezivo = Convert.ToDouble(drv["IZNOS"])-Convert.ToDouble(drv["Porez"]);
-			LjNumEdit1.Value=Neoporezivo;
+			Uplata.Value=Neoporezivo;
 
-			// This calls the parameterless overload, which adds the untaxed-remainder line to
-			// Racline. It is not the button handler of the same name, which opens the PDF.
-			Original_Click();
+			// Adds the untaxed-remainder line to Racline.
+			DodajOstaleTroskove();
 			GridPoreza();
 			Koment.SelectedIndex=0;
 			Odustat.Focus();
 		}
 
-		private void Original_Click()
+		private void DodajOstaleTroskove()
 		{
 			// The remainder is the total minus all three tax amounts. For example, 1000 - 150 - 0
 			// - 50 = 800.
@@ -803,8 +802,8 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 		{			
 			// A fresh view replaces the one made in the constructor, so values from an earlier
 			// call do not carry over.
-			LjVPorez1 = new VPorez();
-			Porez = new System.Data.DataView(LjVPorez1.Table);
+			vPorez = new VPorez();
+			Porez = new System.Data.DataView(vPorez.Table);
 			
 			System.Data.DataRowView drvOsn;
 			// Rows 0 to 2 of the VPorez view must exist. Row 0 is read even when no higher tax is
@@ -840,8 +839,7 @@ transakcija u korist žiro računa HR0000000000000000001, platni nalog na EURO E
 			Odustat.Focus();
 			// The file name is built from the selected type index and the trimmed number. For
 			// example, index 2 and number 15 give "ifa2_15".
-			string Sifra = "ifa"+cBox.SelectedIndex+"_"+BROJ.TrimText;
-			string slikaPDF = Udf.GetArhivaDir("MojiRacuni\\")+Sifra+".pdf";
+			string slikaPDF = Udf.GetArhivaDir("MojiRacuni\\")+"ifa"+cBox.SelectedIndex+"_"+BROJ.TrimText+".pdf";
 			if(!System.IO.File.Exists(slikaPDF))
 			{
 				DialogResult Result = Javi.Poruka(3, "Ne nalazim datoteku "+slikaPDF+"\nŽelite li je potražiti?");

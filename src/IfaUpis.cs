@@ -80,7 +80,7 @@ namespace Altetro {
 			xRac = new XRac();
 			vRacline = new VRacline();
 			Racline = new DataView(vRacline.Table);
-			currencyManager = (BindingManagerBase)BindingContext[Racline];
+			currencyManager = BindingContext[Racline];
 			currencyManager.PositionChanged += new System.EventHandler(currencyManager_PositionChanged);
 			vPorez = new VPorez();
 			Porez = new DataView(vPorez.Table);
@@ -93,10 +93,10 @@ namespace Altetro {
 			Text = "Upis ulaznih faktura - " + User.Naziv;
       Help.HelpNamespace = User.WebHelp + "racuni/ifa/ifaupis.html";
       Knjizit.Enabled = User.Valid;
-			string[] tableMods = (string[])tIfa.Table.Columns["TipRacuna"].ExtendedProperties["Formati"];
-			cBox.Items.AddRange(tableMods);
+			string[] formati = (string[])tIfa.Table.Columns["TipRacuna"].ExtendedProperties["Formati"];
+			cBox.Items.AddRange(formati);
 
-			tableMods = (string[])tIfa.Table.Columns["Racun"].ExtendedProperties["Formati"];
+			formati = (string[])tIfa.Table.Columns["Racun"].ExtendedProperties["Formati"];
 
       PnKonto.Visible = true;
 			Grid.DataSource = Racline;
@@ -138,8 +138,8 @@ namespace Altetro {
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
       DataGridViewCellStyle gridStyle = new DataGridViewCellStyle();
-      DataGridViewCellStyle cellStyle = new DataGridViewCellStyle();
       DataGridViewCellStyle headerStyle = new DataGridViewCellStyle();
+      DataGridViewCellStyle cellStyle = new DataGridViewCellStyle();
       DataGridViewCellStyle gridStyleA = new DataGridViewCellStyle();
       this.PnRacun = new System.Windows.Forms.Panel();
       this.IdRacuna = new System.Windows.Forms.Panel();
@@ -585,24 +585,24 @@ namespace Altetro {
       this.porez.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
       this.porez.BackgroundColor = System.Drawing.SystemColors.ControlLight;
       this.porez.ColArray = null;
-      cellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-      cellStyle.BackColor = System.Drawing.Color.Khaki;
-      cellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-      cellStyle.ForeColor = System.Drawing.SystemColors.WindowText;
-      cellStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
-      cellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
-      cellStyle.WrapMode = DataGridViewTriState.True;
-      this.porez.ColumnHeadersDefaultCellStyle = cellStyle;
+      headerStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+      headerStyle.BackColor = System.Drawing.Color.Khaki;
+      headerStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+      headerStyle.ForeColor = System.Drawing.SystemColors.WindowText;
+      headerStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+      headerStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+      headerStyle.WrapMode = DataGridViewTriState.True;
+      this.porez.ColumnHeadersDefaultCellStyle = headerStyle;
       this.porez.ColumnHeadersHeight = 24;
       this.porez.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
-      headerStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
-      headerStyle.BackColor = System.Drawing.SystemColors.Window;
-      headerStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-      headerStyle.ForeColor = System.Drawing.SystemColors.ControlText;
-      headerStyle.SelectionBackColor = System.Drawing.Color.LightSkyBlue;
-      headerStyle.SelectionForeColor = System.Drawing.Color.Black;
-      headerStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
-      this.porez.DefaultCellStyle = headerStyle;
+      cellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
+      cellStyle.BackColor = System.Drawing.SystemColors.Window;
+      cellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+      cellStyle.ForeColor = System.Drawing.SystemColors.ControlText;
+      cellStyle.SelectionBackColor = System.Drawing.Color.LightSkyBlue;
+      cellStyle.SelectionForeColor = System.Drawing.Color.Black;
+      cellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
+      this.porez.DefaultCellStyle = cellStyle;
       this.porez.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
       this.porez.EnableHeadersVisualStyles = false;
       this.porez.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
@@ -888,7 +888,7 @@ namespace Altetro {
         OPIS.Text = OpisIfa + Broj.TrimText;
       drv["Opis"] = OPIS.Text;
       }
-		private void currencyManager_PositionChanged(object obj, EventArgs ev) {
+		private void currencyManager_PositionChanged(object sender, EventArgs e) {
 			if (currencyManager.Position<0) return;
 			drvRacline = Racline[currencyManager.Position];
 			if (drvRacline.IsNew) {
@@ -928,9 +928,9 @@ namespace Altetro {
 		private void Grid_ColKeyDown(object c, System.Windows.Forms.KeyEventArgs e) {
 			if (e.KeyCode == Keys.F2 & Grid.CurrentCell.ColumnIndex == 1) {
 				drvRacline.EndEdit();
-				TextBox col = (TextBox)Grid.EditingControl;
+				TextBox celija = (TextBox)Grid.EditingControl;
 				InputOpis.Visible = true;
-				InputOpis.Text = col.Text;
+				InputOpis.Text = celija.Text;
 				InputOpis.Focus();
 				}
 			}
@@ -938,7 +938,7 @@ namespace Altetro {
       // A description longer than two lines makes the form taller so the wrapped grid row stays
       // visible.
       if (InputOpis.Lines.Length > 2) Height = 650;
-			Grid.Rows[Grid.CurrentCell.RowIndex].Cells["Opis"].Value = InputOpis.Text.ToString();
+			Grid.Rows[Grid.CurrentCell.RowIndex].Cells["Opis"].Value = InputOpis.Text;
 			Grid.Focus();
 			InputOpis.Visible = false;
 			}
@@ -1013,21 +1013,21 @@ namespace Altetro {
 			porez.DataSource = Porez;
       drv.BeginEdit();
       foreach (DataRowView rv in Porez) {
-				string porezole = rv["PorezOznaka"].ToString();
+				string oznaka = rv["PorezOznaka"].ToString();
         // Codes starting with "PDV" are column names of the invoice row. Codes starting with "Cp"
         // carry a number after the prefix; "Cp3" stores Racun 2 and selects comment 3 when that
         // item exists. Every code must be at least three characters long, or Substring throws.
-        if (porezole.Substring(0, 3) == "PDV") drv[porezole] = rv["PorezIznos"];
-        else if (porezole.Substring(0, 2) == "Cp") {
-					int pos = Convert.ToInt16(porezole.Substring(2));
+        if (oznaka.Substring(0, 3) == "PDV") drv[oznaka] = rv["PorezIznos"];
+        else if (oznaka.Substring(0, 2) == "Cp") {
+					int pos = Convert.ToInt16(oznaka.Substring(2));
           drv["Racun"] = pos-1;
           drv["OsnBezPoreza"] = rv["PorezOsn"];
           if (Koment.Items.Count > pos) Koment.SelectedIndex = pos;
           else Koment.SelectedIndex = 0;
           }
 				else {
-          var nazivPoreza = VPorez.NazivPoreza[porezole];
-          drv[porezole] = rv["PorezIznos"];
+          var nazivPoreza = VPorez.NazivPoreza[oznaka];
+          drv[oznaka] = rv["PorezIznos"];
 					}
 				}
 			xRac.Osnovica = lnIznosbezP.ToString("#,##0.00");
@@ -1128,7 +1128,7 @@ namespace Altetro {
 		protected void UpisUGk() {
 			TGk tGk = new TGk();
 			DataView Gk = new DataView(tGk.Table);
-			string lsIznosPrijenosa = BrojKonta.Text;
+			string lsPrijenosKonto = BrojKonta.Text;
 			DataRowView rw = Gk.AddNew();
 			rw.BeginEdit();
 
@@ -1141,7 +1141,7 @@ namespace Altetro {
       else
         rw["GkKonto"] = User.Kpl[1] + Kup.Text;
 			rw["Iznos"] = drv["Iznos"];
-			rw["PrijenosKonto"] = lsIznosPrijenosa;
+			rw["PrijenosKonto"] = lsPrijenosKonto;
 			rw["GkPart"] = Kup.Text;
 			rw.EndEdit();
       if (SavPorez != 0) {
@@ -1152,7 +1152,7 @@ namespace Altetro {
         rw["Datum"] = DATUM.Value;
 
         rw["Opis"] = "Porez-Ifa broj " + drv["Broj"];
-        rw["GkKonto"] = lsIznosPrijenosa;
+        rw["GkKonto"] = lsPrijenosKonto;
         rw["Iznos"] = SavPorez;
         rw["PrijenosKonto"] = User.Kpl[34];
         rw["GkPart"] = Kup.Text;
