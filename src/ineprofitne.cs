@@ -351,7 +351,7 @@ namespace Altetro {
             if (File.Exists(etp)) {
                 // An existing output file is deleted only after the user confirms. Otherwise the
                 // copy on the next line would throw because the target exists.
-                if (Javi.Sell(a.m.꾖꽷() + etp + a.m.꾖꽞()) == DialogResult.No) {
+                if (Javi.Pitaj(a.m.꾖꽷() + etp + a.m.꾖꽞()) == DialogResult.No) {
                     btSnimi.Focus();
                     return;
                 }
@@ -475,7 +475,7 @@ namespace Altetro {
                  KsefOrPul(a.m.꾖꽿());
             // If the old file fails the check, it is still read when the user confirms. Answering
             // No closes it and leaves SifRad and StaJops empty.
-            if(!isnew && Javi.Sell(OldFilePath + a.m.꾖꾛() +
+            if(!isnew && Javi.Pitaj(OldFilePath + a.m.꾖꾛() +
                  ProDir + a.m.꾖꼨())==DialogResult.No) { vkExcel.CloseFile(); return; }
             vkExcel.FindExcelWorksheet(a.m.꾖꽺());
             SifRad = null;

@@ -34,7 +34,7 @@ namespace Altetro
 			return odgovor;
 		}
 
-		public static DialogResult Sell(string tekst)
+		public static DialogResult Pitaj(string tekst)
 		{
 			return Poruka(3, tekst);
 		}
