@@ -40,7 +40,7 @@ namespace Altetro
             cBox.SelectedIndex = 0;
             cBox_SelectedIndexChanged(cBox, e);
             Koment.SelectedIndex = 0;
-            xRac.Mod = Txt.racun;
+            xRac.Mod = Txt.model;
             BindData();
         }
         public override void Stampat_Click(object sender, EventArgs e)
@@ -54,7 +54,7 @@ namespace Altetro
 
             // Mode 1 only previews; any other mode prints two copies. The PDF path is set in both
             // cases, so posting becomes possible after a preview too.
-            if (Stampat.Mod == 1)
+            if (Stampat.Mod == PrinterModEnum.Preview)
             {
                 rpt.Preview();
             }

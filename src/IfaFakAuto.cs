@@ -386,7 +386,7 @@ namespace Altetro
 			fIfa.OPIS.Text=fIfa.drv["OPIS"].ToString();
 			fIfa.drv.EndEdit();
 			fIfa.xRac.Broj=fIfa.Broj.TrimText+"-16";
-			fIfa.xRac.Mod = Txt.racun;
+			fIfa.xRac.Mod = Txt.model;
 			fIfa.xRac.Pob = kup+"?FAKT-"+fIfa.Broj.TrimText  ;
 			fIfa.xRac.Koment = fIfa.Koment.Items[6].ToString() ;
 		}

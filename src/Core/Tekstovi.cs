@@ -38,7 +38,7 @@ namespace Altetro
 	{
 		public static string ifa1 = "ifa1.html";
 		public static string ifaAut = "ifaAut.html";
-		public static string racun = "HR00";
+		public static string model = "HR00";
 	}
 
 	public static class CommandStrings

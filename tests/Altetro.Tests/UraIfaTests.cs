@@ -573,7 +573,7 @@ namespace Altetro.Tests
 				Assert.True(rep.Red > 0);
 				Assert.Equal(3 * rep.Red, rep.Redovi);
 				Assert.Contains(", " + f.DATUM.Value.ToString("dd.MM.yyyy") + "\n", rep.Zaglavlje);
-				Assert.Contains("model " + Txt.racun + ",", rep.Zaglavlje);
+				Assert.Contains("model " + Txt.model + ",", rep.Zaglavlje);
 				// rows that end near the bottom leave the totals and signature to a page of their own
 				for (int n = 4; rep.Stranica < 2; n++)
 				{
