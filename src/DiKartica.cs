@@ -323,7 +323,7 @@ namespace Altetro
 		private void BContinueClick(object sender, System.EventArgs e)
 		{
 			DiKarticaRep Rep = new DiKarticaRep(this);
-			if (bPrint.Mod == 1) Rep.Preview(); else Rep.Print();
+			if (bPrint.Mod == PrinterModEnum.Preview) Rep.Preview(); else Rep.Print();
 			Rep.CreatePdfFile();
 			bExit.Focus();
 		}

@@ -405,7 +405,7 @@ namespace Altetro
         private void btnIspis_Click(object sender, EventArgs e)
         {
             DiOtpisRep FrmRaspored = new DiOtpisRep(this);
-            if (btnIspis.Mod == 1)
+            if (btnIspis.Mod == PrinterModEnum.Preview)
             {
                 FrmRaspored.Preview();
             }

@@ -308,7 +308,7 @@ namespace Altetro
 		private void BOkClick(object sender, EventArgs e)
 		{
 			GkTemRep rep = new GkTemRep(viewGk);
-			if (bPrint.Mod == 1) rep.Preview(); else rep.Print();
+			if (bPrint.Mod == PrinterModEnum.Preview) rep.Preview(); else rep.Print();
 			rep.CreatePdfFile();
 
 			dbGk.Da.Update(dbGk.Table);

@@ -387,7 +387,7 @@ namespace Altetro
 		private void pbPotvrda_Click(object sender, EventArgs e)
 		{
 			DrdPotvrda4Rep rep=new DrdPotvrda4Rep(this);
-			if(pbPotvrda.Mod==1)
+			if(pbPotvrda.Mod == PrinterModEnum.Preview)
 			{rep.Preview();}
 			else
 			{rep.Print();}

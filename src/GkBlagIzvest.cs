@@ -466,7 +466,7 @@ public class GkBlagIzvest : Form
     {
       // Mod 1 previews and any other value prints. The PDF is archived in both cases.
       GkBlagIzvesRep rep = new GkBlagIzvesRep(this);
-      if (printBtn1.Mod == 1)
+      if (printBtn1.Mod == PrinterModEnum.Preview)
         rep.Preview();
       else
         rep.Print();

@@ -296,7 +296,7 @@ public class GkDnevnik: Form
     {
       // Mod 1 previews and any other value prints. The PDF is archived in both cases.
       izvjestaj = new GkDnevnikRep(this);
-      if (printBtn1.Mod == 1)
+      if (printBtn1.Mod == PrinterModEnum.Preview)
         izvjestaj.Preview();
       else
         izvjestaj.Print();

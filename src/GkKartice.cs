@@ -250,7 +250,7 @@ namespace Altetro
 		{
       GkKarticeRep rep = new GkKarticeRep(this); //konstrukcija izvještaja
       // CreatePdfFile runs after either preview or print, so the PDF is saved both ways.
-      if (prBtn.Mod ==1) rep.Preview(); else rep.Print(); //Print/preview
+      if (prBtn.Mod == PrinterModEnum.Preview) rep.Preview(); else rep.Print(); //Print/preview
       rep.CreatePdfFile();
       ExitButton.Focus();
     }

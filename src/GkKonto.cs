@@ -495,7 +495,7 @@ namespace Altetro
 		private void PrintBt_Click(object sender, System.EventArgs e)
 		{
 			gkKontoRpt=new GkKontoRep(this);
-			if(PrintBt.Mod==1)gkKontoRpt.Preview();
+			if(PrintBt.Mod == PrinterModEnum.Preview)gkKontoRpt.Preview();
 			else gkKontoRpt.Print();
 			// A PDF is written after both preview and print.
 			gkKontoRpt.CreatePdfFile();

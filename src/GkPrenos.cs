@@ -329,7 +329,7 @@ return;
 private void bIspis_Click(Object sender, EventArgs e)
 {
 GkPrenosRep report = new GkPrenosRep(this);
-if( bIspis.Mod == 1 ) report.Preview();
+if( bIspis.Mod == PrinterModEnum.Preview ) report.Preview();
 else                  report.Print();
 // The PDF is written after both preview and print. Saving is enabled only after the list has been
 // shown, and only when User.Valid is set.

@@ -400,7 +400,7 @@ namespace Altetro
             PrnDoc.Naslov.Text = "Bilanca prihoda i rashoda za razdoblje 0-" + textBox1.Text;
             // Reads the first posting row; Print returns above while Gk has none.
             PrnDoc.printDoc.DocumentName = "Zatvaranje G-K " + Gk[0]["sifra"].ToString().Trim();
-            if (CmdPrint.Mod == 1) PrnDoc.Preview();
+            if (CmdPrint.Mod == PrinterModEnum.Preview) PrnDoc.Preview();
             else PrnDoc.Print();
             PrnDoc.CreatePdfFile();
             // Saving is enabled only after a print or preview, and only when User.Valid is set.

@@ -382,7 +382,7 @@ namespace Altetro
         private void IspisIfa(object sender, EventArgs e)
         {
             BookReport Rt = new IfaListRep(this);
-            if (cmdIspis.Mod == 1) Rt.Preview();
+            if (cmdIspis.Mod == PrinterModEnum.Preview) Rt.Preview();
             else Rt.Print();
             Rt.CreatePdfFile();
         }

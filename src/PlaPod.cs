@@ -680,7 +680,7 @@ namespace Altetro
             PlaPodPrt print = new PlaPodPrt(this);
             // Mod 1 means preview. Any other value prints directly. The PDF file is created in
             // both cases.
-            if (this.printBtn1.Mod == 1)
+            if (this.printBtn1.Mod == PrinterModEnum.Preview)
             {
                 print.Preview();
             }

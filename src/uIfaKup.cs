@@ -390,7 +390,7 @@ namespace Altetro
         {
             IfaKupRep rep = new IfaKupRep(this);
             // Mod 1 means preview; any other value prints directly.
-            if (printBtn.Mod == 1)
+            if (printBtn.Mod == PrinterModEnum.Preview)
                 rep.Preview();
             else
                 rep.Print();

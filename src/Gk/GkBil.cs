@@ -130,7 +130,7 @@ if( Bilanca.Count == 0 ) Javi.Poruka("Nema knjiženja u razdoblju.");
 private void bIspis_Click(object sender, EventArgs e)
 {
 GkBilRep rep = new GkBilRep(this);
-if( bIspis.Mod == 1 ) rep.Preview();
+if( bIspis.Mod == PrinterModEnum.Preview ) rep.Preview();
 else                  rep.Print();
 rep.CreatePdfFile();
 }

@@ -157,7 +157,7 @@ namespace Altetro
             Dopuni();
             GkTemRep rep = new GkTemRep(Gk);
             rep.Naslov.Text = "Temeljnica " + Datum.Text;
-            if (bIspis.Mod == 1) rep.Preview(); else rep.Print();
+            if (bIspis.Mod == PrinterModEnum.Preview) rep.Preview(); else rep.Print();
             rep.CreatePdfFile();
             bSpremi.Focus();
         }
