@@ -404,16 +404,16 @@ namespace Altetro
         }
         private void btnIspis_Click(object sender, EventArgs e)
         {
-            DiOtpisRep FrmRaspored = new DiOtpisRep(this);
+            DiOtpisRep rep = new DiOtpisRep(this);
             if (btnIspis.Mod == PrinterModEnum.Preview)
             {
-                FrmRaspored.Preview();
+                rep.Preview();
             }
             else
             {
-                FrmRaspored.Print();
+                rep.Print();
             }
-            FrmRaspored.CreatePdfFile();
+            rep.CreatePdfFile();
             // After printing, focus goes to the save button when saving is allowed, otherwise to
             // the exit button. The XML form is written on every print that has rows.
             if (btnSpremi.Enabled)

@@ -86,10 +86,10 @@ namespace Altetro
             this.gridView1.ColArray = new string[] { "Naz", "Gkod" };
             // The rates are bound to the current row of PladefDV, so they follow the RowFilter
             // that Mjesec_Leave sets later.
-            this.PladefDV_ListChanged();
+            this.BindPladef();
         }
 
-        private void PladefDV_ListChanged()
+        private void BindPladef()
         {
             this.MIO.DataBindings.Add(new Binding("Value", this.PladefDV, "MIO"));
             this.ZDRA.DataBindings.Add(new Binding("Value", this.PladefDV, "ZDRA"));
@@ -545,7 +545,7 @@ namespace Altetro
             this.printBtn1.Size = new Size(120, 30);
             this.printBtn1.TabIndex = 6;
             this.printBtn1.Text = "&Ispis";
-            this.printBtn1.Click += new EventHandler(this.PlaPod_Click);
+            this.printBtn1.Click += new EventHandler(this.printBtn1_Click);
             base.AutoScaleBaseSize = new Size(7, 0x13);
             base.ClientSize = new Size(0x22f, 0x271);
             base.Controls.Add(this.printBtn1);
@@ -675,7 +675,7 @@ namespace Altetro
             this.ISPLATA.Value = (((((this.SBRUTO.Value + this.SZDRADOP.Value) + this.SZDRA2.Value) + this.SZAPO2.Value) + this.SZAPOINV.Value) + this.SPRIJEVOZ.Value) + this.SREFUND.Value;
         }
 
-        private void PlaPod_Click(object sender, EventArgs e)
+        private void printBtn1_Click(object sender, EventArgs e)
         {
             PlaPodPrt print = new PlaPodPrt(this);
             // Mod 1 means preview. Any other value prints directly. The PDF file is created in
